@@ -1,0 +1,67 @@
+using System;
+
+/// <summary>
+/// Stretches the object horizontally so a layout built for a 1.776 aspect fills other screen
+/// shapes.
+/// </summary>
+[Serializable]
+public class GameObjectSize : UnityEngine.MonoBehaviour
+{
+    private float baseAspect;
+    public bool autoUpdate;
+    public bool launchOnStart;
+    public float aspect;
+    public bool mirror;
+
+    public GameObjectSize()
+    {
+        baseAspect = 1.776f;
+        autoUpdate = true;
+    }
+
+    /// <summary>
+    /// Runs in Awake unless launchOnStart asks to wait until Start; with autoUpdate off neither
+    /// hook runs.
+    /// </summary>
+    public virtual void Awake()
+    {
+        if (autoUpdate && !launchOnStart)
+            updateSize();
+    }
+
+    public virtual void Start()
+    {
+        if (autoUpdate && launchOnStart)
+            updateSize();
+    }
+
+    public virtual void updateSize()
+    {
+        aspect = UnityEngine.Camera.main.aspect;
+        print(aspect);
+        // Width as a percentage of the base shape, e.g. aspect 1.333 gives 100 / 1.776 * 1.333 ≈
+        // 75.
+        float num = 100 / baseAspect * aspect;
+        float num2;
+        UnityEngine.Vector3 localScale;
+        float num4;
+        if (!mirror)
+        {
+            // At 75 the x scale becomes 1 - (75 - 100) / 100 = 1.25; at the base aspect it stays
+            // 1.
+            num2 = 1 - (num - 100) / 100;
+            localScale = transform.localScale;
+            localScale.x = num2;
+            transform.localScale = localScale;
+        }
+        else
+        {
+            // Mirrored objects take the same size with a negative sign, so 75 gives -1.25 and the
+            // base aspect gives -1.
+            num4 = -1 + (num - 100) / 100;
+            localScale = transform.localScale;
+            localScale.x = num4;
+            transform.localScale = localScale;
+        }
+    }
+}

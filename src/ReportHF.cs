@@ -1,0 +1,63 @@
+using UnityEngine;
+
+[System.Serializable]
+public class ReportHF : MonoBehaviour {
+
+	public UnityScript.Lang.Array currentAchieviementDone;
+	private localizationManager locaManager;
+	private parameterManager paramManager;
+
+	public ReportHF() {
+		currentAchieviementDone = new UnityScript.Lang.Array();
+	}
+
+	public virtual void Start() {
+		paramManager = (parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager));
+		locaManager = (localizationManager)GameObject.Find("localizationManager").GetComponent(typeof(localizationManager));
+	}
+
+	/// <summary>
+	/// Reports only while the PlayerPrefs flag for the id is below 1; this method never sets that
+	/// flag, so repeated calls push the id again each time.
+	/// </summary>
+	public virtual void ReportProgress(string achievementId, double progress) {
+		if (Application.platform == RuntimePlatform.IPhonePlayer) {
+			// On iPhone nothing is queued or reported until the local user is authenticated.
+			if (Social.localUser.authenticated && PlayerPrefs.GetInt(achievementId) < 1) {
+				currentAchieviementDone.Push(achievementId);
+				popAchievement();
+				Social.ReportProgress(achievementId, progress, HandleProgressReported);
+			}
+		} else if (PlayerPrefs.GetInt(achievementId) < 1) {
+			currentAchieviementDone.Push(achievementId);
+			popAchievement();
+		}
+	}
+
+	public virtual void HandleProgressReported(bool b) {
+	}
+
+	public virtual void popAchievement() {
+	}
+
+	/// <summary>
+	/// Turns '|' separators into newlines, e.g. "a|b|c" becomes "a\nb\nc"; text without '|' is
+	/// returned unchanged.
+	/// </summary>
+	public virtual string textSplitter(string t) {
+		string[] parts = t.Split('|');
+		string result = null;
+		if (parts.Length > 1) {
+			for (int c = 0; c < parts.Length; c++) {
+				string d = parts[c];
+				if (c > 0) {
+					result += "\n" + d;
+				} else {
+					result += d;
+				}
+			}
+			return result;
+		}
+		return t;
+	}
+}

@@ -1,0 +1,599 @@
+using UnityEngine;
+using System.Collections;
+
+using System.Collections.Generic;
+using Boo.Lang;
+
+public partial class mapGenerator : MonoBehaviour
+{
+    internal sealed partial class gf : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+    {
+        internal sealed partial class gg : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+        {
+            /// <summary>
+            /// State 1 means finished; 2 resumes the per-tile loop after the 0.04s pause; 3 waits
+            /// 2s after the balloon bonus; 4 runs the post-chain checks; 5 starts the fall of the
+            /// remaining tiles and closes the chain. Any other state is the first call.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        auf++;
+                        return DestroyNextItem();
+                    case 3:
+                        return Yield(4, new UnityEngine.WaitForSeconds(2f));
+                    case 4:
+                        return AfterChain();
+                    case 5:
+                        auz.StartCoroutine(auz.fallDown());
+                        return EndChain();
+                    default:
+                        return StartChain();
+                }
+            }
+
+            private bool StartChain()
+            {
+                auz.endReloadGrid = false;
+                ats = default(int);
+                auz.nbItemInLastChain = auz.nbItemInChain;
+                auz.nbItemInChain = 0;
+                auz.move = false;
+                // In a manual tutorial step the first value of tutoKillingList is the chain length
+                // the player must reach. The step is cancelled only when the chain is shorter than
+                // that, the other two values are 0 and the target is under 100.
+                if (auz.modeTutorial && auz.tutoMode == "manuel")
+                {
+                    att = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.tutoKillingList[0], typeof(string));
+                    atu = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.tutoKillingList[1], typeof(string));
+                    atv = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.tutoKillingList[2], typeof(string));
+                    atw = UnityScript.Lang.UnityBuiltins.parseInt(att);
+                    atx = UnityScript.Lang.UnityBuiltins.parseInt(atu);
+                    aty = UnityScript.Lang.UnityBuiltins.parseInt(atv);
+                    // When the tutorial chain is too short, the whole selection is reset and move
+                    // is re-enabled before leaving. This path returns without clearing state
+                    // through EndChain.
+                    if (auz.arDestroy.length < atw && atx == 0 && aty == 0 && atw < 100)
+                    {
+                        auz.main.totalBanana = 0;
+                        auz.nbItemInChain = 0;
+                        auz.arDestroy.Clear();
+                        auz.clearPossibility();
+                        auz.playSound("connectCancel");
+                        auz.move = true;
+                        return false;
+                    }
+                    auz.gameContainer.BroadcastMessage("fadeMe", false);
+                }
+                atz = new System.Collections.Hashtable();
+                aua = new System.Collections.Hashtable();
+                aub = default(bool);
+                auc = default(bool);
+                aud = default(int);
+                aue = default(bool);
+                // The && terms bind tighter than ||, so a dead player always cancels the chain.
+                // Otherwise a chain shorter than minChainLength is cancelled unless a monkey,
+                // dynamite, steal or boss action triggered it.
+                if (auz.arDestroy.length < auz.minChainLength && !auz.isMonkey && !auz.isDynamite && !auz.isStole && !auz.isBossAction || auz.dead)
+                {
+                    auz.clearPossibility();
+                    auz.playSound("connectCancel");
+                    auz.move = true;
+                    return EndChain();
+                }
+                auz.clearPossibility();
+                if (auz.isMonkey) auz.monkeyOnScreen = auz.monkeyOnScreen - 1;
+                // Extra XP is given only for chains of more than three tiles, for example four or
+                // more.
+                if (auz.arDestroy.length > 3) auz.xpWin = auz.xpWin + auz.matchXP;
+                auf = 0;
+                return DestroyNextItem();
+            }
+
+            private bool DestroyNextItem()
+            {
+                if (auf < auz.arDestroy.length)
+                {
+                    aug = default(bool);
+                    if (!auz.dead)
+                    {
+                        // ats counts every entry visited while the player is alive, including
+                        // cells already empty. It is used both for the longest-line record and for
+                        // the whole-grid clear test.
+                        ats++;
+                        auh = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.arDestroy[auf], typeof(UnityScript.Lang.Array));
+                        aui = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(auh[0]);
+                        auj = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(auh[1]);
+                        // A map cell holds either 0 (empty) or an array whose first value is the
+                        // item kind. arMap is indexed by row, then column, while arDestroy entries
+                        // store the column first.
+                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((auz.arMap[auj] as UnityScript.Lang.Array)[aui], 0))
+                        {
+                            auk = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce((auz.arMap[auj] as UnityScript.Lang.Array)[aui], typeof(UnityScript.Lang.Array));
+                            aul = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(auk[0]);
+                            aum = UnityEngine.GameObject.FindWithTag(aui + "_" + auj);
+                            if (auz.isChainCombo) auz.bananaRain(1, new UnityEngine.Vector2(aum.transform.position.x, aum.transform.position.y), true);
+                            // Kinds below 10 are regular items. 10 is a monkey, 11 a bunch, 12
+                            // dynamite and 13 spray.
+                            if (aul < 10)
+                            {
+                                aun = auz.itemConversion(auk);
+                                auo = aun[1] + "_" + aun[0];
+                                auz.updateCondition(auo, new UnityEngine.Vector2(aum.transform.position.x, aum.transform.position.y));
+                                aup = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(auz.itemInChain[auo]);
+                                aup++;
+                                auz.itemInChain[auo] = aup;
+                                // atz counts the chained items by the second converted value and
+                                // aua by the first. AfterChain and the full-clear path later
+                                // compare these counts to thresholds.
+                                if (!atz.Contains(aun[1])) atz.Add(aun[1], 1);
+                                else
+                                {
+                                    auq = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(atz[aun[1]]);
+                                    auq++;
+                                    atz[aun[1]] = auq;
+                                }
+                                if (!aua.Contains(aun[0])) aua.Add(aun[0], 1);
+                                else
+                                {
+                                    aur = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(aua[aun[0]]);
+                                    aur++;
+                                    aua[aun[0]] = aur;
+                                }
+                                auz.scoreForThisTurn = auz.scoreForThisTurn + auz.main.elementScore;
+                            }
+                            else if (aul == 10)
+                            {
+                                // Splicing while the index still advances skips the entry that
+                                // follows a removed monkey.
+                                aus = 0;
+                                while (aus < auz.monkeyInGrid.length)
+                                {
+                                    aut = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.monkeyInGrid[aus], typeof(UnityScript.Lang.Array));
+                                    if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(aui, aut[0]) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(auj, aut[1]))
+                                    {
+                                        if (auz.isSpray)
+                                        {
+                                            // With spray active and cheese disabled, the monkey
+                                            // stays on the grid. aug keeps its cell from being
+                                            // emptied further down.
+                                            if (!auz.cheeseDisable)
+                                            {
+                                                aud++;
+                                                auz.monkeyOnScreen = auz.monkeyOnScreen - 1;
+                                                auz.totalMonkeyKill = auz.totalMonkeyKill + 1;
+                                                if (auz.monkeyOnScreen < 0) auz.monkeyOnScreen = 0;
+                                                auz.monkeyInGrid.Splice(aus, 1, new object[0]);
+                                            }
+                                            else
+                                            {
+                                                aug = true;
+                                                aum.BroadcastMessage("setAnimation", 4);
+                                            }
+                                        }
+                                        else
+                                        {
+                                            auz.monkeyOnScreen = auz.monkeyOnScreen - 1;
+                                            auz.totalMonkeyKill = auz.totalMonkeyKill + 1;
+                                            if (auz.monkeyOnScreen < 0) auz.monkeyOnScreen = 0;
+                                            auz.monkeyInGrid.Splice(aus, 1, new object[0]);
+                                        }
+                                        // The monkey score multiplier is half the total kills so
+                                        // far, using integer division, with a minimum of 1. For
+                                        // example, 1 kill gives 1, 5 kills give 2 and 8 kills give
+                                        // 4.
+                                        auu = auz.totalMonkeyKill / 2;
+                                        if (!(auu >= 1)) auu = 1;
+                                        if (!auz.isAllMonkeyKill)
+                                        {
+                                            auz.scoreForThisTurn = (int)(auz.scoreForThisTurn + UnityEngine.Mathf.Floor(auz.monkeyPoint * auu));
+                                            auz.xpWin = auz.xpWin + auz.monkeyXP;
+                                        }
+                                    }
+                                    aus++;
+                                }
+                            }
+                            else if (aul == 11)
+                            {
+                                auz.bunchOnScreen = auz.bunchOnScreen - 1;
+                                aub = true;
+                                if (auz.isDynamite) aue = true;
+                            }
+                            else if (aul == 12)
+                            {
+                                if (!auz.dinamyteDisable)
+                                {
+                                    auv = aum.transform.position;
+                                    auv.z = auv.z + 10;
+                                    auw = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(auz.explosion, auv, UnityEngine.Quaternion.identity);
+                                }
+                            }
+                            else if (aul == 13)
+                            {
+                                auz.sprayOnScreen = auz.sprayOnScreen - 1;
+                                auc = true;
+                                if (auz.isDynamite) aue = true;
+                            }
+                            // The cell is cleared before the object is told to change, so later
+                            // scans already see it as empty.
+                            if (!aug)
+                            {
+                                (auz.arMap[auj] as UnityScript.Lang.Array)[aui] = 0;
+                                if (aum)
+                                {
+                                    if (auz.isBossAction) auz.fx_bossAttack(aum.transform.position);
+                                    if (aul != 10 && !auz.isBossAction) aum.SendMessage("transformInBanana", "Items" + auz.prefixResolution + "/bananaloot");
+                                    else aum.SendMessage("die");
+                                }
+                            }
+                        }
+                        // A pause of 0.04s between tiles makes the chain disappear one tile at a
+                        // time. State 2 then moves to the next entry.
+                        return Yield(2, new UnityEngine.WaitForSeconds(0.04f));
+                    }
+                }
+                // The record is saved and reported only outside tutorials and pirate levels, and
+                // only when the chain meets the minimum length.
+                if (ats >= auz.minChainLength && !auz.modeTutorial && ats > UnityEngine.PlayerPrefs.GetInt("longestline") && !auz.pirateHere)
+                {
+                    UnityEngine.PlayerPrefs.SetInt("longestline", ats);
+                    auz.StartCoroutine(auz.HFmanager.reportLine(ats));
+                }
+                // A count equal to the grid size means every cell was part of the chain. That
+                // starts the full-clear bonus round with launchBalloon.
+                if (ats < auz.heightMap * auz.widthMap)
+                {
+                    return AfterChain();
+                }
+                auz.allCleared = auz.allCleared + 1;
+                if (auz.boatGoBack) auz.currentPirateTurn = auz.currentPirateTurn + 1;
+                // If three or more distinct kinds were chained on a full clear, the counts are
+                // reset.
+                if (aua.Count >= 3) aua.Clear();
+                return Yield(3, auz.StartCoroutine("launchBalloon"));
+            }
+
+            private bool AfterChain()
+            {
+                if (ats < 10 && !auz.isMonkey && !auz.modeTutorial)
+                    if (auz.nameLevel == "lvl1" || auz.nameLevel == "lvl2" || auz.nameLevel == "lvl3")
+                        auz.StartCoroutine(auz.main.showBulleAide());
+                if (auz.pirateHere && !auz.isBossAction) auz.updateRewardItem();
+                if (atz.Contains("diamond"))
+                {
+                    aux = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(atz["diamond"]);
+                    // Five diamonds or six coconuts in one chain reset the per-kind counts.
+                    if (aux >= 5) atz.Clear();
+                }
+                if (atz.Contains("coconut"))
+                {
+                    auy = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(atz["coconut"]);
+                    if (auy >= 6) atz.Clear();
+                }
+                if (auz.dead)
+                {
+                    return EndChain();
+                }
+                // The fall of the remaining tiles is delayed until the end of the frame, in state
+                // 5.
+                return Yield(5, new UnityEngine.WaitForEndOfFrame());
+            }
+
+            private bool EndChain()
+            {
+                // arDestroy is emptied on every exit path that goes through here, so the next
+                // chain always starts fresh.
+                auz.arDestroy.Clear();
+                YieldDefault(1);
+                return false;
+            }
+        }
+    }
+
+    /// <summary>
+    /// This coroutine scans the grid cell by cell to find out whether any move is still possible,
+    /// and sets owner.movePossible from the result.
+    /// </summary>
+    [System.Serializable]
+    internal sealed class gh : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+    {
+        internal mapGenerator owner;
+
+        public gh(mapGenerator self_)
+        {
+            owner = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
+        {
+            return new mapGenerator.gh.gi(owner);
+        }
+
+        [System.Serializable]
+        internal sealed class gi : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+        {
+            internal int row;
+            internal int column;
+            internal bool foundMove;
+            internal UnityScript.Lang.Array candidates;
+            internal int copyIndex;
+            internal int candidateIndex;
+            internal UnityScript.Lang.Array candidate;
+            internal UnityEngine.Vector2 candidatePosition;
+            internal int possibilityIndex;
+            internal UnityScript.Lang.Array possibility;
+            internal UnityEngine.Vector2 possibilityPosition;
+            internal mapGenerator owner;
+
+            public gi(mapGenerator self_)
+            {
+                owner = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        // Possibilities found around the current cell are copied, then each
+                        // candidate neighbour is checked in turn. arPossibility is cleared before
+                        // each checkAround call refills it.
+                        if (owner.arPossibility.length > 0)
+                        {
+                            candidates = new UnityScript.Lang.Array();
+                            copyIndex = 0;
+                            for (; copyIndex < owner.arPossibility.length; copyIndex++)
+                                candidates.Push(owner.arPossibility[copyIndex]);
+                            owner.arPossibility.Clear();
+                            candidateIndex = 0;
+                            if (candidateIndex < candidates.length)
+                            {
+                                return CheckCandidate();
+                            }
+                        }
+                        column++;
+                        break;
+                    case 3:
+                        if (owner.arPossibility.length > 0)
+                        {
+                            possibilityIndex = 0;
+                            while (possibilityIndex < owner.arPossibility.length)
+                            {
+                                possibility = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(owner.arPossibility[possibilityIndex], typeof(UnityScript.Lang.Array));
+                                possibilityPosition = (UnityEngine.Vector2)possibility[0];
+                                // Any possibility that is not the cell being scanned counts as a
+                                // move. Pushing row, column and candidateIndex past their limits
+                                // ends every loop.
+                                if (possibilityPosition.x != column || possibilityPosition.y != row)
+                                {
+                                    row = owner.heightMap;
+                                    column = owner.widthMap;
+                                    candidateIndex = candidates.length;
+                                    foundMove = true;
+                                    break;
+                                }
+                                possibilityIndex++;
+                            }
+                        }
+                        candidateIndex++;
+                        if (candidateIndex < candidates.length)
+                        {
+                            return CheckCandidate();
+                        }
+                        column++;
+                        break;
+                    default:
+                        row = 0;
+                        column = 0;
+                        foundMove = default(bool);
+                        break;
+                }
+                return ScanGrid();
+            }
+
+            private bool CheckCandidate()
+            {
+                candidate = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(candidates[candidateIndex], typeof(UnityScript.Lang.Array));
+                candidatePosition = (UnityEngine.Vector2)candidate[0];
+                return Yield(3, owner.StartCoroutine(owner.checkAround(candidatePosition, false)));
+            }
+
+            private bool ScanGrid()
+            {
+                while (row < owner.heightMap)
+                {
+                    while (column < owner.widthMap)
+                    {
+                        // Empty cells and monkeys (kind 10) are never used as the start of a move.
+                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((owner.arMap[row] as UnityScript.Lang.Array)[column], 0) && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(((owner.arMap[row] as UnityScript.Lang.Array)[column] as UnityScript.Lang.Array)[0], 10))
+                        {
+                            return Yield(2, owner.StartCoroutine(owner.checkAround(new UnityEngine.Vector2(column, row), false)));
+                        }
+                        column++;
+                    }
+                    // movePossible is rewritten after every row, so only the value set after the
+                    // last row counts. It is false only if no move was found in the whole scan.
+                    if (!foundMove && row == owner.heightMap - 1) owner.movePossible = false;
+                    else owner.movePossible = true;
+                    column = 0;
+                    row++;
+                }
+                YieldDefault(1);
+                return false;
+            }
+        }
+    }
+
+    /// <summary>
+    /// This coroutine runs the monkey turn. Monkeys on row 0 that are already angry attack the
+    /// heart, and newly arrived ones only become angry.
+    /// </summary>
+    [System.Serializable]
+    internal sealed class gn : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    {
+        internal mapGenerator owner;
+
+        public gn(mapGenerator self_)
+        {
+            owner = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+        {
+            return new mapGenerator.gn.gp(owner);
+        }
+
+        [System.Serializable]
+        internal sealed class gp : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal int monkeyIndex;
+            internal UnityScript.Lang.Array monkey;
+            internal int attackState;
+            internal int column;
+            internal int row;
+            internal UnityEngine.GameObject monkeyObject;
+            internal UnityEngine.Vector3 startPosition;
+            internal int angrySound;
+            internal mapGenerator owner;
+
+            public gp(mapGenerator self_)
+            {
+                owner = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        // State 2 runs after the monkey has reached the heart. It shakes the
+                        // screen, sends the monkey back and takes life unless the player is
+                        // invulnerable.
+                        iTween.ShakePosition(owner.gameContainer, iTween.Hash(new object[] { "x", 0.02f, "y", 0.02f, "easeType", "linear", "time", 0.5f }));
+                        iTween.MoveTo(monkeyObject, iTween.Hash(new object[] { "x", startPosition.x, "y", startPosition.y, "easeType", "linear", "islocal", true, "time", 0.2f }));
+                        owner.hitByMonkey();
+                        if (!owner.main.invulnerable)
+                        {
+                            // Hector doubles the damage. Life never goes below 0.
+                            if (owner.hectorHere) owner.pv = owner.pv - 2;
+                            else owner.pv = owner.pv - 1;
+                            if (owner.pv < 0) owner.pv = 0;
+                            owner.txtLife.text = owner.pv + string.Empty;
+                            owner.txtLifeShadow.text = owner.txtLife.text;
+                        }
+                        return Yield(3, new UnityEngine.WaitForSeconds(0.4f));
+                    case 3:
+                        monkeyIndex++;
+                        break;
+                    default:
+                        monkeyIndex = 0;
+                        break;
+                }
+                while (monkeyIndex < owner.monkeyInGrid.length)
+                {
+                    monkey = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(owner.monkeyInGrid[monkeyIndex], typeof(UnityScript.Lang.Array));
+                    attackState = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(monkey[2]);
+                    column = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(monkey[0]);
+                    row = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(monkey[1]);
+                    monkeyObject = UnityEngine.GameObject.FindWithTag(column + "_" + row);
+                    // attackState 1 or more means the monkey was already angry on a previous turn,
+                    // so it attacks now.
+                    if (row == 0 && attackState >= 1)
+                    {
+                        monkeyObject.BroadcastMessage("setAnimation", 1);
+                        startPosition = monkeyObject.transform.localPosition;
+                        iTween.MoveTo(monkeyObject, iTween.Hash(new object[] { "x", owner.heartObject.transform.position.x, "y", owner.heartObject.transform.position.y, "easeType", "linear", "time", 0.2f }));
+                        return Yield(2, new UnityEngine.WaitForSeconds(0.25f));
+                    }
+                    if (row == 0 && attackState <= 0)
+                    {
+                        monkeyObject.BroadcastMessage("setAnimation", 1);
+                        angrySound = UnityEngine.Random.Range(0, 2);
+                        if (angrySound == 0) owner.playSound("angry1");
+                        else owner.playSound("angry2");
+                        // A new monkey on row 0 only becomes angry. Its entry is replaced with an
+                        // int[] holding the column, row 0 and state 1, so it attacks on the next
+                        // turn.
+                        owner.monkeyInGrid[monkeyIndex] = new int[] { column, 0, 1 };
+                    }
+                    else if (row > 0) monkeyObject.BroadcastMessage("setAnimation", 3);
+                    monkeyIndex++;
+                }
+                YieldDefault(1);
+                return false;
+            }
+        }
+    }
+
+    [System.Serializable]
+    internal sealed partial class gs : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+    {
+        /// <summary>
+        /// Arguments are captured here so that each enumerator starts from the same cell and
+        /// animation flag.
+        /// </summary>
+        internal UnityEngine.Vector2 position;
+        internal bool withAnimation;
+        internal mapGenerator owner;
+
+        public gs(UnityEngine.Vector2 c, bool animation, mapGenerator self_)
+        {
+            position = c;
+            withAnimation = animation;
+            owner = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator()
+        {
+            return new mapGenerator.gs.gt(position, withAnimation, owner);
+        }
+
+        [System.Serializable]
+        internal sealed partial class gt : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+        {
+            internal UnityScript.Lang.Array awz;
+            internal UnityScript.Lang.Array axa;
+            internal UnityScript.Lang.Array axb;
+            internal UnityScript.Lang.Array axc;
+            internal UnityScript.Lang.Array axd;
+            internal UnityScript.Lang.Array axe;
+            internal UnityScript.Lang.Array axf;
+            internal UnityScript.Lang.Array axg;
+            internal UnityScript.Lang.Array axh;
+            internal UnityScript.Lang.Array axi;
+            internal UnityScript.Lang.Array axj;
+            internal UnityScript.Lang.Array axk;
+            internal UnityScript.Lang.Array axl;
+            internal UnityScript.Lang.Array axm;
+            internal UnityScript.Lang.Array axn;
+            internal UnityScript.Lang.Array axo;
+            internal UnityScript.Lang.Array axp;
+            internal UnityScript.Lang.Array axq;
+            internal int axr;
+            internal UnityScript.Lang.Array axs;
+            internal UnityEngine.Vector2 axt;
+            internal UnityScript.Lang.Array axu;
+            internal UnityEngine.GameObject axv;
+            internal string axw;
+            internal UnityEngine.Texture2D axx;
+            internal UnityEngine.Vector2 axy;
+            internal bool axz;
+            internal mapGenerator aya;
+
+            public gt(UnityEngine.Vector2 c, bool animation, mapGenerator self_)
+            {
+                axy = c;
+                axz = animation;
+                aya = self_;
+            }
+        }
+    }
+}

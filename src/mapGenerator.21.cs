@@ -1,0 +1,418 @@
+using UnityEngine;
+using System.Collections;
+public partial class mapGenerator : MonoBehaviour {
+
+	internal sealed partial class gs : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+	{
+		internal sealed partial class gt : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+		{
+			public override bool MoveNext()
+			{
+				switch (_state) {
+				case 1:
+					return false;
+				case 2:
+					// When axz is set, the clearPossibility coroutine finishes before the new list
+					// is built. Otherwise the list is emptied at once.
+					if (axz)
+					{
+						return Yield(3, aya.StartCoroutine("clearPossibility"));
+					}
+					aya.arPossibility.Clear();
+					break;
+				case 3:
+					break;
+				default:
+					// Waiting for the end of the frame lets the map settle before its cells are
+					// read.
+					return Yield(2, new WaitForEndOfFrame());
+				}
+				// Cells holding 0 are empty; an empty origin cell offers no moves, so the routine
+				// stops before reading any neighbours.
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cellAt(axy.x, axy.y), 0))
+				{
+					return false;
+				}
+				awz = asArray(cellAt(axy.x, axy.y));
+				axa = aya.itemConversion(awz);
+				// Each neighbour is read only after the bounds checks pass, because cellAt indexes
+				// arMap directly and an out-of-range row or column would throw. For example, a
+				// tile at x = 0 on row 0 gets only its right, lower and lower-right neighbours.
+				if (axy.y > 0)
+				{
+					if (axy.x > 0)
+					{
+						axb = asArray(cellAt(axy.x - 1, axy.y - 1));
+						axc = aya.itemConversion(axb);
+						if (canChain(axc))
+						{
+							addPossibility(axy.x - 1, axy.y - 1, axc);
+						}
+					}
+					if (axy.x < aya.widthMap - 1)
+					{
+						axd = asArray(cellAt(axy.x + 1, axy.y - 1));
+						axe = aya.itemConversion(axd);
+						if (canChain(axe))
+						{
+							addPossibility(axy.x + 1, axy.y - 1, axe);
+						}
+					}
+					axf = asArray(cellAt(axy.x, axy.y - 1));
+					axg = aya.itemConversion(axf);
+					if (canChain(axg))
+					{
+						addPossibility(axy.x, axy.y - 1, axg);
+					}
+				}
+				if (axy.x > 0)
+				{
+					axh = asArray(cellAt(axy.x - 1, axy.y));
+					axi = aya.itemConversion(axh);
+					if (canChain(axi))
+					{
+						addPossibility(axy.x - 1, axy.y, axi);
+					}
+				}
+				if (axy.x < aya.widthMap - 1)
+				{
+					axj = asArray(cellAt(axy.x + 1, axy.y));
+					axk = aya.itemConversion(axj);
+					if (canChain(axk))
+					{
+						addPossibility(axy.x + 1, axy.y, axk);
+					}
+				}
+				if (axy.y < aya.heightMap - 1)
+				{
+					if (axy.x > 0)
+					{
+						axl = asArray(cellAt(axy.x - 1, axy.y + 1));
+						axm = aya.itemConversion(axl);
+						if (canChain(axm))
+						{
+							addPossibility(axy.x - 1, axy.y + 1, axm);
+						}
+					}
+					if (axy.x < aya.widthMap - 1)
+					{
+						axn = asArray(cellAt(axy.x + 1, axy.y + 1));
+						axo = aya.itemConversion(axn);
+						if (canChain(axo))
+						{
+							addPossibility(axy.x + 1, axy.y + 1, axo);
+						}
+					}
+					axp = asArray(cellAt(axy.x, axy.y + 1));
+					axq = aya.itemConversion(axp);
+					if (canChain(axq))
+					{
+						addPossibility(axy.x, axy.y + 1, axq);
+					}
+				}
+				if (axz)
+				{
+					for (axr = 0; axr < aya.arPossibility.length; axr++)
+					{
+						axs = asArray(aya.arPossibility[axr]);
+						axt = (Vector2)axs[0];
+						axu = asArray(axs[1]);
+						axv = GameObject.FindWithTag(axt.x + "_" + axt.y);
+						// Only tiles whose texture alpha is above 0.4 are lit, so faded tiles keep
+						// their texture.
+						if (axv != null && axv.GetComponent<GUITexture>().color.a > 0.4f)
+						{
+							axv.SendMessage("yoyo");
+							axw = null;
+							// Special items use a light texture named from the item alone, for
+							// example "spray_light". Other tiles combine both parts, for example
+							// "<second>_<first>_light".
+							if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axu[0], "bananabunch") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axu[0], "dynamite") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axu[0], "spray"))
+							{
+								axw = axu[1] + "_" + axu[0] + "_light";
+							}
+							else
+							{
+								axw = axu[0] + "_light";
+							}
+							axx = aya.obElement[axw] as Texture2D;
+							axv.GetComponent<GUITexture>().texture = axx;
+						}
+					}
+				}
+				YieldDefault(1);
+				return false;
+			}
+
+			private object cellAt(float x, float y)
+			{
+				// The map is stored row-major, with y selecting the row and x the column, so the
+				// float coordinates are truncated to int.
+				return (aya.arMap[(int)y] as UnityScript.Lang.Array)[(int)x];
+			}
+
+			private static UnityScript.Lang.Array asArray(object value)
+			{
+				if (!(value is UnityScript.Lang.Array))
+				{
+					value = Boo.Lang.Runtime.RuntimeServices.Coerce(value, typeof(UnityScript.Lang.Array));
+				}
+				return (UnityScript.Lang.Array)value;
+			}
+
+			private bool canChain(UnityScript.Lang.Array neighbour)
+			{
+				bool neighbourIsMonkey = Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], "monkey");
+				bool neighbourIsDynamite = Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], "dynamite");
+				// A neighbour chains when it matches the origin's first element with shapeOrColor
+				// 0 or 2, or its second element with shapeOrColor 1 or 2. A monkey on either side
+				// chains only while isSpray is set. A bananabunch or spray neighbour always
+				// chains. A bananabunch or spray origin chains with anything except a monkey or
+				// dynamite.
+				return Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], axa[0]) && (aya.shapeOrColor == 0 || aya.shapeOrColor == 2)
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[1], axa[1]) && (aya.shapeOrColor == 1 || aya.shapeOrColor == 2)
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axa[0], "monkey") && aya.isSpray
+					|| neighbourIsMonkey && aya.isSpray
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], "bananabunch")
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], "spray")
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axa[0], "bananabunch") && !neighbourIsMonkey && !neighbourIsDynamite
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axa[0], "spray") && !neighbourIsMonkey && !neighbourIsDynamite;
+			}
+
+			private void addPossibility(float x, float y, UnityScript.Lang.Array item)
+			{
+				// Cells already in the destroy list are never offered as moves.
+				if (!aya.checkIfInDestroyList((int)x, (int)y))
+				{
+					aya.arPossibility.Push((object)new object[]{new Vector2(x, y), item});
+				}
+			}
+		}
+	}
+	[System.Serializable]
+	internal sealed class gu : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	{
+		internal mapGenerator self;
+
+		public gu(mapGenerator self_)
+		{
+			self = self_;
+		}
+
+		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
+		{
+			return new gv(self);
+		}
+
+		[System.Serializable]
+		internal sealed class gv : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		{
+			internal GameObject arrows;
+
+			internal float tapsTutoY;
+
+			internal Vector3 tapsTutoYPosi;
+
+			internal mapGenerator self;
+
+			public gv(mapGenerator self_)
+			{
+				self = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state) {
+				case 1:
+					return false;
+				case 2:
+					Object.Destroy(self.currentBubble);
+					break;
+				case 3:
+					self.monkeyRepellent = false;
+					self.tutoPhase = 0;
+					self.move = true;
+					self.allDisable = false;
+					return false;
+				case 4:
+					self.StartCoroutine(self.tutorial(string.Empty));
+					YieldDefault(1);
+					return false;
+				default:
+					// Input stays locked from here until the step either ends the tutorial or
+					// restarts it.
+					self.allDisable = true;
+					self.move = false;
+					iTween.Stop(self.tapToContinue);
+					tapsTutoY = 1.2f;
+					tapsTutoYPosi = self.tapToContinue.transform.position;
+					tapsTutoYPosi.y = tapsTutoY;
+					self.tapToContinue.transform.position = tapsTutoYPosi;
+					arrows = GameObject.Find("arrow");
+					if (arrows)
+					{
+						Object.Destroy(arrows);
+					}
+					self.tutoPhase++;
+					self.main.clearData();
+					self.nbItemInChain = 0;
+					self.main.totalBanana = 0;
+					// When autoNextStep is 1, or no bubble exists, there is no bubble to slide
+					// away, so the half-second wait is skipped.
+					if (self.autoNextStep != 1 && self.currentBubble != null)
+					{
+						if (self.popupTutoPosition == "down")
+						{
+							// The bubble leaves toward whichever screen edge it was shown on.
+							iTween.MoveTo(self.currentBubble, iTween.Hash("y", -0.2f, "easeType", "easeOutSine", "time", 0.3f));
+						}
+						else
+						{
+							if (self.popupTutoPosition == "up")
+							{
+								iTween.MoveTo(self.currentBubble, iTween.Hash("y", 1.15f, "easeType", "easeOutSine", "time", 0.3f));
+							}
+						}
+						return Yield(2, new WaitForSeconds(0.5f));
+					}
+					break;
+				}
+				// The monkeyCheese tutorial ends after its fourth phase, even if tutoLength is
+				// larger, and control returns at once without the start text.
+				if (self.tutoPhase == 4 && self.currentTutoName == "monkeyCheese")
+				{
+					self.modeTutorial = false;
+					self.move = true;
+					self.allDisable = false;
+					return false;
+				}
+				// Phases remain, so the board's destroy and monkey lists are reset and the next
+				// step starts after 0.5 s.
+				if (self.tutoPhase < self.tutoLength)
+				{
+					self.arDestroy.Clear();
+					self.monkeyInGrid.Clear();
+					return Yield(4, new WaitForSeconds(0.5f));
+				}
+				// The pointiller object exists only for the blast tutorial.
+				if (self.currentTutoName == "blast")
+				{
+					Object.Destroy(self.pointiller);
+				}
+				self.currentTutoName = string.Empty;
+				self.modeTutorial = false;
+				self.startText.gameObject.SendMessage("init");
+				// The player gets control back only after a 3 s pause for the start text; state 3
+				// then restores the monkey repellent, phase and input flags.
+				return Yield(3, new WaitForSeconds(3));
+			}
+		}
+	}
+	[System.Serializable]
+	internal sealed partial class gw : Boo.Lang.GenericGenerator<object>
+	{
+		internal mapGenerator ayg;
+
+		public gw(mapGenerator self_)
+		{
+			ayg = self_;
+		}
+
+		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
+		{
+			return new gx(ayg);
+		}
+
+		[System.Serializable]
+		internal sealed partial class gx : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+		{
+			internal string ayh;
+
+			internal Hashtable ayi;
+
+			internal string ayj;
+
+			internal string ayk;
+
+			internal UnityScript.Lang.Array ayl;
+
+			internal string aym;
+
+			internal string ayn;
+
+			internal string ayo;
+
+			internal string ayp;
+
+			internal string ayq;
+
+			internal string ayr;
+
+			internal string ays;
+
+			internal float ayt;
+
+			internal float ayu;
+
+			internal Transform ayv;
+
+			internal System.Collections.IEnumerator ayw;
+
+			internal UnityScript.Lang.Array ayx;
+
+			internal Hashtable ayy;
+
+			internal int ayz;
+
+			internal string aza;
+
+			internal UnityScript.Lang.Array azb;
+
+			internal string azc;
+
+			internal string azd;
+
+			internal GameObject aze;
+
+			internal int azf;
+
+			internal int azg;
+
+			internal string azh;
+
+			internal int azi;
+
+			internal string azj;
+
+			internal UnityScript.Lang.Array azk;
+
+			internal string azl;
+
+			internal string azm;
+
+			internal int azn;
+
+			internal int azo;
+
+			internal GameObject azp;
+
+			internal Vector3 azq;
+
+			internal GameObject azr;
+
+			internal GameObject azs;
+
+			internal Transform azt;
+
+			internal System.Collections.IEnumerator azu;
+
+			internal mapGenerator azv;
+
+			public gx(mapGenerator self_)
+			{
+				azv = self_;
+			}
+		}
+	}
+
+}

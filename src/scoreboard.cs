@@ -1,0 +1,560 @@
+using System;
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class scoreboard : MonoBehaviour
+{
+	public AudioClip soundClic;
+	private parameterManager paramManager;
+	private gameMap1 mapScript;
+	private localizationManager locaManager;
+	private Vector3 scrollPositionText = Vector3.zero;
+	private bool scrolling;
+	private float scrollPositionTextDelta;
+	private float initScrollY;
+	public Texture2D texGamecenter;
+	public Texture2D texGoogleplay;
+	public GameObject containerList;
+	public float containerListY;
+	public GameObject btSocial;
+	public TextMesh levelName;
+	public TextMesh levelNameOmbre;
+	public string[] listName;
+	public string[] listNameBase;
+	private bool onSocial;
+	private float lissage;
+	private float zVelocity;
+	private float inDragY;
+	private float oldPosY;
+	private bool inAnimation;
+	private Vector3 initClicVector;
+	private float magnitude;
+	private float lengthScroll;
+	private Vector3 posEnd;
+	private int lengthScore;
+	private bool scrollable = true;
+	private GameObject endInView;
+	private int length;
+	public GameObject planche;
+	public float heightPlanche = 0.2f;
+	public GameObject myCamera;
+	public GameObject myCameraSocial;
+	private int maxNameLength = 20;
+	private int numberOfScores = 5;
+	private bool doneSetup;
+	private int rank;
+	private string[] typeScore;
+	private string[] picture;
+	private string[] names;
+	private int[] scores;
+	private bool newPlayer;
+	private string currentLevel;
+	private ArrayList arGCfriends = new ArrayList();
+	private string id_scoreboardGoogle;
+
+	public virtual void Awake()
+	{
+		paramManager = (parameterManager) GameObject.Find("parameterManager").GetComponent(typeof(parameterManager));
+		mapScript = (gameMap1) Camera.main.gameObject.GetComponent(typeof(gameMap1));
+		locaManager = (localizationManager) GameObject.Find("localizationManager").GetComponent(typeof(localizationManager));
+		// Parks btSocial far above the view at y = 1000.
+		var val = 1000;
+		var loc1 = btSocial.transform.localPosition;
+		var newVector31 = loc1;
+		newVector31.y = val;
+		var data = btSocial.transform.localPosition = newVector31;
+	}
+
+	public virtual void Start()
+	{
+		containerListY = containerList.transform.localPosition.y;
+		lissage = containerListY;
+	}
+
+	public virtual void scrollEnable(bool b)
+	{
+		magnitude = 0;
+		scrollable = b;
+	}
+
+	public virtual void GCfriends(ArrayList ar, string lvl)
+	{
+	}
+
+	public virtual void buildLocalLeaderBoard(string lvl)
+	{
+				var lh = paramManager.hashLevel;
+				var monster = (Hashtable) lh[lvl];
+				var loc1 = levelName;
+				var val = string.Concat(locaManager.getTextLocalized("localization_167"), " ", monster["nameLevel"]);
+				var val2 = (string) val;
+				loc1.text = val2;
+				levelNameOmbre.text = levelName.text;
+				var val3 = (string) monster["pointForSkull"];
+				var val4 = val3;
+				id_scoreboardGoogle = (string) monster["scoreboardGoogle"];
+				// pointForSkull is a '|'-separated list of integers. Every part must parse, or
+				// int.Parse throws before anything is written.
+				var array = (UnityScript.Lang.Array) (System.Array) val4.Split(new [] {"|"[0]});
+				for (var i = 0; i < array.length; i++)
+				{
+					var val5 = (string) array[i];
+					var val6 = int.Parse(val5);
+					array[i] = (object) val6;
+				}
+				var num = (int) array[0];
+				// With "1000|2000" the array becomes [1000, 2000, 750, 450]. The two fixed entries
+				// get 75% and 45% of the first target, using integer division. Slots 2 and 3 hold
+				// these values only when pointForSkull has exactly two parts.
+				var num2 = num * 75 / 100;
+				var num3 = (int) array[0];
+				var num4 = num * 45 / 100;
+				array.Push((object)num2);
+				array.Push((object)num4);
+				var loc2 = containerListY;
+				var loc3 = containerList.transform.localPosition;
+				var newVector3 = loc3;
+				newVector3.y = loc2;
+				var data = containerList.transform.localPosition = newVector3;
+				lissage = containerListY;
+				var num5 = (int) array[1];
+				// The partner score times 0.77, modulo 9, picks a rival index from 0 to 8. For
+				// example, 2000 * 0.77 = 1540, and 1540 % 9 = 1, so index 1. Index 0 is replaced
+				// by 1, so listName[0] is never used here.
+				var num6 = (int)((float) num5 * 0.77f % 9f);
+				if (num6 == 0)
+				{
+						num6 = 1;
+				}
+				var val7 = listName[num6];
+				PlayerPrefs.SetString("name0", val7);
+				PlayerPrefs.SetString("picture0", string.Concat(num6, string.Empty));
+				PlayerPrefs.SetInt("score0", (int) array[1]);
+				PlayerPrefs.SetString("scoreType0", "local");
+				var num7 = (int) array[0];
+				var num8 = (int)((float) num7 * 0.77f % 9f);
+				// If the second rival would get the same index as the first, it moves one step: up
+				// from 1, down otherwise. This keeps the two portraits different. It never goes to
+				// 0 because 1 is always moved up.
+				if (num8 == num6)
+				{
+						if (num8 == 1)
+						{
+								num8++;
+						}
+						else
+						{
+								num8--;
+						}
+				}
+				var val8 = listName[num8];
+				PlayerPrefs.SetString("name1", val8);
+				PlayerPrefs.SetString("picture1", string.Concat(num8, string.Empty));
+				PlayerPrefs.SetInt("score1", (int) array[0]);
+				PlayerPrefs.SetString("scoreType1", "local");
+				PlayerPrefs.SetString("name2", (string) locaManager.getTextLocalized("localization_192"));
+				PlayerPrefs.SetString("picture2", "monkeyBase1");
+				PlayerPrefs.SetInt("score2", (int) array[2]);
+				PlayerPrefs.SetString("scoreType2", "local");
+				PlayerPrefs.SetString("name3", (string) locaManager.getTextLocalized("localization_193"));
+				PlayerPrefs.SetString("picture3", "monkeyBase2");
+				PlayerPrefs.SetInt("score3", (int) array[3]);
+				PlayerPrefs.SetString("scoreType3", "local");
+				// Friend entries take slots 4 onward. Each one grows numberOfScores, so the
+				// player's slot always ends up last.
+				if (arGCfriends.Count > 0)
+				{
+					for (var i = 0; i < arGCfriends.Count; i++)
+					{
+						var currHash = (Hashtable) arGCfriends[i];
+						PlayerPrefs.SetString("name" + (4 + i), (string) currHash["alias"]);
+						PlayerPrefs.SetString("picture" + (4 + i), (string) currHash["playerId"]);
+						var friendScore = currHash["value"] + string.Empty;
+						PlayerPrefs.SetInt("score" + (4 + i), int.Parse(friendScore));
+						PlayerPrefs.SetString("scoreType" + (4 + i), "network");
+						numberOfScores++;
+					}
+				}
+				// The player's slot is seeded with 0. The real saved best is ranked in by
+				// submitLocalScore below.
+				PlayerPrefs.SetString("name" + (numberOfScores - 1), (string) locaManager.getTextLocalized("localization_194"));
+				PlayerPrefs.SetString("picture" + (numberOfScores - 1), "You");
+				PlayerPrefs.SetInt("score" + (numberOfScores - 1), (int) 0);
+				PlayerPrefs.SetString("scoreType" + (numberOfScores - 1), "local");
+				// The scores must be reloaded after all the slots are written, because loadScores
+				// sizes its arrays from the final numberOfScores.
+				loadScores();
+				lengthScore = numberOfScores;
+				submitLocalScore((string) locaManager.getTextLocalized("localization_194"), PlayerPrefs.GetInt("score_" + lvl), "You", "local");
+				currentLevel = lvl;
+	}
+
+	/// <summary>
+	/// Ranks theScore into the table and saves it. The table is sorted high to low, the entry is
+	/// inserted at its rank, everything below shifts down one place, and the last entry drops off.
+	/// If no stored score is below theScore, rank stays past the end and the table is saved
+	/// unchanged.
+	/// </summary>
+	public virtual void submitLocalScore(string playerName, int theScore, string pict, string type)
+	{
+		rank = numberOfScores + 1;
+		var array = new UnityScript.Lang.Array();
+		var array2 = new UnityScript.Lang.Array();
+		var array3 = new UnityScript.Lang.Array();
+		var array4 = new UnityScript.Lang.Array();
+		var array5 = new UnityScript.Lang.Array();
+		var array6 = new UnityScript.Lang.Array();
+		var array7 = new UnityScript.Lang.Array();
+		var array8 = new UnityScript.Lang.Array();
+		for (var i = 0; i < numberOfScores; i++)
+		{
+			var current = scores[i];
+			var current2 = names[i];
+			var current3 = picture[i];
+			var current4 = typeScore[i];
+			array5.Push((object)current);
+			array6.Push((object)current2);
+			array7.Push((object)current3);
+			array8.Push((object)current4);
+		}
+		// This is a selection sort in descending order. The strict > keeps the first of equal
+		// scores, so ties keep their stored order.
+		while (array.length < numberOfScores)
+		{
+			var num = 0;
+			for (var j = 0; j < array5.length; j++)
+			{
+				var num2 = (int) array5[j];
+				var num3 = (int) array5[num];
+				if (num2 > num3)
+				{
+					num = j;
+				}
+			}
+			array.Push((object)array5[num]);
+			array2.Push((object)array6[num]);
+			array3.Push((object)array7[num]);
+			array4.Push((object)array8[num]);
+			array5.Splice(num, 1, new object[0]);
+			array6.Splice(num, 1, new object[0]);
+			array7.Splice(num, 1, new object[0]);
+			array8.Splice(num, 1, new object[0]);
+		}
+		// Walks upward so rank ends at the topmost position whose score is strictly lower. A tie
+		// puts the new entry below the equal scores.
+		var num4 = numberOfScores - 1;
+		while (num4 > -1)
+		{
+			var num5 = (int) array[num4];
+			if (num5 < theScore)
+			{
+				rank = num4;
+			}
+			num4--;
+		}
+		var array9 = new int[numberOfScores];
+		var array10 = new string[numberOfScores];
+		var array11 = new string[numberOfScores];
+		var array12 = new string[numberOfScores];
+		num4 = numberOfScores - 1;
+		while (num4 > -1)
+		{
+			// Rows below the rank take the row above them, so the old bottom row is dropped.
+			if (num4 > rank)
+			{
+				array9[num4] = (int) array[num4 - 1];
+				array10[num4] = (string) array2[num4 - 1];
+				array11[num4] = (string) array3[num4 - 1];
+				array12[num4] = (string) array4[num4 - 1];
+			}
+			else if (num4 == rank)
+			{
+				array9[num4] = theScore;
+				array10[num4] = playerName;
+				array11[num4] = pict;
+				array12[num4] = type;
+			}
+			else
+			{
+				array9[num4] = (int) array[num4];
+				array10[num4] = (string) array2[num4];
+				array11[num4] = (string) array3[num4];
+				array12[num4] = (string) array4[num4];
+			}
+			num4--;
+		}
+		for (var k = 0; k < numberOfScores; k++)
+		{
+			names[k] = array10[k];
+			scores[k] = array9[k];
+			picture[k] = array11[k];
+			typeScore[k] = array12[k];
+		}
+		saveScores();
+	}
+	
+	/// <summary>
+	/// Writes the slots 0 to numberOfScores-1 and then rebuilds the list from PlayerPrefs, so the
+	/// list shows what was just saved.
+	/// </summary>
+	public virtual void saveScores()
+	{
+		for (var i = 0; i < numberOfScores; i++)
+		{
+			PlayerPrefs.SetString("name" + i, names[i]);
+			PlayerPrefs.SetInt("score" + i, scores[i]);
+			PlayerPrefs.SetString("picture" + i, picture[i]);
+			PlayerPrefs.SetString("scoreType" + i, typeScore[i]);
+		}
+		StartCoroutine(buildLocalList(false));
+	}
+
+	public virtual void loadScores()
+	{
+		names = new string[numberOfScores];
+		scores = new int[numberOfScores];
+		picture = new string[numberOfScores];
+		typeScore = new string[numberOfScores];
+		for (var i = 0; i < numberOfScores; i++)
+		{
+			names[i] = PlayerPrefs.GetString("name" + i);
+			scores[i] = PlayerPrefs.GetInt("score" + i);
+			picture[i] = PlayerPrefs.GetString("picture" + i);
+			typeScore[i] = PlayerPrefs.GetString("scoreType" + i);
+		}
+		doneSetup = true;
+	}
+
+	public virtual IEnumerator buildLocalList(bool b)
+	{
+
+		// Destroy only takes effect at the end of the frame. Waiting one fixed update lets the
+		// GameObject.Find calls below miss the old items.
+		foreach (Transform elem in containerList.transform)
+		{
+			Destroy(elem.gameObject);
+		}
+		yield return new WaitForFixedUpdate();
+		var count = lengthScore;
+		var exist = default(bool);
+		// This is the scroll range. For example, 5 rows * 0.2 height: 0.2 * 4 = 0.8.
+		lengthScroll = heightPlanche * (count - 1);
+		for (var i = 0; i < count; i++)
+		{
+			var entryName = PlayerPrefs.GetString("name" + i);
+			var entryScore = PlayerPrefs.GetInt("score" + i);
+			var entryType = PlayerPrefs.GetString("scoreType" + i);
+			var pos = new Vector3(0f, -heightPlanche * i, 0f);
+			Texture2D pict = null;
+			// Only local entries load a portrait from bossHeadResized, keyed by the stored picture
+			// name. Network entries keep a null texture.
+			if (entryType == "local")
+			{
+				pict = (Texture2D) Resources.Load("bossHeadResized/" + PlayerPrefs.GetString("picture" + i), typeof(Texture2D));
+			}
+			GameObject item;
+			if (!GameObject.Find("listItem" + i))
+			{
+				item = (GameObject) UnityEngine.Object.Instantiate(planche, new Vector3(100f, 100f, 10f), Quaternion.identity);
+				item.name = "listItem" + i;
+				item.transform.parent = containerList.transform;
+				item.transform.localPosition = pos;
+			}
+			else
+			{
+				item = GameObject.Find("listItem" + i);
+				exist = true;
+			}
+			foreach (Transform child in item.transform)
+			{
+				if (child.name == "score")
+				{
+					((TextMesh) child.gameObject.GetComponent(typeof(TextMesh))).text = mapScript.arrangeNumber(entryScore + string.Empty);
+				}
+				if (child.name == "nom")
+				{
+					// A numeric picture name is a boss id. The name stays "???" until that boss is
+					// beaten, and boss 0 is hidden while no boss has been killed.
+					if (pict.name != "You" && pict.name != "monkeyBase1" && pict.name != "monkeyBase2" && entryType == "local")
+					{
+						var idBoss2 = int.Parse(pict.name);
+						if (idBoss2 > mapScript.nbBossKilled || (idBoss2 == 0 && mapScript.nbBossKilled == 0))
+						{
+							((TextMesh) child.gameObject.GetComponent(typeof(TextMesh))).text = "???";
+						}
+						else
+						{
+							((TextMesh) child.gameObject.GetComponent(typeof(TextMesh))).text = entryName;
+						}
+					}
+					else
+					{
+						((TextMesh) child.gameObject.GetComponent(typeof(TextMesh))).text = entryName;
+					}
+				}
+				// Portraits are only set on new items. Reused items keep their colour and scale,
+				// so the dimming and the 1.5 shrink are not applied twice.
+				if (!(child.name != "portrait") && !exist)
+				{
+					if (pict.name != "You" && pict.name != "monkeyBase1" && pict.name != "monkeyBase2" && entryType == "local")
+					{
+						var idBoss = int.Parse(pict.name);
+						if (idBoss > mapScript.nbBossKilled || (idBoss == 0 && mapScript.nbBossKilled == 0))
+						{
+							// Setting r, g and b to zero turns the portrait of a boss not yet
+							// beaten into a black silhouette.
+							var portraitColor = child.GetComponent<Renderer>().material.color;
+							portraitColor.b = 0f;
+							child.GetComponent<Renderer>().material.color = portraitColor;
+							portraitColor = child.GetComponent<Renderer>().material.color;
+							portraitColor.g = 0f;
+							child.GetComponent<Renderer>().material.color = portraitColor;
+							portraitColor = child.GetComponent<Renderer>().material.color;
+							portraitColor.r = 0f;
+							child.GetComponent<Renderer>().material.color = portraitColor;
+						}
+					}
+					if (entryType == "network")
+					{
+						child.localScale = child.localScale / 1.5f;
+					}
+					child.GetComponent<Renderer>().material.mainTexture = pict;
+				}
+			}
+			exist = false;
+		}
+		scrollEnable(true);
+	}
+
+	public virtual void Update()
+	{
+		// Input is ignored while this screen's camera is off.
+		if (!myCamera.GetComponent<Camera>().enabled)
+		{
+			return;
+		}
+		if (!scrollable)
+		{
+			magnitude = 0;
+			scrolling = false;
+		}
+		else
+		{
+			if (Input.GetMouseButtonDown(0))
+			{
+				var vector = myCamera.GetComponent<Camera>().ScreenToViewportPoint(Input.mousePosition);
+				var ray = myCameraSocial.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
+				var hitInfo = default(RaycastHit);
+				// A press that starts on btSocial is tracked separately so it does not start a
+				// drag.
+				if (Physics.Raycast(ray, out hitInfo, 50f) && !onSocial && hitInfo.collider.name == "btSocial")
+				{
+					onSocial = true;
+				}
+				else if (!(vector.x <= 0f) && !(vector.x >= 1f) && !(vector.y <= 0f) && !(vector.y >= 1f))
+				{
+					Vector3 v = myCamera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+					var localPosition = containerList.transform.localPosition;
+					// initScrollY stores the finger's offset from the list, so the list does not
+					// jump when the drag begins.
+					var vector2 = new Vector3(v.x, v.y - localPosition.y, transform.position.z);
+					initScrollY = vector2.y;
+					scrolling = true;
+				}
+			}
+			else if (Input.GetMouseButtonUp(0))
+			{
+				var ray2 = myCameraSocial.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
+				var hitInfo2 = default(RaycastHit);
+				if (Physics.Raycast(ray2, out hitInfo2, 50f) && onSocial && hitInfo2.collider.name == "btSocial" && btSocial.GetComponent<Renderer>().material.color.a > 0.4f)
+				{
+					onSocial = false;
+				}
+				else
+				{
+					scrolling = false;
+				}
+			}
+
+
+			if (scrolling)
+			{
+				var v2 = myCamera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+				var transform = base.transform;
+				var position = transform.position;
+				var position2 = new Vector3(v2.x, v2.y, position.z);
+				// SmoothDamp over 0.1 s makes the list trail the finger. It is then clamped
+				// between containerListY and lengthScroll - containerListY.
+				lissage = Mathf.SmoothDamp(lissage, position2.y - initScrollY, ref zVelocity, 0.1f);
+				if (lissage > lengthScroll - containerListY)
+				{
+					lissage = lengthScroll - containerListY;
+					var loc1 = lissage;
+					var loc2 = containerList.transform.localPosition;
+					var newVector3 = loc2;
+					newVector3.y = loc1;
+					var data = containerList.transform.localPosition = newVector3;
+				}
+				else if (!(lissage > containerListY))
+				{
+					lissage = containerListY;
+					var loc3 = lissage;
+					var loc4 = containerList.transform.localPosition;
+					var newVector2 = loc4;
+					newVector2.y = loc3;
+					var data2 = containerList.transform.localPosition = newVector2;
+				}
+				var loc5 = lissage;
+				var loc6 = containerList.transform.localPosition;
+				var newVector = loc6;
+				newVector.y = loc5;
+				var data3 = containerList.transform.localPosition = newVector;
+				inDragY = position2.y - initScrollY;
+				// The signed squared movement since the last frame is kept in magnitude, with
+				// upward moves giving a negative value.
+				var vector2 = new Vector3(posEnd.x, posEnd.y, transform.position.z) - myCamera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+				if (vector2.y > 0f)
+				{
+					magnitude = -vector2.sqrMagnitude * 10;
+				}
+				else
+				{
+					magnitude = vector2.sqrMagnitude * 10;
+				}
+				posEnd = myCamera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Removes every ':' from t. For example, "1:2:3" gives "123".
+	/// </summary>
+	public virtual string textSplitter(string t)
+	{
+		var array = t.Split(new [] { ":"[0] });
+		object obj = null;
+		if (array.Length > 0)
+		{
+			for (var i = 0; i < array.Length; i++)
+			{
+				var text = (string) array[i];
+				if (i > 0)
+				{
+					obj = obj + string.Empty + text;
+				}
+				else
+				{
+					obj += text;
+				}
+			}
+			return (string) obj;
+		}
+		return t;
+	}
+
+	public virtual void Main()
+	{
+	}
+
+}
