@@ -74,6 +74,7 @@ public class localizationManager :  MonoBehaviour {
 			PlayerPrefs.SetString( "langueSelected", language );
 		}
 		localizationData = localizationFile.text;
+		PlayerPrefs.SetString( "textData", localizationData );
 		parser = new XMLParser();
 		XMLNode node = parser.Parse( localizationData );
 		int textCount = UnityBuiltins.parseInt( node.GetValue( "localization>0>@nb" ) );

@@ -16,6 +16,15 @@ public partial class mapGenerator : MonoBehaviour {
 		return ar;
 	}
 	
+	/// <summary>
+	/// addElement's per-cell check, made before the drawn code is written to the cell. The code
+	/// comes by value and the call's result is dropped, and nothing read afterwards depends on
+	/// it, so the check changes nothing (unlike checkAround, it must not touch arPossibility).
+	/// </summary>
+	public virtual void checkArounditem(Vector2 c, int item)
+	{
+	}
+	
 	public virtual IEnumerator  checkAround( Vector2 c ,   bool animation  )
 	{
 		// Waiting until the end of the frame lets any map change made this frame land before the

@@ -100,11 +100,11 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// The argument t is not passed to the generator, so every call runs the same sequence.
+	/// The argument t is unused: every call shows the step of the current tutoPhase.
 	/// </summary>
 	public System.Collections.IEnumerator tutorial(string t)
 	{
-		return new mapGenerator.gw(this).GetEnumerator();
+		return showTutorialStep();
 	}
 	public void launchNextStep()
 	{
@@ -701,6 +701,17 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 				this.lvl = lvl;
 				this.isBossAttack = isBossAttack;
 				this._enclosing = self_;
+			}
+			private System.Collections.IEnumerator steps;
+			// Runs the live twin, paint(lvl, isBossAttack), one step per MoveNext.
+			public override bool MoveNext()
+			{
+				if (this.steps == null)
+					this.steps = this._enclosing.paint(this.lvl, this.isBossAttack);
+				if (this.steps.MoveNext())
+					return this.Yield(2, (YieldInstruction)this.steps.Current);
+				this.YieldDefault(1);
+				return false;
 			}
 		}
 	}

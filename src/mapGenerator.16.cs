@@ -3,9 +3,9 @@ using UnityEngine;
 
 public partial class mapGenerator : MonoBehaviour
 {
-    internal sealed partial class fh
+    internal sealed partial class bossPopupGenerator
     {
-        internal sealed partial class fi
+        internal sealed partial class bossPopupEnumerator
         {
             private IEnumerator<WaitForSeconds> steps;
 
@@ -31,15 +31,15 @@ public partial class mapGenerator : MonoBehaviour
             /// </summary>
             private IEnumerator<WaitForSeconds> ShowBossStart()
             {
-                aln.allDisable = true;
-                aln.pauseTime();
-                aln.popupBossText.SetActiveRecursively(true);
-                alk = aln.popupBossText.GetComponent<popupBoss>();
-                alk.setButtonOK(false);
+                self_.allDisable = true;
+                self_.pauseTime();
+                self_.popupBossText.SetActiveRecursively(true);
+                popup = self_.popupBossText.GetComponent<popupBoss>();
+                popup.setButtonOK(false);
                 // Only the listed monkey boss modes fill and slide the popup. Any other mode
                 // leaves it active but unfilled and unmoved, and still enables OK and ends the
                 // pause.
-                switch (aln.currentBossMode)
+                switch (self_.currentBossMode)
                 {
                     case "monkey_first":
                     case "monkey_morgan":
@@ -49,13 +49,13 @@ public partial class mapGenerator : MonoBehaviour
                     case "monkey_white":
                     case "monkey_hector":
                     case "monkey_Omalley":
-                        alk.setContent("bossStart", alm, all, aln.currentBossMode, string.Empty, aln.eliteBool, null);
-                        iTween.MoveTo(aln.popupBossText, iTween.Hash("y", 0, "easeType", "easeOutSine", "time", 0.3f));
+                        popup.setContent("bossStart", n, t, self_.currentBossMode, string.Empty, self_.eliteBool, null);
+                        iTween.MoveTo(self_.popupBossText, iTween.Hash("y", 0, "easeType", "easeOutSine", "time", 0.3f));
                         yield return new WaitForSeconds(0.3f);
                         break;
                 }
-                alk.setButtonOK(true);
-                aln.pauseEnd();
+                popup.setButtonOK(true);
+                self_.pauseEnd();
             }
         }
     }
@@ -714,6 +714,19 @@ public partial class mapGenerator : MonoBehaviour
             public fy(mapGenerator self_)
             {
                 aqi = self_;
+            }
+
+            private System.Collections.IEnumerator steps;
+
+            // Runs the live twin, createMap(), one step per MoveNext.
+            public override bool MoveNext()
+            {
+                if (steps == null)
+                    steps = aqi.createMap();
+                if (steps.MoveNext())
+                    return Yield(2, (WaitForSeconds)steps.Current);
+                YieldDefault(1);
+                return false;
             }
         }
     }

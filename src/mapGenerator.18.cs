@@ -7,7 +7,18 @@ using Boo.Lang.Runtime;
 using System;
 public partial class mapGenerator : MonoBehaviour {
 	internal sealed partial class gb : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction> {
+		internal mapGenerator self_;
+		public gb(mapGenerator self_) {
+			this.self_ = self_;
+		}
+		public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator() {
+			return new mapGenerator.gb.gc(self_);
+		}
 		internal sealed partial class gc : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
+			internal mapGenerator arh;
+			public gc(mapGenerator self_) {
+				this.arh = self_;
+			}
 			/// <summary>
 			/// Lazily created on the first MoveNext, so the step sequence starts only when the
 			/// coroutine is first advanced by Unity.

@@ -412,6 +412,19 @@ public partial class mapGenerator : MonoBehaviour {
 			{
 				azv = self_;
 			}
+
+			private System.Collections.IEnumerator steps;
+
+			// Runs the live twin, showTutorialStep(), one step per MoveNext.
+			public override bool MoveNext()
+			{
+				if (steps == null)
+					steps = azv.showTutorialStep();
+				if (steps.MoveNext())
+					return Yield(2, steps.Current);
+				YieldDefault(1);
+				return false;
+			}
 		}
 	}
 

@@ -1,8 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
-public class mapGenerator : MonoBehaviour {
+public partial class mapGenerator : MonoBehaviour {
 	private achievementManager HFmanager;
 
 	public mainScript main;

@@ -110,6 +110,7 @@ public class parameterManager : MonoBehaviour {
 			// next frame.
 			yield return asset ;
 			data =  asset.text;      
+			PlayerPrefs.SetString("gameParameter", data);
 
 	    TextAsset assetTuto = (TextAsset)Resources.Load("XML/tutorial", typeof(TextAsset));
 	    yield return assetTuto ;

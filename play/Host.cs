@@ -1,0 +1,154 @@
+// The host's part of the engine: loads scenes from the scene table, runs frames, and stands in for the
+// device: typed commands press and release the pointer on named objects, press keys, wait, and look at
+// what the screen shows.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+public static class Host
+{
+	static TextWriter output = Console.Out;
+	public static bool Quit { get { return Application.quitRequested; } }
+
+	// Starts the engine afresh on a scene, with the preferences kept in prefsFile.
+	public static void Start(string scene, string prefsFile, TextWriter writer)
+	{
+		output = writer;
+		Engine.Reset();
+		PlayerPrefs.UseFile(prefsFile);
+		Engine.sceneBuilder = Scenes.Build;
+		Engine.sceneLoaded = name => output.WriteLine("scene " + name);
+		Resources.prefabBuilder = Prefabs.Build;
+		Engine.LoadNow(scene);
+	}
+
+	public static void Frames(int count)
+	{
+		for (int i = 0; i < count && !Quit; i++)
+			Engine.Step();
+	}
+
+	public static void Wait(float seconds) { Frames((int)Math.Round(seconds / Time.step)); }
+
+	// Runs one typed command; a command it cannot do says why and changes nothing.
+	public static void Run(string line)
+	{
+		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+			return;
+		string error = null;
+		switch (words[0])
+		{
+			case "tap":
+				error = words.Length == 2 ? Drag(words.Skip(1).ToArray()) : "usage: tap NAME";
+				break;
+			case "drag":
+				error = words.Length >= 2 ? Drag(words.Skip(1).ToArray()) : "usage: drag NAME NAME ...";
+				break;
+			case "key":
+				if (words.Length == 2 && words[1] == "escape")
+				{
+					Input.PressKey(KeyCode.Escape);
+					Frames(1);
+				}
+				else
+					error = "usage: key escape";
+				break;
+			case "wait":
+				if (words.Length == 2 && float.TryParse(words[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float seconds) && seconds >= 0)
+					Wait(seconds);
+				else
+					error = "usage: wait SECONDS";
+				break;
+			case "look":
+				output.Write(Look());
+				break;
+			case "quit":
+				Application.Quit();
+				break;
+			default:
+				error = "unknown command: " + words[0] + " (tap, drag, key, wait, look, quit)";
+				break;
+		}
+		if (error != null)
+			output.WriteLine(error);
+	}
+
+	// Where a tap on the object lands: a GUI element at its rectangle's centre, anything else at its
+	// position on screen through the main camera. Null when it cannot be tapped.
+	public static Vector3? ScreenPoint(string name, out string error)
+	{
+		error = null;
+		GameObject go = GameObject.Find(name);
+		if (go == null)
+		{
+			error = "no active object named " + name;
+			return null;
+		}
+		Vector3 p;
+		GUIElement gui = go.GetComponent<GUIElement>();
+		if (gui != null)
+		{
+			Rect r = gui.GetScreenRect();
+			p = new Vector3(r.x + r.width / 2, r.y + r.height / 2, 0);
+		}
+		else if (Camera.main != null)
+			p = Camera.main.WorldToScreenPoint(go.transform.position);
+		else
+		{
+			error = "no camera shows " + name;
+			return null;
+		}
+		if (p.x < 0 || p.y < 0 || p.x >= Screen.width || p.y >= Screen.height)
+		{
+			error = name + " is off screen";
+			return null;
+		}
+		return new Vector3(p.x, p.y, 0);
+	}
+
+	// Presses on the first object, moves through the others, releases on the last.
+	static string Drag(string[] names)
+	{
+		List<Vector3> points = new List<Vector3>();
+		foreach (string name in names)
+		{
+			Vector3? p = ScreenPoint(name, out string error);
+			if (p == null)
+				return error;
+			points.Add(p.Value);
+		}
+		Input.SetMouse(points[0]);
+		Input.PressMouse(0);
+		Frames(1);
+		for (int i = 1; i < points.Count; i++)
+			for (int s = 1; s <= 4; s++)
+			{
+				Input.SetMouse(points[i - 1] + (points[i] - points[i - 1]) * (s / 4f));
+				Frames(1);
+			}
+		Input.ReleaseMouse(0);
+		Frames(1);
+		return null;
+	}
+
+	// The scene's name and the texts that active GUITexts and TextMeshes show.
+	public static string Look()
+	{
+		StringWriter w = new StringWriter();
+		w.WriteLine("scene " + Application.loadedLevelName);
+		foreach (GameObject go in Engine.AllObjects())
+		{
+			if (!go.activeInHierarchy)
+				continue;
+			GUIText gui = go.GetComponent<GUIText>();
+			TextMesh mesh = go.GetComponent<TextMesh>();
+			string text = gui != null && gui.enabled ? gui.text : mesh != null ? mesh.text : null;
+			if (!string.IsNullOrEmpty(text))
+				w.WriteLine("  " + go.name + ": " + text.Replace("\n", " / "));
+		}
+		return w.ToString();
+	}
+}
