@@ -8,6 +8,7 @@ public static class Build
 {
 	// Each GUI element gets its own small rectangle in the lower left of the screen, relative to its
 	// position, so that it can be tapped alone; an element moved off screen takes its rectangle along.
+	// Rectangles fill columns first, so elements made one after another stand one above the other.
 	const int SlotWidth = 22, SlotHeight = 10, Columns = 13, Rows = 45;
 	static int slot;
 
@@ -18,6 +19,13 @@ public static class Build
 		GameObject go = new GameObject(name);
 		if (parent != null)
 			go.transform.SetParent(parent.transform, false);
+		return go;
+	}
+
+	// Places an object at a position relative to its parent (viewport units for GUI elements).
+	public static GameObject At(GameObject go, float x, float y = 0)
+	{
+		go.transform.localPosition = new Vector3(x, y, go.transform.localPosition.z);
 		return go;
 	}
 
@@ -39,7 +47,7 @@ public static class Build
 			return;
 		}
 		int n = slot++ % (Columns * Rows);
-		gui.pixelInset = new Rect(n % Columns * SlotWidth, n / Columns * SlotHeight, SlotWidth - 2, SlotHeight - 2);
+		gui.pixelInset = new Rect(n / Rows * SlotWidth, n % Rows * SlotHeight, SlotWidth - 2, SlotHeight - 2);
 		gui.transform.localScale = new Vector3(0, 0, 1);
 	}
 

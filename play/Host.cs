@@ -21,7 +21,21 @@ public static class Host
 		Engine.sceneBuilder = Scenes.Build;
 		Engine.sceneLoaded = name => output.WriteLine("scene " + name);
 		Resources.prefabBuilder = Prefabs.Build;
+		if (scene != Scenes.Boot && scene != "initManager")
+			Managers();
 		Engine.LoadNow(scene);
+	}
+
+	// A later scene needs the managers that live on from initManager: they load as they do from the boot
+	// scene (unprinted), up to the title they open, then the scene asked for replaces the title.
+	static void Managers()
+	{
+		Action<string> loaded = Engine.sceneLoaded;
+		Engine.sceneLoaded = null;
+		Engine.LoadNow("initManager");
+		for (int i = 0; i < 600 && Application.loadedLevelName == "initManager"; i++)
+			Engine.Step();
+		Engine.sceneLoaded = loaded;
 	}
 
 	public static void Frames(int count)
@@ -77,16 +91,24 @@ public static class Host
 	}
 
 	// Where a tap on the object lands: a GUI element at its rectangle's centre, anything else at its
-	// position on screen through the main camera. Null when it cannot be tapped.
+	// position on screen through the main camera. Of several active objects with that name, the first
+	// on screen. Null when none can be tapped.
 	public static Vector3? ScreenPoint(string name, out string error)
 	{
+		error = "no active object named " + name;
+		foreach (GameObject go in Engine.AllObjects())
+			if (go.name == name && go.activeInHierarchy)
+			{
+				Vector3? p = ScreenPoint(go, out error);
+				if (p != null)
+					return p;
+			}
+		return null;
+	}
+
+	static Vector3? ScreenPoint(GameObject go, out string error)
+	{
 		error = null;
-		GameObject go = GameObject.Find(name);
-		if (go == null)
-		{
-			error = "no active object named " + name;
-			return null;
-		}
 		Vector3 p;
 		GUIElement gui = go.GetComponent<GUIElement>();
 		if (gui != null)
@@ -98,12 +120,12 @@ public static class Host
 			p = Camera.main.WorldToScreenPoint(go.transform.position);
 		else
 		{
-			error = "no camera shows " + name;
+			error = "no camera shows " + go.name;
 			return null;
 		}
 		if (p.x < 0 || p.y < 0 || p.x >= Screen.width || p.y >= Screen.height)
 		{
-			error = name + " is off screen";
+			error = go.name + " is off screen";
 			return null;
 		}
 		return new Vector3(p.x, p.y, 0);
@@ -134,7 +156,7 @@ public static class Host
 		return null;
 	}
 
-	// The scene's name and the texts that active GUITexts and TextMeshes show.
+	// The scene's name and the texts that active GUITexts (on screen) and TextMeshes (not faded out) show.
 	public static string Look()
 	{
 		StringWriter w = new StringWriter();
@@ -145,7 +167,9 @@ public static class Host
 				continue;
 			GUIText gui = go.GetComponent<GUIText>();
 			TextMesh mesh = go.GetComponent<TextMesh>();
-			string text = gui != null && gui.enabled ? gui.text : mesh != null ? mesh.text : null;
+			Renderer renderer = go.GetComponent<Renderer>();
+			bool meshShown = mesh != null && (renderer == null || renderer.enabled && renderer.material.color.a > 0);
+			string text = gui != null && gui.enabled && ScreenPoint(go, out string _) != null ? gui.text : meshShown ? mesh.text : null;
 			if (!string.IsNullOrEmpty(text))
 				w.WriteLine("  " + go.name + ": " + text.Replace("\n", " / "));
 		}

@@ -1,42 +1,23 @@
 // The prefab table: for each Resources prefab path whose instance must carry a script or named parts,
-// the objects to build. Paths not in the table load as a blank object when their placeholder exists.
+// the objects to build (each area's entries are in its own file). Paths not in the table load as a blank
+// object when their placeholder exists.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static Build;
 
-public static class Prefabs
+public static partial class Prefabs
 {
-	static readonly Dictionary<string, Func<GameObject>> table = new Dictionary<string, Func<GameObject>>(StringComparer.OrdinalIgnoreCase)
-	{
-		{ "prefabs/intro1", () => IntroTitle("intro1") },
-		{ "prefabs/intro2", () => IntroTitle("intro2") },
-		{ "prefabs/music", Music },
-	};
+	static Dictionary<string, Func<GameObject>> table;
 
 	public static GameObject Build(string path)
 	{
+		if (table == null)
+		{
+			table = new Dictionary<string, Func<GameObject>>(StringComparer.OrdinalIgnoreCase);
+			foreach (Dictionary<string, Func<GameObject>> area in new[] { TitlePrefabs(), MapPrefabs(), GamePrefabs(), ScreensPrefabs() })
+				foreach (KeyValuePair<string, Func<GameObject>> entry in area)
+					table.Add(entry.Key, entry.Value);
+		}
 		return table.TryGetValue(path, out Func<GameObject> build) ? build() : null;
-	}
-
-	// The title screen's decor: the 3D title (tapped through its collider) and the backdrop.
-	static GameObject IntroTitle(string name)
-	{
-		GameObject root = Obj(name);
-		GameObject title = Obj("TITLE3D", root);
-		Add<BoxCollider>(title, c => c.size = new Vector3(30, 15, 1));
-		Add<TextMesh>(title);
-		Obj("background", root);
-		return root;
-	}
-
-	// The title music: kept across scenes, muted by the music setting.
-	static GameObject Music()
-	{
-		GameObject music = Obj("music");
-		Add<AudioSource>(music);
-		Add<dontDestroy>(music);
-		Add<checkMusic>(music);
-		return music;
 	}
 }

@@ -11,6 +11,13 @@ public class checkMusic : UnityEngine.MonoBehaviour
         if (NoMusicOnOff == 1)
             GetComponent<AudioSource>().mute = true;
     }
+    /// <summary>
+    /// The music button's message: mutes or unmutes the music as the setting now says.
+    /// </summary>
+    public virtual void setSound()
+    {
+        GetComponent<AudioSource>().mute = PlayerPrefs.GetInt("music") == 1;
+    }
     public virtual void Main()
     {
     }
