@@ -21,21 +21,27 @@ public static class Host
 		Engine.sceneBuilder = Scenes.Build;
 		Engine.sceneLoaded = name => output.WriteLine("scene " + name);
 		Resources.prefabBuilder = Prefabs.Build;
+		Engine.loadRedirect = null;
+		// Every later scene needs the managers: they are made first, and the scene opens in place of
+		// the title they would open.
+		string target = null;
 		if (scene != Scenes.Boot && scene != "initManager")
-			Managers();
+		{
+			target = scene;
+			Engine.loadRedirect = level =>
+			{
+				if (level != "intro" || target == null)
+					return level;
+				level = target;
+				target = null;
+				return level;
+			};
+			scene = "initManager";
+		}
+		string wanted = target;
 		Engine.LoadNow(scene);
-	}
-
-	// A later scene needs the managers that live on from initManager: they load as they do from the boot
-	// scene (unprinted), up to the title they open, then the scene asked for replaces the title.
-	static void Managers()
-	{
-		Action<string> loaded = Engine.sceneLoaded;
-		Engine.sceneLoaded = null;
-		Engine.LoadNow("initManager");
-		for (int i = 0; i < 600 && Application.loadedLevelName == "initManager"; i++)
+		for (int i = 0; i < 600 && wanted != null && Application.loadedLevelName != wanted; i++)
 			Engine.Step();
-		Engine.sceneLoaded = loaded;
 	}
 
 	public static void Frames(int count)

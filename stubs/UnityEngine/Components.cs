@@ -112,8 +112,19 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public Vector3 angularVelocity;
 		public bool freezeRotation;
+		public float angularDrag = 0.05f;
 		// A torque turns the body; the stand-in has no drag, so the script's own damping decides.
 		public void AddTorque(Vector3 torque, ForceMode mode) { angularVelocity = angularVelocity + (mode == ForceMode.Impulse ? torque : torque * Time.deltaTime); }
+		// Each frame, as Unity's physics does, the body turns by its angular velocity (radians a second;
+		// angles kept in 0..360) and its angular drag slows it, unless its rotation is frozen.
+		internal void Simulate()
+		{
+			if (freezeRotation)
+				return;
+			angularVelocity = angularVelocity * Math.Max(0, 1 - angularDrag * Time.deltaTime);
+			Vector3 e = transform.eulerAngles + angularVelocity * (57.29578f * Time.deltaTime);
+			transform.eulerAngles = new Vector3((e.x % 360 + 360) % 360, (e.y % 360 + 360) % 360, (e.z % 360 + 360) % 360);
+		}
 	}
 
 	public class Collider : Component

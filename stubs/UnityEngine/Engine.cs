@@ -138,6 +138,9 @@ namespace UnityEngine
 						if (Live(mb))
 							Call(mb, "FixedUpdate");
 					}
+			foreach (GameObject go in objects.ToArray())
+				if (go.activeInHierarchy && go.GetComponent<Rigidbody>() is Rigidbody body)
+					body.Simulate();
 			frameUpdate?.Invoke();
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component c in go.components.ToArray())
@@ -188,9 +191,12 @@ namespace UnityEngine
 			sceneLoaded?.Invoke(level);
 		}
 
+		// The host may load another level in place of a requested one (starting from a later scene).
+		public static Func<string, string> loadRedirect;
+
 		internal static void RequestLoad(string level, AsyncOperation op)
 		{
-			pendingLevel = level;
+			pendingLevel = loadRedirect == null ? level : loadRedirect(level);
 			pendingOperation = op;
 		}
 
