@@ -7,7 +7,8 @@ using static Build;
 public static partial class Scenes
 {
 	// The title: the 3D title (from prefabs/intro1 or intro2) starts a game, the buttons open the other
-	// screens, the share and info popups slide in from the top (y 1) to y 0.
+	// screens (and the shop, through a shop link), the share and info popups slide in from the top (y 1)
+	// to y 0; the invite button goes to the Facebook plugin, the ads plugin answers on its own.
 	static void Intro()
 	{
 		GameObject cam = Camera(size: 30);
@@ -29,6 +30,11 @@ public static partial class Scenes
 			s.btOption = Gui("option", allButtons).GetComponent<GUITexture>();
 			s.btQuit = Gui("QUIT", allButtons).GetComponent<GUITexture>();
 			s.btAchievement = Gui("bt_achievement", allButtons).GetComponent<GUITexture>();
+			Script<directShopLink>(Gui("btShop", allButtons), l => l.idLink = 2);
+			s.btFacebook = Gui("btFacebook", allButtons).GetComponent<GUITexture>();
+			Add<Facebook>(s.btFacebook.gameObject);
+			Add<lienInviteFriend>(Gui("inviteFriend", allButtons));
+			Add<Chartboost>(Obj("chartboost"));
 			Caption("txtPlay", s.btNewGame, 1);
 			Caption("txtOption", s.btOption.gameObject, 2);
 			Caption("txtPedia", s.btPedia.gameObject, 61);

@@ -347,6 +347,8 @@ public class shopScript : MonoBehaviour
         productIdentifiers[0] = "PRODUCT_ID_1";
         productIdentifiers[1] = "PRODUCT_ID_2";
         productIdentifiers[2] = "PRODUCT_ID_3";
+        // The store answers with itemListRetrieved or itemListFailed.
+        GameObject.Find("StoreKitManager").SendMessage("requestProductData", gameObject);
 
         StartCoroutine(setShop());
     }
@@ -1287,6 +1289,8 @@ public class shopScript : MonoBehaviour
                         idItem = 0;
                         Camera.main.SendMessage("closeShop");
                     }
+                    // In the shop scene the item is kept: one more owned, saved below.
+                    else arItemOwn[idItem] = (int)arItemOwn[idItem] + 1;
                 }
             }
             else if(idShop == 1)
@@ -1316,6 +1320,14 @@ public class shopScript : MonoBehaviour
                     }
                     setDoublon(doublon-priceSaver);
                 }
+            }
+            else if(idShop == 2)
+            {
+                // Coin packs are paid through the store, which answers with onPurchaseFailed or
+                // onPurchaseCancelled; input waits for the answer.
+                buyProcess = true;
+                setPopInfo();
+                GameObject.Find("StoreKitManager").SendMessage("purchaseProduct", gameObject);
             }
         }
         else if(bt.name == "buyStrength")
@@ -1480,6 +1492,8 @@ public class shopScript : MonoBehaviour
             idSelectedShop = 0;
             StartCoroutine(setShop());
         }
+        // Owned levels bought here (item, strength, early unlock) are kept.
+        saveArItemOwn();
         // Cleared only on full runs; the yield break paths for unaffordable strength or unlock
         // purchases leave it set.
         inAnimation = false;
