@@ -18,6 +18,13 @@ public class checkMusic : UnityEngine.MonoBehaviour
     {
         GetComponent<AudioSource>().mute = PlayerPrefs.GetInt("music") == 1;
     }
+    /// <summary>
+    /// The game's music player is told to fade out when a level ends or its boss is beaten.
+    /// </summary>
+    public virtual void fadeSound()
+    {
+        iTween.AudioTo(gameObject, iTween.Hash("volume", 0, "easeType", "linear", "time", 1));
+    }
     public virtual void Main()
     {
     }

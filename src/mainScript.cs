@@ -1474,6 +1474,11 @@ slide = false;
 							
 		          					  slideOrigine = new Vector2(idx, idy);
 						
+						// A dynamite tile, like a monkey, is only acted on as the start: it blows
+						// up the cells around it (itemToDynamite queues them and destroys them).
+						}else if(isDynamite){
+							generatorScript.itemToDynamite(new int[]{idx, idy});
+							slideOrigine = new Vector2(idx, idy);
 						}else{
 	
 							  circle.transform.position = new Vector3(ob.transform.position.x,ob.transform.position.y, 20);

@@ -17,9 +17,21 @@ public partial class mapGenerator : MonoBehaviour
 	}
 	
 	
+	/// <summary>
+	/// One draw for a refilled cell over the drop rates read in XMLdata, as weights: "monkey",
+	/// "bananabunch", "dynamite" or "cheese" (the spray). A monkey draw while maxMonkeyInGrid
+	/// monkeys are on screen gives a plain "piece".
+	/// </summary>
 	public virtual string dropRate()
 	{
-		return "piece";
+		float r = Random.Range(0f, dropRateMonkey + dropRateBananaBunch + dropRateDynamite + dropRateCheese);
+		if (r < dropRateMonkey)
+			return monkeyOnScreen < maxMonkeyInGrid ? "monkey" : "piece";
+		if (r < dropRateMonkey + dropRateBananaBunch)
+			return "bananabunch";
+		if (r < dropRateMonkey + dropRateBananaBunch + dropRateDynamite)
+			return "dynamite";
+		return "cheese";
 	}
 	
 	
@@ -313,7 +325,7 @@ public partial class mapGenerator : MonoBehaviour
 							
 							for(int z=0; z<arDestroy.length; z++)
 							{
-								Array currentPos = (Array)(arDestroy[z]);
+								Array currentPos = toArray(arDestroy[z]);
 								
 								GameObject currentItem = GameObject.FindWithTag(currentPos[0]+"_"+currentPos[1]);
 								elementScript tuscurrentScript = ((elementScript)(currentItem.GetComponent(typeof(elementScript))));
@@ -475,7 +487,7 @@ public partial class mapGenerator : MonoBehaviour
 				}
 				nbItemDestroy++;
 				
-				Array dataOb = (Array)(arDestroy[i]);
+				Array dataOb = toArray(arDestroy[i]);
 				int xLine = ((int)(dataOb[0]));
 				int yLine = ((int)(dataOb[1]));
 				
@@ -544,7 +556,7 @@ public partial class mapGenerator : MonoBehaviour
 					{
 						for (int j=0;j<monkeyInGrid.length;j++)
 						{
-							Array currentMonkey = (Array)(monkeyInGrid[j]);
+							Array currentMonkey = toArray(monkeyInGrid[j]);
 							
 							if ((xLine == ((int)(currentMonkey[0]))) && (yLine == ((int)(currentMonkey[1]))))
 							{
@@ -759,7 +771,7 @@ public partial class mapGenerator : MonoBehaviour
 							
 							for (int i=0;i<arPossible.length;i++)
 							{
-								Array arDataItem = (Array)(arPossible[i]);
+								Array arDataItem = toArray(arPossible[i]);
 								Vector2 itemMatch = (Vector2)(arDataItem[0]);
 								
 								yield return StartCoroutine(checkAround(itemMatch, false));
@@ -768,7 +780,7 @@ public partial class mapGenerator : MonoBehaviour
 								{
 									for (int j=0;j<arPossibility.length;j++)
 									{
-										Array arDataItem2 = (Array)(arPossibility[j]);
+										Array arDataItem2 = toArray(arPossibility[j]);
 										Vector2 itemMatch2 = (Vector2)(arDataItem2[0]);
 										
 										if ((itemMatch2.x != b) || (itemMatch2.y != a))
@@ -1065,7 +1077,7 @@ public partial class mapGenerator : MonoBehaviour
 		
 		for (int i=0; i<monkeyInGrid.length; i++)
 		{
-			Array currentMonkey = (Array)(monkeyInGrid[i]);
+			Array currentMonkey = toArray(monkeyInGrid[i]);
 			
 			int curentXX = (int)(currentMonkey[0]);
 			int curentYY = (int)(currentMonkey[1]);
@@ -1176,7 +1188,7 @@ public partial class mapGenerator : MonoBehaviour
 		
 		for (int i=0; i<nbMax; i++)
 		{
-			Array currentMonkey = (Array)(monkeyInGrid[i]);
+			Array currentMonkey = toArray(monkeyInGrid[i]);
 			
 			
 			int curentXX = (int)(currentMonkey[0]);
@@ -1203,7 +1215,7 @@ public partial class mapGenerator : MonoBehaviour
 		if (monkeyInGrid.length > 0)
 		{
 			int rand = UnityEngine.Random.Range(0, monkeyInGrid.length);
-			Array currentMonkey = (Array)(monkeyInGrid[rand]);
+			Array currentMonkey = toArray(monkeyInGrid[rand]);
 			
 			return currentMonkey;
 		}

@@ -5,14 +5,14 @@ using UnityScript.Lang;
 public partial class mapGenerator : MonoBehaviour {
 	
 	/// <summary>
-	/// Cells can hold either a UnityScript Array or a plain object[]; both come back as an Array.
-	/// Any other value gives null.
+	/// Cells can hold either a UnityScript Array or a plain array (object[], int[]); all come back
+	/// as an Array. Any other value gives null.
 	/// </summary>
 	private static Array toArray(object o)
 	{
 		Array ar = o as Array;
-		if(ar == null && o is object[])
-			ar = new Array((object[])o);
+		if(ar == null && o is System.Array)
+			ar = (System.Array)o;
 		return ar;
 	}
 	

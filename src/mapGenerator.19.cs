@@ -230,10 +230,10 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                                 arp = (string)monkeyPath;
                                 atq.monkeyInGrid.Push(new int[] {arl, ark, 0});
                             }
-                            else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "bananabunch"))
+                            else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "bananabunch") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "dynamite") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "spray"))
                             {
-                                // The bunch texture key is the kind name alone; coloured items use
-                                // "colour_item".
+                                // The bunch, dynamite and spray texture keys are the kind name alone
+                                // (as checkAround's "_light" keys); coloured items use "colour_item".
                                 object bunchName = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", asg[0], string.Empty);
                                 if (!( bunchName is string ))
                                     bunchName = Boo.Lang.Runtime.RuntimeServices.Coerce(bunchName, typeof(string));
@@ -283,14 +283,15 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 
                             if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "monkey") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "bananabunch"))
                             {
-                                // asn is how many the piece needs: monkeys take (difficulty + 1) *
-                                // 10, e.g. 30 at difficulty 2; bunches take a random 1 +
-                                // floor(chain/2) up to 3 + floor(chain/2), e.g. 3 to 5 after a
-                                // 4-chain.
+                                // asn is how many the piece needs: a monkey one cheese, as
+                                // createMap and monkeyPop ask (the (difficulty + 1) * 10 written
+                                // here was over the cheese cap, so it could never be fed); bunches
+                                // take a random 1 + floor(chain/2) up to 3 + floor(chain/2), e.g. 3
+                                // to 5 after a 4-chain.
                                 asn = default(int);
                                 aso = default(int);
                                 if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "monkey"))
-                                    asn = (atq.difficulty + 1) * 10;
+                                    asn = 1;
                                 else
                                 {
                                     if (atq.turn == 0)
@@ -390,8 +391,11 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                                     }
                                 }
                             }
-                            else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[2], 1))
+                            // The cell given the multiplier (aro): slot 2 holds its power (2 or
+                            // more), which the tile keeps as bonusPower for the chain that takes it.
+                            else if (aro)
                             {
+                                asl.SendMessage("setBonus", atq.multiplierPower);
                                 asx = asl.transform.position;
                                 asx.z = asx.z + 10;
                                 asy = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/bonusEffect", typeof(UnityEngine.GameObject)) as UnityEngine.GameObject, asx, UnityEngine.Quaternion.identity)));

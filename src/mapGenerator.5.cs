@@ -114,7 +114,7 @@ public partial class mapGenerator : MonoBehaviour {
 				// updateMonkeyAnimation.
 				if(Equals(itEnd[0], 10)){
 					for(var nb=0;nb<monkeyInGrid.length;nb++){
-						Array cM = (Array)monkeyInGrid[nb];
+						Array cM = toArray(monkeyInGrid[nb]);
 						int xxxOrigine = System.Convert.ToInt32(cM[0]);
 						int yyyOrigine = System.Convert.ToInt32(cM[1]);
 						int depOrigine = 0;
