@@ -83,6 +83,15 @@ public static class Build
 		return go;
 	}
 
+	// Blank art for an inspector array whose length the code relies on (Script fills single fields).
+	public static T[] Blank<T>(string name, int count) where T : UnityEngine.Object, new()
+	{
+		T[] art = new T[count];
+		for (int i = 0; i < count; i++)
+			art[i] = new T { name = name + i };
+		return art;
+	}
+
 	// Blank placeholders for the script's public inspector fields that are still empty: art gets a
 	// blank asset named after the field, objects a blank GUI object (a child of the script's object,
 	// or a root object for a camera's script).

@@ -248,15 +248,6 @@ public static partial class Scenes
 		Label(name + "Ombre", counter);
 		return counter;
 	}
-
-	// Blank art for an inspector array whose length the code relies on (Script fills single fields).
-	public static T[] Blank<T>(string name, int count) where T : UnityEngine.Object, new()
-	{
-		T[] art = new T[count];
-		for (int i = 0; i < count; i++)
-			art[i] = new T { name = name + i };
-		return art;
-	}
 }
 
 public static partial class Prefabs
@@ -293,7 +284,7 @@ public static partial class Prefabs
 		Add<AudioSource>(dark);
 		Script<thunder>(dark, t =>
 		{
-			t.thunderSound = Scenes.Blank<AudioClip>("thunder", 1);
+			t.thunderSound = Blank<AudioClip>("thunder", 1);
 			t.windSource = Obj("wind", dark).AddComponent<AudioSource>();
 		});
 		return dark;
@@ -367,10 +358,10 @@ public static partial class Prefabs
 		GameObject monkey = Gui(name);
 		Script<chainImage>(monkey, c =>
 		{
-			c.animation1 = Scenes.Blank<Texture>("a1", 1); c.animation2 = Scenes.Blank<Texture>("a2", 1);
-			c.animation3 = Scenes.Blank<Texture>("a3", 1); c.animation4 = Scenes.Blank<Texture>("a4", 1);
-			c.animation5 = Scenes.Blank<Texture>("a5", 1); c.animation6 = Scenes.Blank<Texture>("a6", 1);
-			c.animation7 = Scenes.Blank<Texture>("a7", 1); c.animation8 = Scenes.Blank<Texture>("a8", 1);
+			c.animation1 = Blank<Texture>("a1", 1); c.animation2 = Blank<Texture>("a2", 1);
+			c.animation3 = Blank<Texture>("a3", 1); c.animation4 = Blank<Texture>("a4", 1);
+			c.animation5 = Blank<Texture>("a5", 1); c.animation6 = Blank<Texture>("a6", 1);
+			c.animation7 = Blank<Texture>("a7", 1); c.animation8 = Blank<Texture>("a8", 1);
 		});
 		return monkey;
 	}
@@ -378,7 +369,7 @@ public static partial class Prefabs
 	static GameObject Sparkle(string name)
 	{
 		GameObject sparkle = Gui(name);
-		Script<shiny>(sparkle, s => s.listImage = Scenes.Blank<Texture2D>(name, 4));
+		Script<shiny>(sparkle, s => s.listImage = Blank<Texture2D>(name, 4));
 		return sparkle;
 	}
 
@@ -388,7 +379,7 @@ public static partial class Prefabs
 		GameObject group = Obj("ballon2");
 		GameObject b = Gui("balloon", group);
 		Add<balloon>(b);
-		Script<balloonMove>(b, m => m.listTexture = Scenes.Blank<Texture2D>("balloon", 1));
+		Script<balloonMove>(b, m => m.listTexture = Blank<Texture2D>("balloon", 1));
 		return group;
 	}
 }

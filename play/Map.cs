@@ -89,9 +89,7 @@ public static partial class Scenes
 			s.tabLevelSeparateur = separators.ToArray();
 			s.iconType = BlankTextures("collectBanana", "monkeyChase", "chain", "survival", "boss", "altar", "story");
 			s.stars = BlankTextures("stars1", "stars2", "stars3");
-			s.sound = new AudioClip[10];
-			for (int i = 0; i < s.sound.Length; i++)
-				s.sound[i] = new AudioClip { name = "sound" + i };
+			s.sound = Blank<AudioClip>("sound", 10);
 			// Prefab fields: kept out of the scene, as Unity's prefab assets are.
 			s.popNode = Engine.BuildAssets(() => Obj("popNode"));
 			s.new_bottom = Engine.BuildAssets(() => Obj("new_bottom"));
@@ -141,7 +139,7 @@ public static partial class Scenes
 		GameObject bubble = Gui("boatBubble");
 		Add<AudioSource>(bubble);
 		SpriteLists(Add<chainBoatAnimation>(bubble));
-		Add<soundBubbleBoat>(bubble, s => s.sonsBulle = new[] { new AudioClip { name = "bulle0" }, new AudioClip { name = "bulle1" }, new AudioClip { name = "bulle2" } });
+		Add<soundBubbleBoat>(bubble, s => s.sonsBulle = Blank<AudioClip>("bulle", 3));
 		return bubble;
 	}
 }

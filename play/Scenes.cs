@@ -30,8 +30,6 @@ public static partial class Scenes
 		{ "stats", Stats },
 	};
 
-	public static IEnumerable<string> Names { get { return table.Keys; } }
-
 	public static void Build(string scene)
 	{
 		NewScene();

@@ -136,16 +136,13 @@ public static partial class Scenes
 			s.allBtBoss = allBtBoss;
 			s.bossButtonList = new GUITexture[8];
 			s.textNameList = new GUIText[8];
-			s.bossPedia = new Texture2D[8];
-			s.islandPedia = new Texture2D[8];
-			s.crySound = new AudioClip[8];
+			s.bossPedia = Blank<Texture2D>("bossPedia", 8);
+			s.islandPedia = Blank<Texture2D>("islandPedia", 8);
+			s.crySound = Blank<AudioClip>("cry", 8);
 			for (int i = 0; i < 8; i++)
 			{
 				s.bossButtonList[i] = Gui("boss" + (i + 1), allBtBoss).GetComponent<GUITexture>();
 				s.textNameList[i] = Label("bossName" + (i + 1), allBtBoss).GetComponent<GUIText>();
-				s.bossPedia[i] = new Texture2D { name = "bossPedia" + i };
-				s.islandPedia[i] = new Texture2D { name = "islandPedia" + i };
-				s.crySound[i] = new AudioClip { name = "cry" + i };
 			}
 			s.sheet = sheet;
 			s.sheetBossHead = Gui("sheetBossHead", sheet).GetComponent<GUITexture>();

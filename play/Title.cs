@@ -133,14 +133,10 @@ public static partial class Scenes
 		help.navHelpClose = Gui("bt_close_popup", popup).GetComponent<GUITexture>();
 		help.dragZone = At(Gui("dragZone", popup), 0.3f).GetComponent<GUITexture>();
 		help.navHelpRight = At(Gui("right_arrow", popup), 0.6f).GetComponent<GUITexture>();
-		Texture2D[] textures = new Texture2D[pages];
 		GUITexture[] dots = new GUITexture[pages];
 		for (int i = 0; i < pages; i++)
-		{
-			textures[i] = new Texture2D { name = "page" + i };
 			dots[i] = Gui("pastille" + i, popup).GetComponent<GUITexture>();
-		}
-		help.listHelpTexture = textures;
+		help.listHelpTexture = Blank<Texture2D>("page", pages);
 		help.pastilleList = dots;
 		Fill(script);
 		return popup;
