@@ -92,6 +92,20 @@ public static class Build
 		return art;
 	}
 
+	// A sprite animator's eight frame lists (chainImage, chainBoatAnimation), one blank frame each.
+	public static void SpriteLists(MonoBehaviour animator)
+	{
+		dynamic a = animator;
+		a.animation1 = Blank<Texture>("animation1", 1);
+		a.animation2 = Blank<Texture>("animation2", 1);
+		a.animation3 = Blank<Texture>("animation3", 1);
+		a.animation4 = Blank<Texture>("animation4", 1);
+		a.animation5 = Blank<Texture>("animation5", 1);
+		a.animation6 = Blank<Texture>("animation6", 1);
+		a.animation7 = Blank<Texture>("animation7", 1);
+		a.animation8 = Blank<Texture>("animation8", 1);
+	}
+
 	// Blank placeholders for the script's public inspector fields that are still empty: art gets a
 	// blank asset named after the field, objects a blank GUI object (a child of the script's object,
 	// or a root object for a camera's script).

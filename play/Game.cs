@@ -130,13 +130,7 @@ public static partial class Scenes
 		// The boss's ship (shown on boss levels only) with its sprite animation and sounds.
 		GameObject bateau = generator.bateau = Gui("bateau");
 		Add<AudioSource>(bateau);
-		Script<chainBoatAnimation>(bateau, c =>
-		{
-			c.animation1 = Blank<Texture>("boat1", 1); c.animation2 = Blank<Texture>("boat2", 1);
-			c.animation3 = Blank<Texture>("boat3", 1); c.animation4 = Blank<Texture>("boat4", 1);
-			c.animation5 = Blank<Texture>("boat5", 1); c.animation6 = Blank<Texture>("boat6", 1);
-			c.animation7 = Blank<Texture>("boat7", 1); c.animation8 = Blank<Texture>("boat8", 1);
-		});
+		Script<chainBoatAnimation>(bateau, SpriteLists);
 		Script<shipSound>(bateau, b => b.soundList = Blank<AudioClip>("ship", 2));
 		generator.smoke = Obj("smoke");
 		Add<ParticleEmitter>(generator.smoke);
@@ -356,13 +350,7 @@ public static partial class Prefabs
 	static GameObject Monkey(string name)
 	{
 		GameObject monkey = Gui(name);
-		Script<chainImage>(monkey, c =>
-		{
-			c.animation1 = Blank<Texture>("a1", 1); c.animation2 = Blank<Texture>("a2", 1);
-			c.animation3 = Blank<Texture>("a3", 1); c.animation4 = Blank<Texture>("a4", 1);
-			c.animation5 = Blank<Texture>("a5", 1); c.animation6 = Blank<Texture>("a6", 1);
-			c.animation7 = Blank<Texture>("a7", 1); c.animation8 = Blank<Texture>("a8", 1);
-		});
+		Script<chainImage>(monkey, SpriteLists);
 		return monkey;
 	}
 

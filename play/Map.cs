@@ -120,19 +120,6 @@ public static partial class Scenes
 		return Array.ConvertAll(names, n => new Texture2D { name = n });
 	}
 
-	// The sprite animator's eight lists, one blank frame each.
-	static void SpriteLists(chainBoatAnimation a)
-	{
-		a.animation1 = BlankTextures("animation1");
-		a.animation2 = BlankTextures("animation2");
-		a.animation3 = BlankTextures("animation3");
-		a.animation4 = BlankTextures("animation4");
-		a.animation5 = BlankTextures("animation5");
-		a.animation6 = BlankTextures("animation6");
-		a.animation7 = BlankTextures("animation7");
-		a.animation8 = BlankTextures("animation8");
-	}
-
 	// The boat's speech bubble (opened by tapping the boat): a random animation and its sound.
 	static GameObject BoatBubble()
 	{
