@@ -92,18 +92,22 @@ public static class Build
 		return art;
 	}
 
-	// A sprite animator's eight frame lists (chainImage, chainBoatAnimation), one blank frame each.
-	public static void SpriteLists(MonoBehaviour animator)
+	// A sprite animator's eight frame lists (chainImage, chainBoatAnimation), one blank frame each,
+	// named after its list or, given a frame name, all alike (a monkey shows as "monkey").
+	public static void SpriteLists(MonoBehaviour animator) { SpriteLists(animator, null); }
+
+	public static void SpriteLists(MonoBehaviour animator, string frame)
 	{
 		dynamic a = animator;
-		a.animation1 = Blank<Texture>("animation1", 1);
-		a.animation2 = Blank<Texture>("animation2", 1);
-		a.animation3 = Blank<Texture>("animation3", 1);
-		a.animation4 = Blank<Texture>("animation4", 1);
-		a.animation5 = Blank<Texture>("animation5", 1);
-		a.animation6 = Blank<Texture>("animation6", 1);
-		a.animation7 = Blank<Texture>("animation7", 1);
-		a.animation8 = Blank<Texture>("animation8", 1);
+		Texture[] F(int n) { return new Texture[] { new Texture2D { name = frame ?? "animation" + n + "0" } }; }
+		a.animation1 = F(1);
+		a.animation2 = F(2);
+		a.animation3 = F(3);
+		a.animation4 = F(4);
+		a.animation5 = F(5);
+		a.animation6 = F(6);
+		a.animation7 = F(7);
+		a.animation8 = F(8);
 	}
 
 	// Blank placeholders for the script's public inspector fields that are still empty: art gets a

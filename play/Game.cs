@@ -86,6 +86,10 @@ public static partial class Scenes
 			s.coolDownArmor = Gui("coolDownArmor", blocArmor);
 			s.fondCooldownArmor = Gui("fondCooldownArmor", blocArmor);
 			s.gfxArmor = Gui("gfxArmor", blocArmor).GetComponent<GUITexture>();
+			// The armor's turn counter stands on its heart, which the code hides when the armor ends.
+			s.armorHearth = Gui("armorHearth");
+			s.armorHearthTxt = Caption("armorHearthTxt", s.armorHearth);
+			s.armorHearthTxtOmbre = Caption("armorHearthTxtOmbre", s.armorHearth);
 			s.txtBanana = txtBanana;
 			s.UIbanana = Shadows("UIbanana");
 			s.txtScore = Shadows("txtScore");
@@ -106,7 +110,8 @@ public static partial class Scenes
 			h.main = main;
 			h.generator = generator;
 			h.navHelpClose = Gui("bt_close_popup", help).GetComponent<GUITexture>();
-			h.dragZone = Gui("dragZone", help).GetComponent<GUITexture>();
+			h.dragZone = At(Gui("dragZone", help), 0.3f).GetComponent<GUITexture>();
+			h.navHelpRight = At(Gui("right_arrow", help), 0.6f).GetComponent<GUITexture>();
 			h.listHelpTexture = Blank<Texture2D>("help", 7);
 			h.pastilleList = new[] { Gui("pastille0", help).GetComponent<GUITexture>(), Gui("pastille1", help).GetComponent<GUITexture>() };
 		});
@@ -350,7 +355,7 @@ public static partial class Prefabs
 	static GameObject Monkey(string name)
 	{
 		GameObject monkey = Gui(name);
-		Script<chainImage>(monkey, SpriteLists);
+		Script<chainImage>(monkey, m => SpriteLists(m, "monkey"));
 		return monkey;
 	}
 

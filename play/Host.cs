@@ -162,11 +162,15 @@ public static class Host
 		return null;
 	}
 
-	// The scene's name and the texts that active GUITexts (on screen) and TextMeshes (not faded out) show.
+	// The scene's name, the texts that active GUITexts (on screen) and TextMeshes (not faded out) show,
+	// and the pictures on screen as `name: [texture]`: a picture not faded out (alpha above 0) with a
+	// texture. Pictures on another picture (its children, such as a tile's monkey) show on its line.
 	public static string Look()
 	{
 		StringWriter w = new StringWriter();
 		w.WriteLine("scene " + Application.loadedLevelName);
+		List<GameObject> lines = new List<GameObject>();
+		Dictionary<GameObject, string> shown = new Dictionary<GameObject, string>();
 		foreach (GameObject go in Engine.AllObjects())
 		{
 			if (!go.activeInHierarchy)
@@ -177,8 +181,22 @@ public static class Host
 			bool meshShown = mesh != null && (renderer == null || renderer.enabled && renderer.material.color.a > 0);
 			string text = gui != null && gui.enabled && ScreenPoint(go, out string _) != null ? gui.text : meshShown ? mesh.text : null;
 			if (!string.IsNullOrEmpty(text))
-				w.WriteLine("  " + go.name + ": " + text.Replace("\n", " / "));
+			{
+				lines.Add(go);
+				shown[go] = text.Replace("\n", " / ");
+			}
+			GUITexture picture = go.GetComponent<GUITexture>();
+			if (picture == null || !picture.enabled || picture.texture == null || picture.color.a <= 0 || ScreenPoint(go, out string _) == null)
+				continue;
+			GameObject on = go;
+			while (on.transform.parent != null && on.transform.parent.GetComponent<GUITexture>() != null)
+				on = on.transform.parent.gameObject;
+			if (!shown.ContainsKey(on))
+				lines.Add(on);
+			shown[on] = (shown.TryGetValue(on, out string before) ? before + " " : "") + "[" + picture.texture.name + "]";
 		}
+		foreach (GameObject go in lines)
+			w.WriteLine("  " + go.name + ": " + shown[go]);
 		return w.ToString();
 	}
 }

@@ -14,6 +14,7 @@ public static partial class Scenes
 	static void Map()
 	{
 		GameObject cam = Camera(size: 5);
+		Add<sfxVolume>(cam);
 		Fondu();
 		GameObject manager = GameObject.Find("parameterManager");
 		Hashtable levels = manager != null ? manager.GetComponent<parameterManager>().hashLevel : new Hashtable();
@@ -78,7 +79,10 @@ public static partial class Scenes
 			// The arrow over the selected island; "fleche" is the leaderboard tab's name.
 			s.fleche = Obj("flecheIle");
 			s.flecheTuto1 = TutorialArrow("flecheTuto1");
-			s.flecheTuto2 = TutorialArrow("flecheTuto2");
+			// The code moves the second arrow into place without showing it: it waits shown, off
+			// screen, and its arrow bobs inside it.
+			s.flecheTuto2 = At(Gui("flecheTuto2"), 0, -1);
+			TutorialArrow("flecheTuto2Arrow", s.flecheTuto2).SetActive(true);
 			s.flecheTuto3 = TutorialArrow("flecheTuto3");
 			s.water = SeaLayer("water");
 			s.water2 = SeaLayer("water2");
@@ -100,9 +104,10 @@ public static partial class Scenes
 		});
 	}
 
-	static GameObject TutorialArrow(string name)
+	static GameObject TutorialArrow(string name, GameObject parent = null)
 	{
-		GameObject arrow = Gui(name);
+		GameObject arrow = Gui(name, parent);
+		arrow.GetComponent<GUITexture>().texture = new Texture2D { name = "arrow" };
 		Add<arrowAnimation>(arrow, a => a.amplitude = 0.02f);
 		arrow.SetActive(false);
 		return arrow;

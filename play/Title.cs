@@ -12,6 +12,7 @@ public static partial class Scenes
 	static void Intro()
 	{
 		GameObject cam = Camera(size: 30);
+		Add<sfxVolume>(cam);
 		Fondu();
 		Gui("loading");
 		GameObject allButtons = Obj("allButtons");
@@ -71,7 +72,9 @@ public static partial class Scenes
 	{
 		GameObject cam = Camera();
 		GameObject fondu = Fondu();
-		Add<AudioSource>(Obj("musicGame"));
+		GameObject music = Obj("musicGame");
+		Add<AudioSource>(music);
+		Add<checkMusic>(music);
 		Script<story3D>(cam, s =>
 		{
 			s.fade = fondu;
@@ -109,8 +112,14 @@ public static partial class Scenes
 			s.nomTraduitLangue = new[] { "localization_119", "localization_120" };
 			s.flagLangue = new[] { new Texture2D { name = "flag_English" }, new Texture2D { name = "flag_French" } };
 			s.btLangue = Gui("btLangue").GetComponent<GUITexture>();
+			// Each flag's rectangle is centred on its step, so that a drag from the language button
+			// onto a flag reaches the step at which option moves the button there.
 			for (int i = 0; i < languages.Length; i++)
-				At(Gui("flag_" + languages[i]), 0.6f * i);
+			{
+				GUITexture flag = At(Gui("flag_" + languages[i]), 0.6f * i).GetComponent<GUITexture>();
+				flag.pixelInset = new Rect(-flag.pixelInset.width / 2, flag.pixelInset.y, flag.pixelInset.width, flag.pixelInset.height);
+				flag.texture = s.flagLangue[i];
+			}
 			s.popupConfirm = popupConfirm;
 			s.txtConfirm = Label("txtConfirm", popupConfirm).GetComponent<GUIText>();
 			s.btYes = Gui("bt_yes", popupConfirm);

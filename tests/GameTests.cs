@@ -218,6 +218,21 @@ public class GameTests : GameTest
 		Assert.True(Generator.objectifCompleted);
 	}
 
+	// `look` shows the board as the player sees it: each tile's fruit, or the monkey that stands on it.
+	[Fact]
+	public void LookShowsEachTilesFruitOrItsMonkey()
+	{
+		Play("lvl7");
+		string board = Host.Look().Replace("\r", "");
+		for (int y = 0; y < 5; y++)
+			for (int x = 0; x < 5; x++)
+				Assert.Matches("\n  " + x + "_" + y + (Code(x, y) == 10 ? @": \[monkey\]\n" : @": \[(diamond|coconut|star|skull|bananabunch|dynamite)[a-z_]*\]\n"), board);
+		Assert.Contains("[monkey]", board);
+		Generator.StartCoroutine(Generator.monkeyPop(4, 0, false));
+		Host.Wait(1.5f);
+		Assert.Contains("  4_0: [monkey]\n", Host.Look().Replace("\r", ""));
+	}
+
 	[Fact]
 	public void MonkeysDroppedByTheRefillCostOneCheese()
 	{
@@ -370,6 +385,9 @@ public class GameTests : GameTest
 		Assert.True(Main.pauseOpen);
 		Run("tap bt_help", "wait 1.5");
 		Assert.Contains("title: Help", Host.Look());
+		string first = Text("textHelp");
+		Run("drag dragZone title");
+		Assert.NotEqual(first, Text("textHelp"));
 		Run("tap bt_close_popup", "wait 1", "tap closePause", "wait 1");
 		Assert.False(Generator.popupPause.active);
 		Run("drag 0_0 1_0 2_0", "wait 4");
@@ -435,9 +453,11 @@ public class GameTests : GameTest
 		Generator.StartCoroutine(Generator.monkeyPop(4, 0, false));
 		Run("tap bt_armor", "wait 3");
 		Assert.True(Main.invulnerable);
+		Assert.Contains("armorHearthTxt: 2", Host.Look());
 		PlayTurns(2, 4);
 		Assert.Equal("3", Text("txtLife"));
 		Assert.False(Main.invulnerable);
+		Assert.DoesNotContain("armorHearthTxt", Host.Look());
 		PlayTurns(1, 4);
 		Assert.Equal("2", Text("txtLife"));
 	}

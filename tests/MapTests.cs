@@ -160,8 +160,10 @@ public class MapTests : GameTest
 		Assert.Equal("Tap the next island.", Find<GUIText>("texte").text);
 		Run("tap bt_home", "tap lvl0", "wait 1");
 		Assert.Equal("map", Application.loadedLevelName);
+		Assert.DoesNotContain("flecheTuto2", Host.Look());
 		Run("tap lvl2", "wait 1");
 		Assert.Equal("Tap Play to start the level.", Find<GUIText>("texte").text);
+		Assert.Contains("flecheTuto2: [arrow]", Host.Look());
 		Run("tap bt_play", "wait 3");
 		Assert.Equal(1, PlayerPrefs.GetInt("tutoMapDone"));
 		Assert.Equal("game", Application.loadedLevelName);

@@ -117,6 +117,16 @@ public class TitleTests : GameTest
 	}
 
 	[Fact]
+	public void EnglishCanBeChosenAgainAfterFrench()
+	{
+		PlayerPrefs.SetString("langueSelected", "French");
+		StartToTitle();
+		Run("wait 2", "tap option", "wait 1", "drag btLangue flag_English", "wait 0.5", "tap bt_yes", "wait 4");
+		Assert.Equal("English", PlayerPrefs.GetString("langueSelected"));
+		Assert.Equal("Play", Text("txtPlay"));
+	}
+
+	[Fact]
 	public void NoCancelsTheLanguageChange()
 	{
 		StartToTitle();
@@ -166,5 +176,21 @@ public class TitleTests : GameTest
 		Run("tap btMusic");
 		Assert.Equal(0, PlayerPrefs.GetInt("music"));
 		Assert.False(Find<AudioSource>("music").mute);
+	}
+
+	// With both settings off, the title's and the map's sounds and the story's music are silent.
+	[Fact]
+	public void SoundsOffSilenceTheTitleTheStoryAndTheMap()
+	{
+		PlayerPrefs.SetInt("music", 1);
+		PlayerPrefs.SetInt("sfx", 1);
+		StartToTitle();
+		Assert.Equal(0, Camera.main.GetComponent<AudioSource>().volume);
+		Run("wait 2", "tap TITLE3D", "wait 2");
+		Assert.Equal("storyPanel", Application.loadedLevelName);
+		Assert.True(Find<AudioSource>("musicGame").mute);
+		Engine.Reset();
+		Start("map");
+		Assert.Equal(0, Camera.main.GetComponent<AudioSource>().volume);
 	}
 }
