@@ -31,6 +31,8 @@ public static partial class Scenes
 			s.btOption = Gui("option", allButtons).GetComponent<GUITexture>();
 			s.btQuit = Gui("QUIT", allButtons).GetComponent<GUITexture>();
 			s.btAchievement = Gui("bt_achievement", allButtons).GetComponent<GUITexture>();
+			s.btSpin = Gui("bt_spin", allButtons).GetComponent<GUITexture>();
+			s.btStat = Gui("bt_stat", allButtons).GetComponent<GUITexture>();
 			Script<directShopLink>(Gui("btShop", allButtons), l => l.idLink = 2);
 			s.btFacebook = Gui("btFacebook", allButtons).GetComponent<GUITexture>();
 			Add<Facebook>(s.btFacebook.gameObject);

@@ -37,7 +37,18 @@ public class ReportHF : MonoBehaviour {
 	public virtual void HandleProgressReported(bool b) {
 	}
 
+	/// <summary>
+	/// Shows the achievement just reported in the achievement pop-up, with its name and text from
+	/// the game's text, and saves it as done (1, as the stats grid reads it), so it is reported once.
+	/// </summary>
 	public virtual void popAchievement() {
+		string id = (string)currentAchieviementDone.Shift();
+		PlayerPrefs.SetInt(id, 1);
+		XMLNode text = new XMLParser().Parse(locaManager.localizationData);
+		string path = "allText>0>achievements>0>" + id + ">0>";
+		GameObject pop = (GameObject)Instantiate(Resources.Load("prefabs/achievement", typeof(GameObject)), new Vector3(0, 0.16f, 0), Quaternion.identity);
+		popupAchievement popup = pop.GetComponent<popupAchievement>();
+		popup.StartCoroutine(popup.initLongest(new UnityScript.Lang.Array(new object[] { text.GetValue(path + "@name"), textSplitter(text.GetValue(path + "_text")) })));
 	}
 
 	/// <summary>

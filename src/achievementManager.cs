@@ -106,9 +106,8 @@ public class achievementManager : MonoBehaviour
 		this.activeAchievement = (UnityScript.Lang.Array) activeAchievementTemp.Split(new[] {","[0]});
 		object o = this.activeAchievement[0];
 		var verif1 = (string) o;
-		// A first element shorter than the item count is dropped, which removes the empty string
-		// from an unsaved list.
-		if(verif1.Length < this.achievementList_length)
+		// An empty first element is dropped: the empty string of an unsaved list.
+		if(verif1.Length < 1)
 		    this.activeAchievement.Shift();
 		if(this.activeAchievement.Count < 1)
 		{

@@ -109,6 +109,8 @@ public class intro : MonoBehaviour {
 	private bool onOption;
 	private bool onQuit;
 	private bool onFriend;
+	private bool onSpin;
+	private bool onStat;
 
 	private Array listHelpText = new Array();
 
@@ -386,6 +388,8 @@ public class intro : MonoBehaviour {
 					else if(btAchievement.HitTest(Input.mousePosition) && !onAchievement  && !inPopError && !inPopPartage){onAchievement=true;}
 					else if(btFriend.HitTest(Input.mousePosition) && !onFriend  && !inPopError && !inPopPartage){onFriend=true;}
 					else if(btRate.HitTest(Input.mousePosition) && !onRate  && !inPopError && !inPopPartage){onRate=true;}
+					else if(btSpin.HitTest(Input.mousePosition) && !onSpin  && !inPopError && !inPopPartage){onSpin=true;}
+					else if(btStat.HitTest(Input.mousePosition) && !onStat  && !inPopError && !inPopPartage){onStat=true;}
 					else if(btOK.GetComponent<GUITexture>().HitTest(Input.mousePosition) && !onOK  && inPopError){onOK=true;}
 					else if(btClosePartage.GetComponent<GUITexture>().HitTest(Input.mousePosition) && !onClosePartage  && inPopPartage){onClosePartage=true;}
 					else if(btSMS.GetComponent<GUITexture>().HitTest(Input.mousePosition) && !onSMS  && inPopPartage){onSMS=true;}
@@ -400,6 +404,8 @@ public class intro : MonoBehaviour {
 					else if(btFriend.HitTest(Input.mousePosition) && onFriend){StartCoroutine(buttonAnimation(btFriend.gameObject));onFriend=false;}
 					else if(btAchievement.HitTest(Input.mousePosition) && onAchievement){StartCoroutine(buttonAnimation(btAchievement.gameObject));onAchievement=false;}
 					else if(btRate.HitTest(Input.mousePosition) && onRate){StartCoroutine(buttonAnimation(btRate.gameObject));onRate=false;}	
+					else if(btSpin.HitTest(Input.mousePosition) && onSpin){StartCoroutine(buttonAnimation(btSpin.gameObject));onSpin=false;}
+					else if(btStat.HitTest(Input.mousePosition) && onStat){StartCoroutine(buttonAnimation(btStat.gameObject));onStat=false;}
 					else if(btOK.GetComponent<GUITexture>().HitTest(Input.mousePosition) && onOK && inPopError){StartCoroutine(buttonAnimation(btOK));onOK=false;}
 					else if(btClosePartage.GetComponent<GUITexture>().HitTest(Input.mousePosition) && onClosePartage && inPopPartage){StartCoroutine(buttonAnimation(btClosePartage));onClosePartage=false;}
 					else if(btSMS.GetComponent<GUITexture>().HitTest(Input.mousePosition) && onSMS && inPopPartage){StartCoroutine(buttonAnimation(btSMS));onSMS=false;}
@@ -420,6 +426,8 @@ public class intro : MonoBehaviour {
 					onMail=false;
 					onSMS=false;
 					onChartboost=false;
+					onSpin=false;
+					onStat=false;
 				}
 			}
 		}
@@ -464,6 +472,10 @@ public class intro : MonoBehaviour {
 			print("QUIT");Application.Quit();
 		}else if(bt.name=="bt_achievement"){
 			fondu.SendMessage("fadeIn","achievement");
+		}else if(bt.name=="bt_spin"){
+			fondu.SendMessage("fadeIn","spin");
+		}else if(bt.name=="bt_stat"){
+			fondu.SendMessage("fadeIn","stats");
 		}else if(bt.name=="bt_chartboost"){
 		}else if(bt.name=="bt_ok"){
 			// Popups slide between y 0 (shown) and y 1 (hidden) while the dimmer fades between 0.3

@@ -1476,9 +1476,10 @@ slide = false;
 						
 						// A dynamite tile, like a monkey, is only acted on as the start: it blows
 						// up the cells around it (itemToDynamite queues them and destroys them).
+						// The blast stops input, so the release never clears the drag: it ends here.
 						}else if(isDynamite){
 							generatorScript.itemToDynamite(new int[]{idx, idy});
-							slideOrigine = new Vector2(idx, idy);
+							slide = false;
 						}else{
 	
 							  circle.transform.position = new Vector3(ob.transform.position.x,ob.transform.position.y, 20);

@@ -249,7 +249,8 @@ public partial class mapGenerator : MonoBehaviour {
 		int neededCheese = 1;
 		obLast.SendMessage("setNeeded",neededCheese);
 		foreach(Transform ces in obLast.transform) {			
-			if(ces.name == "plank"){
+			// A bonus tile's plank was renamed "bonus" (its multiplier text is a GUIText of that name).
+			if(ces.name == "plank" || ces.name == "bonus" && ces.GetComponent<GUITexture>() != null){
 				ces.name = "monkey";
 				ces.GetComponent<GUITexture>().enabled = false;
 			}			

@@ -471,14 +471,8 @@ public class spin : MonoBehaviour {
 			setSpin();
 			setDoublon(this.doublon);
 			
-			// This only disables the button that was just used. The other pack buttons keep the
-			// alpha set earlier by setSpinPrice.
-			if(price > this.doublon){
-				float colorVal = 0.3f;
-				Color clr = bt.GetComponent<GUITexture>().color;
-				clr.a = colorVal;				
-				bt.GetComponent<GUITexture>().color = clr;
-			}
+			// Every pack the new balance can't pay for is dimmed.
+			setSpinPrice();
 			
 			iTween.MoveTo(popupBuy, iTween.Hash("x", -1, "easeType", "easeOutSine", "islocal", true, "time", 0.3f));
 			float colorVal2 = 0.5f;
@@ -502,12 +496,7 @@ public class spin : MonoBehaviour {
 			setSpin();
 			setDoublon(this.doublon);
 			
-			if(price > this.doublon){
-				float colorVal4 = 0.3f;
-				Color clr4 = bt.GetComponent<GUITexture>().color;
-				clr4.a = colorVal4;				
-				bt.GetComponent<GUITexture>().color = clr4;
-			}
+			setSpinPrice();
 		
 			iTween.MoveTo(popupBuy, iTween.Hash("x", -1, "easeType", "easeOutSine", "islocal", true, "time", 0.3f));
 			float colorVal5 = 0.5f;
@@ -530,12 +519,7 @@ public class spin : MonoBehaviour {
 			setSpin();	
 			setDoublon(this.doublon);
 			
-			if(price > this.doublon){
-				float colorVal6 = 0.3f;
-				Color clr6 = bt.GetComponent<GUITexture>().color;
-				clr6.a = colorVal6;				
-				bt.GetComponent<GUITexture>().color = clr6;
-			}
+			setSpinPrice();
 		
 			iTween.MoveTo(popupBuy, iTween.Hash("x", -1, "easeType", "easeOutSine", "islocal", true, "time", 0.3f));
 			float colorVal7 = 0.5f;

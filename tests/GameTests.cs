@@ -173,6 +173,9 @@ public class GameTests : GameTest
 		Assert.True(nearby == null);
 		Assert.True(away != null);
 		Assert.Equal("19", Text("txtTurnLeft"));
+		// The next drag starts a chain of its own (here on a cell no earlier chain could reach).
+		Run(Chain((x, y) => !Generator.checkIfPossible(new Vector2(x, y))), "wait 4");
+		Assert.Equal("18", Text("txtTurnLeft"));
 	}
 
 	[Fact]
@@ -187,6 +190,21 @@ public class GameTests : GameTest
 		int bx = bonus.name[0] - '0', by = bonus.name[2] - '0';
 		Run(Chain((x, y) => x == bx && y == by), "wait 4");
 		Assert.Equal((30 * 2) + 10, Main.score - before);
+	}
+
+	// A monkey that pops onto a bonus tile is fed like any other.
+	[Fact]
+	public void AMonkeyOnABonusTileCanBeFed()
+	{
+		Play("lvl6");
+		Drops(0, 100, 0, 0);
+		Run("drag 0_0 1_0 2_0 2_1 1_1", "wait 4");
+		elementScript bonus = Enumerable.Range(0, 25).Select(i => GameObject.Find(i % 5 + "_" + i / 5).GetComponent<elementScript>()).Single(e => e.bonusPower > 0);
+		Generator.StartCoroutine(Generator.monkeyPop(bonus.name[0] - '0', bonus.name[2] - '0', false));
+		Host.Wait(1.5f);
+		Generator.nbCheese = 1;
+		Run("tap " + bonus.name, "wait 5");
+		Assert.Equal(1, Generator.totalMonkeyKill);
 	}
 
 	[Fact]

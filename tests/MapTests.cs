@@ -236,6 +236,18 @@ public class MapTests : GameTest
 		Assert.Equal("intro", Application.loadedLevelName);
 	}
 
+	// The first saved active achievement stays active after a restart, and still counts.
+	[Fact]
+	public void TheFirstActiveAchievementStillCountsAfterARestart()
+	{
+		StartToTitle();
+		string first = PlayerPrefs.GetString("activeAchievement").Split(',')[0];
+		Engine.Reset();
+		StartToTitle();
+		Find<achievementManager>("achievementManager").setAchievementProgress(new UnityScript.Lang.Array(new object[] { first, 1 }));
+		Assert.Equal(1, PlayerPrefs.GetInt(first));
+	}
+
 	[Fact]
 	public void HomeAndEscapeGoBackToTheTitle()
 	{

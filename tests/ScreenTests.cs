@@ -20,6 +20,7 @@ public class ScreenTests : GameTest
 		Run("wait 2", "tap btShop", "wait 2");
 		Assert.Equal("shop", Application.loadedLevelName);
 		Assert.Equal("100 doubloons", Text("txtName"));
+		Assert.Equal("Doubloons", Text("title"));
 		Run("tap btBuy", "wait 0.5");
 		Assert.Equal("Purchase failed", Text("textInfo"));
 		Assert.Equal(500, PlayerPrefs.GetInt("doublon"));
@@ -81,7 +82,8 @@ public class ScreenTests : GameTest
 		Run("wait 1", "tap bt_more", "wait 0.5", "tap btBuy1", "wait 0.5");
 		Assert.Equal(1, PlayerPrefs.GetInt("spin"));
 		Assert.Equal(90, PlayerPrefs.GetInt("doublon"));
-		Assert.Contains("spinster", Find<ReportHF>("HFmanager").currentAchieviementDone.ToString());
+		Assert.Equal(1, PlayerPrefs.GetInt("spinster"));
+		Assert.Contains("nom: Spinner", Host.Look());
 		Run("tap btSpin", "wait 12");
 		float angle = Find<Transform>("bya").eulerAngles.z;
 		Assert.NotEqual(145f, angle);
@@ -90,6 +92,18 @@ public class ScreenTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("xp_charm"));
 		Assert.Equal(0, PlayerPrefs.GetInt("spin"));
 		Assert.Equal("You won:\nXP charm", Text("textScroll"));
+	}
+
+	// After a buy, every pack the balance can't pay for is dimmed and can't be bought.
+	[Fact]
+	public void APackTheBalanceCantPayForCantBeBought()
+	{
+		PlayerPrefs.SetInt("doublon", 50);
+		Start("spin");
+		Run("wait 1", "tap bt_more", "wait 0.5", "tap btBuy1", "wait 0.5", "tap bt_more", "wait 0.5", "tap btBuy2", "wait 0.5");
+		Run("tap bt_more", "wait 0.5", "tap btBuy1", "wait 0.5");
+		Assert.Equal(0, PlayerPrefs.GetInt("doublon"));
+		Assert.Equal(6, PlayerPrefs.GetInt("spin"));
 	}
 
 	// A swipe over the wheel spins it only while spins remain.

@@ -34,6 +34,8 @@ public class TitleTests : GameTest
 	[InlineData("bt_pedia", "pedia")]
 	[InlineData("option", "options")]
 	[InlineData("bt_achievement", "achievement")]
+	[InlineData("bt_spin", "spin")]
+	[InlineData("bt_stat", "stats")]
 	public void TitleButtonsOpenTheirScreens(string button, string scene)
 	{
 		StartToTitle();
