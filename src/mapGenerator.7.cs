@@ -522,6 +522,9 @@ public partial class mapGenerator : MonoBehaviour {
 		 setRewarded();
 			
 		if(nbKillBoss == 2) smoke.GetComponent<ParticleEmitter>().emit = true;
+		// The monkeys are killed once the chain's own turn (its refill, the monkeys' strikes) is
+		// over, as resultScreen waits: the kill empties cells that the turn's move check reads.
+		while(endReloadGrid == false) yield return null;
 		if(killAllMonkeyAfterRewarded == "true"){
 			
 				startTimerMonkeyPop = Time.time;

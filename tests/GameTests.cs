@@ -522,6 +522,37 @@ public class GameTests : GameTest
 		Assert.Contains("txtEtat: You win!", Host.Look());
 	}
 
+	// The chain that meets the last goal fires the cannon while two monkeys on row 0 strike the
+	// heart; the hit's monkey kill waits for that turn to end, so nothing reads a half-empty board.
+	[Fact]
+	public void ACannonHitDuringTheMonkeysStrikeKillsMonkeysOnceTheTurnIsOver()
+	{
+		MeetTheBoss("lvl24");
+		Run("tap btOk", "wait 2");
+		System.IO.StringWriter errors = new System.IO.StringWriter();
+		System.IO.TextWriter stderr = System.Console.Error;
+		System.Console.SetError(errors);
+		try
+		{
+			Generator.StartCoroutine(Generator.monkeyPop(1, 0, false));
+			Generator.StartCoroutine(Generator.monkeyPop(2, 0, false));
+			Host.Wait(1.5f);
+			PlayTurns(1, 1, 2);
+			UnityScript.Lang.Array goals = Field<UnityScript.Lang.Array>("arReward"), last = (UnityScript.Lang.Array)goals[2];
+			((UnityScript.Lang.Array)goals[0])[1] = ((UnityScript.Lang.Array)goals[1])[1] = 0;
+			last[1] = (int)Field<System.Collections.Hashtable>("itemInChain")[last[0]] + 1;
+			Run(Chain((x, y) => Code(x, y) < 10 && Generator.itemName[(int)((UnityScript.Lang.Array)Cell(x, y))[1]] + "_" + Generator.colorName[Code(x, y)] == (string)last[0], 1, 2), "wait 4");
+		}
+		finally
+		{
+			System.Console.SetError(stderr);
+		}
+		Assert.Equal("", errors.ToString());
+		Assert.Equal(2, Generator.life);
+		Assert.Equal("1", Text("txtLife"));
+		Assert.True(Generator.move);
+	}
+
 	[Fact]
 	public void TheBossAttacksEveryThirdTurn()
 	{
