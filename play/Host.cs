@@ -179,14 +179,15 @@ public static class Host
 			TextMesh mesh = go.GetComponent<TextMesh>();
 			Renderer renderer = go.GetComponent<Renderer>();
 			bool meshShown = mesh != null && (renderer == null || renderer.enabled && renderer.material.color.a > 0);
-			string text = gui != null && gui.enabled && ScreenPoint(go, out string _) != null ? gui.text : meshShown ? mesh.text : null;
+			GUITexture picture = go.GetComponent<GUITexture>();
+			bool onScreen = (gui != null || picture != null) && ScreenPoint(go, out string _) != null;
+			string text = gui != null && gui.enabled && onScreen ? gui.text : meshShown ? mesh.text : null;
 			if (!string.IsNullOrEmpty(text))
 			{
 				lines.Add(go);
 				shown[go] = text.Replace("\n", " / ");
 			}
-			GUITexture picture = go.GetComponent<GUITexture>();
-			if (picture == null || !picture.enabled || picture.texture == null || picture.color.a <= 0 || ScreenPoint(go, out string _) == null)
+			if (picture == null || !picture.enabled || picture.texture == null || picture.color.a <= 0 || !onScreen)
 				continue;
 			GameObject on = go;
 			while (on.transform.parent != null && on.transform.parent.GetComponent<GUITexture>() != null)

@@ -42,6 +42,23 @@ public abstract class GameTest : IDisposable
 			Host.Run(line);
 	}
 
+	// What the engine reports on the error stream (uncaught exceptions) while the steps run.
+	protected static string Errors(Action steps)
+	{
+		StringWriter errors = new StringWriter();
+		TextWriter stderr = Console.Error;
+		Console.SetError(errors);
+		try
+		{
+			steps();
+		}
+		finally
+		{
+			Console.SetError(stderr);
+		}
+		return errors.ToString();
+	}
+
 	protected static T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	public void Dispose()

@@ -529,10 +529,7 @@ public class GameTests : GameTest
 	{
 		MeetTheBoss("lvl24");
 		Run("tap btOk", "wait 2");
-		System.IO.StringWriter errors = new System.IO.StringWriter();
-		System.IO.TextWriter stderr = System.Console.Error;
-		System.Console.SetError(errors);
-		try
+		Assert.Equal("", Errors(() =>
 		{
 			Generator.StartCoroutine(Generator.monkeyPop(1, 0, false));
 			Generator.StartCoroutine(Generator.monkeyPop(2, 0, false));
@@ -542,12 +539,7 @@ public class GameTests : GameTest
 			((UnityScript.Lang.Array)goals[0])[1] = ((UnityScript.Lang.Array)goals[1])[1] = 0;
 			last[1] = (int)Field<System.Collections.Hashtable>("itemInChain")[last[0]] + 1;
 			Run(Chain((x, y) => Code(x, y) < 10 && Generator.itemName[(int)((UnityScript.Lang.Array)Cell(x, y))[1]] + "_" + Generator.colorName[Code(x, y)] == (string)last[0], 1, 2), "wait 4");
-		}
-		finally
-		{
-			System.Console.SetError(stderr);
-		}
-		Assert.Equal("", errors.ToString());
+		}));
 		Assert.Equal(2, Generator.life);
 		Assert.Equal("1", Text("txtLife"));
 		Assert.True(Generator.move);

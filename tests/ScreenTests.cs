@@ -192,19 +192,11 @@ public class ScreenTests : GameTest
 	[Fact]
 	public void InviteAndAdsReachTheirStandIns()
 	{
-		StringWriter errors = new StringWriter();
-		TextWriter stderr = Console.Error;
-		Console.SetError(errors);
-		try
+		Assert.Equal("", Errors(() =>
 		{
 			StartToTitle();
 			Run("wait 2", "tap inviteFriend", "wait 1");
-		}
-		finally
-		{
-			Console.SetError(stderr);
-		}
-		Assert.Equal("", errors.ToString());
+		}));
 		Assert.Equal("intro", Application.loadedLevelName);
 	}
 }
