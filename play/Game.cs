@@ -57,6 +57,7 @@ public static partial class Scenes
 		Add<messageInfo3D>(messageChain);
 		GameObject startText = Label("startText");
 		Add<AudioSource>(startText);
+		Add<sfxVolume>(startText);
 		Script<startInit>(startText, s => s.ombre = Label("startOmbre", startText).GetComponent<GUIText>());
 
 		mapGenerator generator = cam.AddComponent<mapGenerator>();
@@ -96,6 +97,7 @@ public static partial class Scenes
 			Add<animYoyo2>(s.txtScore);
 			GameObject gain = Obj("bananaGain");
 			Add<AudioSource>(gain);
+		Add<sfxVolume>(gain);
 			s.obBananaGain = gain;
 			Script<bananaGain>(gain, g => g.gainSound = Blank<AudioClip>("gain", 3));
 			GameObject icon = Gui("bananaIcon");
@@ -135,12 +137,14 @@ public static partial class Scenes
 		// The boss's ship (shown on boss levels only) with its sprite animation and sounds.
 		GameObject bateau = generator.bateau = Gui("bateau");
 		Add<AudioSource>(bateau);
+		Add<sfxVolume>(bateau);
 		Script<chainBoatAnimation>(bateau, SpriteLists);
 		Script<shipSound>(bateau, b => b.soundList = Blank<AudioClip>("ship", 2));
 		generator.smoke = Obj("smoke");
 		Add<ParticleEmitter>(generator.smoke);
 		GameObject canonObject = generator.canonObject = Obj("canon");
 		Add<AudioSource>(canonObject);
+		Add<sfxVolume>(canonObject);
 		Script<canon>(canonObject, c =>
 		{
 			c.explosion = Engine.BuildAssets(() => Obj("explosion"));
@@ -281,6 +285,7 @@ public static partial class Prefabs
 	{
 		GameObject dark = Obj("darkAmbience");
 		Add<AudioSource>(dark);
+		Add<sfxVolume>(dark);
 		Script<thunder>(dark, t =>
 		{
 			t.thunderSound = Blank<AudioClip>("thunder", 1);
@@ -295,6 +300,7 @@ public static partial class Prefabs
 	{
 		GameObject popup = Obj("popupEnd");
 		Add<AudioSource>(popup);
+		Add<sfxVolume>(popup);
 		GameObject content = Obj("content", popup);
 		GameObject win = Obj("winBloc", content), lose = Obj("loseBloc", content);
 		GUIText T(string name, GameObject parent) { return Label(name, parent).GetComponent<GUIText>(); }

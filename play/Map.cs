@@ -130,6 +130,7 @@ public static partial class Scenes
 	{
 		GameObject bubble = Gui("boatBubble");
 		Add<AudioSource>(bubble);
+		Add<sfxVolume>(bubble);
 		SpriteLists(Add<chainBoatAnimation>(bubble));
 		Add<soundBubbleBoat>(bubble, s => s.sonsBulle = Blank<AudioClip>("bulle", 3));
 		return bubble;
@@ -155,6 +156,7 @@ public static partial class Prefabs
 	{
 		GameObject root = Obj("altar");
 		Add<AudioSource>(root);
+		Add<sfxVolume>(root);
 		Script<altar>(root, s =>
 		{
 			s.btPaint = Gui("itemPaint", root);

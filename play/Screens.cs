@@ -76,6 +76,7 @@ public static partial class Scenes
 	static void Spin()
 	{
 		GameObject cam = Camera();
+		Add<sfxVolume>(cam);
 		GameObject fondu = Fondu();
 		GameObject hf = Obj("HFmanager");
 		GameObject wheel = Obj("bya");
@@ -174,6 +175,7 @@ public static partial class Scenes
 	static void Achievement()
 	{
 		GameObject cam = Camera();
+		Add<sfxVolume>(cam);
 		GameObject fondu = Fondu();
 		GameObject listCamera = Obj("CameraAchievement");
 		Add<Camera>(listCamera).enabled = false;
@@ -213,6 +215,7 @@ public static partial class Scenes
 	static void Stats()
 	{
 		GameObject cam = Camera();
+		Add<sfxVolume>(cam);
 		Fondu();
 		GameObject container = Obj("containerAchievement");
 		container.transform.position = new Vector3(0.1f, 0.6f, 0);

@@ -17,8 +17,8 @@ public class ReportHF : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reports only while the PlayerPrefs flag for the id is below 1; this method never sets that
-	/// flag, so repeated calls push the id again each time.
+	/// Reports only while the PlayerPrefs flag for the id is below 1; popAchievement sets it to 1,
+	/// so an id is reported once.
 	/// </summary>
 	public virtual void ReportProgress(string achievementId, double progress) {
 		if (Application.platform == RuntimePlatform.IPhonePlayer) {

@@ -20,13 +20,13 @@ public partial class mapGenerator : MonoBehaviour
 	/// <summary>
 	/// One draw for a refilled cell over the drop rates read in XMLdata, as weights: "monkey",
 	/// "bananabunch", "dynamite" or "cheese" (the spray). A monkey draw while maxMonkeyInGrid
-	/// monkeys are on screen gives a plain "piece".
+	/// monkeys are in the grid's list gives a plain "piece".
 	/// </summary>
 	public virtual string dropRate()
 	{
 		float r = Random.Range(0f, dropRateMonkey + dropRateBananaBunch + dropRateDynamite + dropRateCheese);
 		if (r < dropRateMonkey)
-			return monkeyOnScreen < maxMonkeyInGrid ? "monkey" : "piece";
+			return monkeyInGrid.length < maxMonkeyInGrid ? "monkey" : "piece";
 		if (r < dropRateMonkey + dropRateBananaBunch)
 			return "bananabunch";
 		if (r < dropRateMonkey + dropRateBananaBunch + dropRateDynamite)

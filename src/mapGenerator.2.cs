@@ -421,7 +421,8 @@ public partial class mapGenerator : MonoBehaviour
 			}
 		}
 		
-		// With no free cell the attack does nothing, and no face animation is played.
+		// With no free cell the attack does nothing, no face animation is played, and the turn
+		// ends as any other.
 		if(monkeySlot.length > 0)
 		{
 			yield return StartCoroutine(bossFaceAnimation());
@@ -435,7 +436,10 @@ public partial class mapGenerator : MonoBehaviour
 			objectToDestroy(randMonkey);
 		}
 		else
+		{
+			bossAttackInGrid = false;
 			yield break;
+		}
 	}
 
 	// deplacement des blasters

@@ -143,6 +143,15 @@ public partial class mapGenerator : MonoBehaviour {
 				StartCoroutine(monkeyPop(x+1,y,true));
 			}
 		}
+		// As Morgan's paint, the board is checked for moves once the monkeys are in.
+		yield return StartCoroutine("noMoreMove");
+		if((!movePossible && !main.shuffleEnable && nbCheese <= 0) || (!movePossible && allBlastDisabled && nbCheese <= 0))
+		{
+			GameObject obNoMoreEnd= (GameObject)Instantiate(nomore, new Vector3(0.5f, 0.55f, 2000f), Quaternion.identity);
+			obNoMoreEnd.SendMessage("init", locaManager.getTextLocalized("localization_190"));
+			StartCoroutine(resultScreen(false, "move"));
+			yield break;
+		}
 		main.clearData();
 		allDisable= false;
 		

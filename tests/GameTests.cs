@@ -264,6 +264,24 @@ public class GameTests : GameTest
 		Assert.Equal(1, Generator.totalMonkeyKill);
 	}
 
+	// Feeding a monkey takes one monkey off the board, and the refills keep the board within the
+	// level's cap of monkeys.
+	[Fact]
+	public void RefillsAfterFeedingKeepTheMonkeysWithinTheCap()
+	{
+		Play("lvl6");
+		Drops(100, 0, 0, 0);
+		int Monkeys() { return Enumerable.Range(0, 25).Count(i => Code(i % 5, i / 5) == 10); }
+		PlayTurns(1);
+		Assert.Equal(3, Monkeys());
+		int monkey = Enumerable.Range(0, 25).First(i => Code(i % 5, i / 5) == 10);
+		Generator.nbCheese = 1;
+		Run("tap " + monkey % 5 + "_" + monkey / 5, "wait 5");
+		Assert.Equal(1, Generator.totalMonkeyKill);
+		PlayTurns(1);
+		Assert.Equal(5, Monkeys());
+	}
+
 	[Fact]
 	public void MonkeysPopAfterTheFirstTurns()
 	{
@@ -543,6 +561,48 @@ public class GameTests : GameTest
 		Assert.Equal(2, Generator.life);
 		Assert.Equal("1", Text("txtLife"));
 		Assert.True(Generator.move);
+	}
+
+	// White moves a monkey up a cell; with no monkey on the board his attack finds no cell, and the
+	// turn still ends and frees play.
+	[Fact]
+	public void WhitesAttackWithNoMonkeyToMoveLeavesTheTurnToEnd()
+	{
+		MeetTheBoss("lvl68");
+		Run("tap btOk", "wait 2");
+		Drops(0, 100, 0, 0);
+		Assert.Equal(0, Field<UnityScript.Lang.Array>("monkeyInGrid").length);
+		SetField("currentTurnBeforeBossAttack", Field<int>("turnBeforeBossAttack"));
+		PlayTurns(1);
+		Assert.Equal(1, Field<int>("currentTurnBeforeBossAttack"));
+		Assert.True(Generator.move);
+		int turn = Generator.totalTurn;
+		PlayTurns(1);
+		Assert.Equal(turn - 1, Generator.totalTurn);
+	}
+
+	// O'Malley paints a free inner cell and its row neighbours into monkeys. Here no two neighbours
+	// match but around 0_1 and 1_1, and every other inner cell is a monkey, so his paint on 1_1 and
+	// 0_1 leaves no move: the level ends as after Morgan's paint.
+	[Fact]
+	public void OMalleysPaintThatLeavesNoMoveEndsTheLevel()
+	{
+		MeetTheBoss("lvl89");
+		Run("tap btOk", "wait 2");
+		for (int y = 0; y < 5; y++)
+			for (int x = 0; x < 5; x++)
+			{
+				UnityScript.Lang.Array cell = (UnityScript.Lang.Array)Cell(x, y);
+				cell[0] = cell[1] = x == 0 && y == 1 || x == 1 && y == 1 ? 0 : x % 2 + 2 * (y % 2);
+				if (x > 0 && x < 4 && y > 0 && y < 4 && (x != 1 || y != 1))
+					Generator.StartCoroutine(Generator.monkeyPop(x, y, false));
+			}
+		SetField("currentTurnBeforeBossAttack", Field<int>("turnBeforeBossAttack"));
+		Generator.StartCoroutine(Generator.bossSpecialAttack());
+		Run("wait 3");
+		Assert.Equal(10, Code(0, 1));
+		Assert.Contains("No more moves!", Host.Look());
+		Assert.True(Field<bool>("endGameDone"));
 	}
 
 	[Fact]

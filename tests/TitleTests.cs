@@ -195,4 +195,30 @@ public class TitleTests : GameTest
 		Start("map");
 		Assert.Equal(0, Camera.main.GetComponent<AudioSource>().volume);
 	}
+
+	// With sound effects off, the screens' cameras, the map's altar and boat bubble, and the level's
+	// own sources (bananas, start text, boss ship, cannon, storm, result popup) start silent.
+	[Fact]
+	public void SoundEffectsOffSilenceTheScreensTheMapPanelsAndTheLevel()
+	{
+		PlayerPrefs.SetInt("sfx", 1);
+		float Volume(UnityEngine.Object source) { return ((GameObject)UnityEngine.Object.Instantiate(source)).GetComponent<AudioSource>().volume; }
+		foreach (string scene in new[] { "spin", "achievement", "stats" })
+		{
+			Start(scene);
+			Assert.Equal(0, Camera.main.GetComponent<AudioSource>().volume);
+			Engine.Reset();
+		}
+		Start("map");
+		Assert.Equal(0, Volume(Camera.main.GetComponent<gameMap1>().boatBubble));
+		Assert.Equal(0, Volume(Resources.Load("prefabs/UI/altar", typeof(GameObject))));
+		Engine.Reset();
+		PlayerPrefs.SetString("typeLevel", "lvl24");
+		Start("game");
+		mapGenerator generator = Camera.main.GetComponent<mapGenerator>();
+		foreach (GameObject source in new[] { Camera.main.GetComponent<mainScript>().obBananaGain, generator.startText.gameObject, generator.bateau, generator.canonObject })
+			Assert.Equal(0, source.GetComponent<AudioSource>().volume);
+		Assert.Equal(0, Volume(Resources.Load("prefabs/darkAmbience", typeof(GameObject))));
+		Assert.Equal(0, Volume(Resources.Load("prefabs/UI/popupEnd", typeof(GameObject))));
+	}
 }
