@@ -75,6 +75,14 @@ public static class Build
 		return go;
 	}
 
+	// A sound-effect source, at the volume the sfx setting gives (sfxVolume).
+	public static AudioSource SfxSource(GameObject go)
+	{
+		AudioSource audio = Add<AudioSource>(go);
+		Add<sfxVolume>(go);
+		return audio;
+	}
+
 	// The fade overlay every scene has.
 	public static GameObject Fondu(Type script = null)
 	{

@@ -56,8 +56,7 @@ public static partial class Scenes
 		Add<TextMesh>(messageChain);
 		Add<messageInfo3D>(messageChain);
 		GameObject startText = Label("startText");
-		Add<AudioSource>(startText);
-		Add<sfxVolume>(startText);
+		SfxSource(startText);
 		Script<startInit>(startText, s => s.ombre = Label("startOmbre", startText).GetComponent<GUIText>());
 
 		mapGenerator generator = cam.AddComponent<mapGenerator>();
@@ -96,8 +95,7 @@ public static partial class Scenes
 			s.txtScore = Shadows("txtScore");
 			Add<animYoyo2>(s.txtScore);
 			GameObject gain = Obj("bananaGain");
-			Add<AudioSource>(gain);
-		Add<sfxVolume>(gain);
+			SfxSource(gain);
 			s.obBananaGain = gain;
 			Script<bananaGain>(gain, g => g.gainSound = Blank<AudioClip>("gain", 3));
 			GameObject icon = Gui("bananaIcon");
@@ -118,8 +116,8 @@ public static partial class Scenes
 			h.pastilleList = new[] { Gui("pastille0", help).GetComponent<GUITexture>(), Gui("pastille1", help).GetComponent<GUITexture>() };
 		});
 		// Sound effects: the camera hands the sfx button's setSound on to the game's sources.
-		generator.fxPlayer = SfxSource("fxPlayer");
-		generator.monkeyPlayer = SfxSource("monkeyPlayer");
+		generator.fxPlayer = SfxSource(Obj("fxPlayer"));
+		generator.monkeyPlayer = SfxSource(Obj("monkeyPlayer"));
 		Script<allGameSFXsource>(cam, a => a.listSFX = new[] { generator.fxPlayer.gameObject, generator.monkeyPlayer.gameObject });
 		generator.musicPlayer = musicGame.GetComponent<AudioSource>();
 		generator.popupBossText = popupBossText;
@@ -136,15 +134,13 @@ public static partial class Scenes
 		});
 		// The boss's ship (shown on boss levels only) with its sprite animation and sounds.
 		GameObject bateau = generator.bateau = Gui("bateau");
-		Add<AudioSource>(bateau);
-		Add<sfxVolume>(bateau);
+		SfxSource(bateau);
 		Script<chainBoatAnimation>(bateau, SpriteLists);
 		Script<shipSound>(bateau, b => b.soundList = Blank<AudioClip>("ship", 2));
 		generator.smoke = Obj("smoke");
 		Add<ParticleEmitter>(generator.smoke);
 		GameObject canonObject = generator.canonObject = Obj("canon");
-		Add<AudioSource>(canonObject);
-		Add<sfxVolume>(canonObject);
+		SfxSource(canonObject);
 		Script<canon>(canonObject, c =>
 		{
 			c.explosion = Engine.BuildAssets(() => Obj("explosion"));
@@ -227,14 +223,6 @@ public static partial class Scenes
 
 	static GUIText Caption(string name, GameObject parent) { return Label(name, parent).GetComponent<GUIText>(); }
 
-	static AudioSource SfxSource(string name)
-	{
-		GameObject source = Obj(name);
-		AudioSource audio = Add<AudioSource>(source);
-		Add<sfxVolume>(source);
-		return audio;
-	}
-
 	// A label whose script writes the text on it and on its shadow child.
 	static GameObject Shadowed<T>(string name, Action<T, GUIText> shadow) where T : MonoBehaviour
 	{
@@ -284,8 +272,7 @@ public static partial class Prefabs
 	static GameObject DarkAmbience()
 	{
 		GameObject dark = Obj("darkAmbience");
-		Add<AudioSource>(dark);
-		Add<sfxVolume>(dark);
+		SfxSource(dark);
 		Script<thunder>(dark, t =>
 		{
 			t.thunderSound = Blank<AudioClip>("thunder", 1);
@@ -299,8 +286,7 @@ public static partial class Prefabs
 	static GameObject PopupEnd()
 	{
 		GameObject popup = Obj("popupEnd");
-		Add<AudioSource>(popup);
-		Add<sfxVolume>(popup);
+		SfxSource(popup);
 		GameObject content = Obj("content", popup);
 		GameObject win = Obj("winBloc", content), lose = Obj("loseBloc", content);
 		GUIText T(string name, GameObject parent) { return Label(name, parent).GetComponent<GUIText>(); }

@@ -129,8 +129,7 @@ public static partial class Scenes
 	static GameObject BoatBubble()
 	{
 		GameObject bubble = Gui("boatBubble");
-		Add<AudioSource>(bubble);
-		Add<sfxVolume>(bubble);
+		SfxSource(bubble);
 		SpriteLists(Add<chainBoatAnimation>(bubble));
 		Add<soundBubbleBoat>(bubble, s => s.sonsBulle = Blank<AudioClip>("bulle", 3));
 		return bubble;
@@ -155,8 +154,7 @@ public static partial class Prefabs
 	static GameObject Altar()
 	{
 		GameObject root = Obj("altar");
-		Add<AudioSource>(root);
-		Add<sfxVolume>(root);
+		SfxSource(root);
 		Script<altar>(root, s =>
 		{
 			s.btPaint = Gui("itemPaint", root);
