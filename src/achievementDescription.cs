@@ -44,6 +44,7 @@ using System;
 					StartCoroutine(buttonAnimation());
 					this.onIt = false;
 				}
+				else if (UnityEngine.Input.GetMouseButtonUp(0)) this.onIt = false;
 		}
 
 		public virtual System.Collections.IEnumerator buttonAnimation()

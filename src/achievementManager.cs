@@ -90,8 +90,8 @@ public class achievementManager : MonoBehaviour
 			hashLoc.Add("oneShot", oneShot);
 			hashLoc.Add("img", img);
 			hashLoc.Add("texte", texte);
-			//checking if achievement is already achieved.
-			if(PlayerPrefs.GetInt(codename) >= UnityScript.Lang.UnityBuiltins.parseInt(propertyValue))
+			//checking if achievement is already achieved (a finished one holds -100).
+			if(PlayerPrefs.GetInt(codename) >= UnityScript.Lang.UnityBuiltins.parseInt(propertyValue) || PlayerPrefs.GetInt(codename) == -100)
                 hashLoc.Add("done", true);
 			else
                 hashLoc.Add("done", false);

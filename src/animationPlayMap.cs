@@ -40,6 +40,7 @@ using System;
 			else if (this.stopped != b)
 			{
 				iTween.FadeTo(base.gameObject, iTween.Hash(new object[]{"alpha", 0.5f, "easeType", "linear", "time", 0}));
+				this.stopped = b;
 				this.animation();
 			}
 			this.stopped = b;

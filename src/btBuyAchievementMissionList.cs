@@ -70,8 +70,9 @@ public class btBuyAchievementMissionList : MonoBehaviour
 					else
 					{
 						// A release off the button, or without a matching press, gives scrolling
-						// back to the list.
+						// back to the list and cancels the press.
 						this.parentSc.scrollEnable( true );
+						this.onSkip = false;
 					}
 				}
 			}

@@ -115,9 +115,10 @@ public class helpInGame : MonoBehaviour
             //Buttons
             Vector2 mousePos = Input.mousePosition;
             // The close button is checked first on release, so a drag that ends on it closes the
-            // popup instead of turning the page, and onDrag stays true until the next release.
+            // popup instead of turning the page, and the drag ends there.
             if (navHelpClose.enabled && navHelpClose.HitTest(mousePos) && !inAnimation)
             {
+                onDrag = false;
                 StartCoroutine(buttonAnimation(navHelpClose.gameObject));
             }
             else if (onDrag)

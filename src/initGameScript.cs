@@ -47,9 +47,11 @@ public class initGameScript : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator Start()
     {
         fondu = (GameObject)GameObject.Find("fondu");
-        // The short wait lets the scene settle, then the manager scene loads with no tap.
+        // The short wait lets the scene settle, then the manager scene loads with no tap; as with
+        // the play button, taps are blocked once the load is under way.
         yield return new WaitForSeconds(0.2f);
         fondu.SendMessage("fadeIn", "initManager");
+        inAnimation = true;
     }
     public virtual void Update()
     {
@@ -75,8 +77,8 @@ public class initGameScript : UnityEngine.MonoBehaviour
                         inAnimation = true;
                         return;
                     }
-                // Unlocks levels 0 to 23 with a star each, then level 24, sets the save to lvl24;
-                // inAnimation stays false.
+                // Unlocks levels 0 to 23 with a star each, then level 24, sets the save to lvl24,
+                // and loads as play does.
                 if (((GUIElement)boss2.GetComponent<GUITexture>()).HitTest(Input.mousePosition))
                     if (!(boss2.GetComponent<GUITexture>().color.a <= 0.4f))
                     {
@@ -90,6 +92,7 @@ public class initGameScript : UnityEngine.MonoBehaviour
                         PlayerPrefs.SetInt("pos_nuage", 2);
                         PlayerPrefs.SetString("currentSavedLevel", "lvl24");
                         fondu.SendMessage("fadeIn", "initManager");
+                        inAnimation = true;
                         return;
                     }
                 // Toggles cheat mode; values below 1 count as ON, and the label must track the

@@ -417,6 +417,7 @@ public class intro : MonoBehaviour {
 					onOK=false;
 					onNewGame=false;
 					onOption=false;
+					onQuit=false;
 					onPedia=false;
 					onAchievement=false;
 					onRate=false;

@@ -32,12 +32,14 @@ public class lienInviteFriend : UnityEngine.MonoBehaviour
             if (((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition) && !onIt)
                 onIt = true;
         }
-        else if (Input.GetMouseButtonUp(0) && ((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition))
-            if (onIt)
+        else if (Input.GetMouseButtonUp(0) && ((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition) && onIt)
             {
                 StartCoroutine(buttonAnimation(gameObject));
                 onIt = false;
             }
+        // A release anywhere else cancels the press.
+        else if (Input.GetMouseButtonUp(0))
+            onIt = false;
     }
     public virtual System.Collections.IEnumerator buttonAnimation(GameObject bt)
     {

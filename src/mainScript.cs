@@ -758,7 +758,7 @@ using System.Collections.Generic;
 		{
 			if(!generatorScript.modeTutorial) gameContainer = generatorScript.customStartMap(generatorScript.map_level);
 			else if(generatorScript.modeTutorial && mapString.Length > 1) gameContainer = generatorScript.customStartMap(mapString);
-			else if(generatorScript.modeTutorial && mapString.Length < 1) gameContainer = generatorScript.generateArMap();
+			else if(generatorScript.modeTutorial && mapString.Length <= 1) gameContainer = generatorScript.generateArMap();
 		}else{
 
 			gameContainer = generatorScript.generateArMap();	
@@ -1317,7 +1317,7 @@ slide = false;
 							return;
 						}
 
-						if(btYES.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+						if(btYES.GetComponent<GUITexture>().HitTest(Input.mousePosition) && onYES)
 						{
 							generatorScript.playSound("confirmButton");
 							onYES = false;
@@ -1326,7 +1326,7 @@ slide = false;
 							return;
 						}
 				
-						if(btNO.GetComponent<GUITexture>().HitTest(Input.mousePosition))
+						if(btNO.GetComponent<GUITexture>().HitTest(Input.mousePosition) && onNO)
 						{
 							generatorScript.playSound("cancelButton");
 							onNO = false; 

@@ -1047,7 +1047,7 @@ public partial class mapGenerator : MonoBehaviour
 		{
 			for(int b=0; b<widthMap; b++)
 			{
-				if ( ((((Array)(arMap[a]))[b]) as Array)[0] is int e )
+				if ( ((((Array)(arMap[a]))[b]) as Array)?[0] is int e )
 				{
 					if ( e == 11 )
 					{

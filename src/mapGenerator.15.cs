@@ -495,7 +495,8 @@ public partial class mapGenerator : MonoBehaviour
 				}
 				// The sum and the count are both integers, so the division truncates before the
 				// result is stored as a float. For example, chains of 3, 4 and 6 give 13 / 3 = 4.
-				this.averageChain = chainSum / self_.tabAllLengthChainDone.length;
+				// With no chain recorded the average is 0.
+				this.averageChain = self_.tabAllLengthChainDone.length > 0 ? chainSum / self_.tabAllLengthChainDone.length : 0;
 				this.averageIndex = Mathf.FloorToInt(averageChain);
 				// An average of exactly 25 is mapped to index 24.
 				if (averageIndex == 25)
@@ -505,9 +506,9 @@ public partial class mapGenerator : MonoBehaviour
 				this.gridElements = new UnityScript.Lang.Array();
 				// Every tile is gathered by its "column_row" tag so the exit animation can pick
 				// tiles at random and remove each one once.
-				for (tagRow = 0; tagRow < self_.widthMap; tagRow++)
+				for (tagRow = 0; tagRow < self_.heightMap; tagRow++)
 				{
-					for (tagColumn = 0; tagColumn < self_.heightMap; tagColumn++)
+					for (tagColumn = 0; tagColumn < self_.widthMap; tagColumn++)
 					{
 						gridElements.Push(GameObject.FindWithTag(tagColumn + "_" + tagRow));
 					}

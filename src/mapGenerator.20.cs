@@ -369,13 +369,14 @@ public partial class mapGenerator : MonoBehaviour
                                 possibilityPosition = (UnityEngine.Vector2)possibility[0];
                                 // Any possibility that is not the cell being scanned counts as a
                                 // move. Pushing row, column and candidateIndex past their limits
-                                // ends every loop.
+                                // ends every loop, so movePossible is set here.
                                 if (possibilityPosition.x != column || possibilityPosition.y != row)
                                 {
                                     row = owner.heightMap;
                                     column = owner.widthMap;
                                     candidateIndex = candidates.length;
                                     foundMove = true;
+                                    owner.movePossible = true;
                                     break;
                                 }
                                 possibilityIndex++;

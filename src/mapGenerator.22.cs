@@ -27,7 +27,6 @@ public partial class mapGenerator : MonoBehaviour
         UnityScript.Lang.Array positionParts = (UnityScript.Lang.Array)position.Split(',');
         string preselect = (string)RuntimeServices.Coerce(phase["preselect"], typeof(string));
         string popup = (string)RuntimeServices.Coerce(phase["popup"], typeof(string));
-        popupTutoPosition = popup;
         tutoMode = (string)RuntimeServices.Coerce(phase["mode"], typeof(string));
         currentTutoName = (string)RuntimeServices.Coerce(phase["nameTuto"], typeof(string));
         string autoNext = (string)RuntimeServices.Coerce(phase["autoNextStep"], typeof(string));
@@ -57,8 +56,8 @@ public partial class mapGenerator : MonoBehaviour
         }
         float bubbleX = 0.5f;
         float bubbleY = 0.061f;
-        // An existing bubble slides out the way the current phase's popup points, then is
-        // destroyed before any new one is created.
+        // An existing bubble slides out the way it came in, then is destroyed before any new one
+        // is created.
         if (currentBubble)
         {
             if (popupTutoPosition == "down")
@@ -73,8 +72,10 @@ public partial class mapGenerator : MonoBehaviour
             UnityEngine.Object.Destroy(currentBubble);
             currentBubble = null;
         }
-        // Text of two characters or fewer means no bubble for this phase.
-        if (currentBubble == null && text.Length > 2)
+        popupTutoPosition = popup;
+        // Text of two characters or fewer, or a popup neither "down" nor "up", means no bubble for
+        // this phase.
+        if (currentBubble == null && text.Length > 2 && (popup == "down" || popup == "up"))
         {
             if (popup == "down")
             {
@@ -85,7 +86,6 @@ public partial class mapGenerator : MonoBehaviour
                 currentBubble = (GameObject)UnityEngine.Object.Instantiate(obBulleUp, new Vector3(bubbleX, 1.15f, 300f), Quaternion.identity);
                 bubbleY = 0.96f;
             }
-            // If popup is neither "down" nor "up", currentBubble is still null here.
             currentBubble.name = "bulle";
             IEnumerator bubbleChildren = UnityRuntimeServices.GetEnumerator(currentBubble.transform);
             while (bubbleChildren.MoveNext())

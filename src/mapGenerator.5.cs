@@ -188,8 +188,8 @@ public partial class mapGenerator : MonoBehaviour {
 		}
 		// Integer division: the sum and count are ints, so the fraction is dropped before the
 		// float assignment, e.g. chains of 3, 4 and 4 give 11/3 = 3, not 3.67. With no chains
-		// recorded the divisor is zero and this throws.
-		averageLineLength = totalLineAverage / tabAllLengthChainDone.length;
+		// recorded the average is 0.
+		averageLineLength = tabAllLengthChainDone.length > 0 ? totalLineAverage / tabAllLengthChainDone.length : 0;
 		var averageRounded = Mathf.FloorToInt(averageLineLength);
 		
 		// An average of 25 is folded down to 24, so 24 is the top index read from
@@ -200,9 +200,9 @@ public partial class mapGenerator : MonoBehaviour {
 		Array freeSlot = new Array();
 		for(var k=0;k<widthMap;k++){
 			for(var l=0;l<heightMap;l++){
-				// Tags are "column_row"; here l walks the rows and k the columns, so this collects
+				// Tags are "column_row"; here k walks the columns and l the rows, so this collects
 				// every cell of the grid.
-				freeSlot.Push(GameObject.FindWithTag(l+"_"+k));
+				freeSlot.Push(GameObject.FindWithTag(k+"_"+l));
 			}
 		}
 		

@@ -96,8 +96,8 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
     
     public virtual void setPirateHere(bool b)
     {
-        // The argument is ignored: the pirate flag is always set and the help flag always cleared.
-        pirateHere = true;
+        // The help flag is always cleared.
+        pirateHere = b;
         helpHere = false;
     }
     

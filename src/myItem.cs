@@ -317,9 +317,9 @@ public class myItem : MonoBehaviour {
 									else if(child.name == "cadenas") {
 										// A lock already showing means the item is locked or
 										// already taken by the other shortcut. The handler returns
-										// at once, and onOption1 stays set.
+										// at once, and the press is cancelled.
 										if(child.GetComponent<GUITexture>().enabled)
-											return;
+											{ onOption1 = false; return; }
 										if(type != "blast") {
 											child.GetComponent<GUITexture>().enabled = true;
 										}
@@ -355,7 +355,7 @@ public class myItem : MonoBehaviour {
 									}
 									else if(child.name == "cadenas") {
 										if(child.GetComponent<GUITexture>().enabled)
-											return;
+											{ onOption1 = false; return; }
 										if(type != "blast") {
 											child.GetComponent<GUITexture>().enabled = true;
 										}
@@ -392,7 +392,7 @@ public class myItem : MonoBehaviour {
 									}
 									else if(child.name == "cadenas") {
 										if(child.GetComponent<GUITexture>().enabled)
-											return;
+											{ onOption2 = false; return; }
 										if(type2 != "blast") {
 											child.GetComponent<GUITexture>().enabled = true;
 										}
@@ -428,7 +428,7 @@ public class myItem : MonoBehaviour {
 									}
 									else if(child.name == "cadenas") {
 										if(child.GetComponent<GUITexture>().enabled)
-											return;
+											{ onOption2 = false; return; }
 										if(type2 != "blast") {
 											child.GetComponent<GUITexture>().enabled = true;
 										}
@@ -795,11 +795,11 @@ public class myItem : MonoBehaviour {
 		iTween.ScaleTo(bt, iTween.Hash("x",bt.transform.localScale.x*0.8f,"y", bt.transform.localScale.y*0.8f,"easeType", "linear", "loopType", "pingPong", "time", 0.1f));
 		yield return new WaitForSeconds(0.2f);
 		iTween.Stop(bt);
-		// Only the day of the month is compared, so a play on the same date in a later month still
-		// counts. Any other day resets the streak to 0.
+		// Only the day of the month is compared: a play the day after the last one adds to the
+		// streak, a play on the same day keeps it, and any other day resets it to 0.
 		int day = System.DateTime.Now.Day;
 		int currentDay = PlayerPrefs.GetInt("currentDay");
-		if(currentDay == day) {
+		if(currentDay == System.DateTime.Now.AddDays(-1).Day) {
 			int dayInRow = PlayerPrefs.GetInt("dayInRow");
 			dayInRow++;
 			if(dayInRow >= 10)
@@ -807,7 +807,7 @@ public class myItem : MonoBehaviour {
 			PlayerPrefs.SetInt("dayInRow", dayInRow);
 			PlayerPrefs.SetInt("currentDay", day);
 		}
-		else {
+		else if(currentDay != day) {
 			PlayerPrefs.SetInt("dayInRow", 0);
 			PlayerPrefs.SetInt("currentDay", day);
 		}

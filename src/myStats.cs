@@ -343,7 +343,7 @@ public class myStats : MonoBehaviour {
 
 		}else{
 
-			if(currentPage==1){
+			if(currentPage>=1){
 				setPositionX(downArrow,0.5f);
 			}
 
@@ -466,7 +466,7 @@ public class myStats : MonoBehaviour {
 
 		}else{
 
-			if(currentPage==1){
+			if(currentPage>=1){
 				setPositionX(downArrow,0.5f);
 			}
 
@@ -579,6 +579,9 @@ public class myStats : MonoBehaviour {
 
 
 		}
+		// The first profile seen starts the list; your own stats pass no id, and your own id is
+		// never listed.
+		else if(p!=null && p!=PlayerPrefs.GetString("idFacebook")) PlayerPrefs.SetString("profilView",p);
 	}
 
 	//on recupere les donnée du settings xml

@@ -21,10 +21,9 @@ public class nuageLeave : MonoBehaviour {
 	
 	
 	public	virtual IEnumerator initLeave () {
-		// These locals shadow the Awake fields, so the restore uses the transform at call time,
-		// not the first one.
-		Vector3	initSize = transform.localScale; 
-		Vector3	initPos = transform.localPosition; 
+		// The restore uses the transform recorded in Awake, not the one a pulse or drift left.
+		Vector3	initSize = this.initSize; 
+		Vector3	initPos = this.initPos; 
 
 		// The nuage component is removed first so its visibility callbacks cannot restart tweens
 		// during the leave.

@@ -293,6 +293,7 @@ public class option : MonoBehaviour
 			}
 			onPedia = false;
 			onHelp = false;
+			onBack = false;
 			scrolling = false;
 			onCredit = false;
 		}

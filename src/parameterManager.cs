@@ -329,12 +329,12 @@ public virtual IEnumerator preloadAllGameObject()
     var canPlayLockedLevelVar = rootNode.GetValue("gameLevel>0>@canPlayLockedLevel");
 	  if(canPlayLockedLevelVar == "true")  
       canPlayLockedLevel = true ;
-	// The stored cheatMode preference decides the final value and overrides the XML one; a missing
-	// key reads as 0, which gives true.
-	if(PlayerPrefs.GetInt("cheatMode") < 1)
+	// Cheat mode on (stored 0) opens every level; off, or a missing key (1, as the boot scene
+	// writes it), keeps the XML setting.
+	if(PlayerPrefs.GetInt("cheatMode", 1) < 1)
 	  canPlayLockedLevel = true ;
 	else
-    canPlayLockedLevel = false ;
+    canPlayLockedLevel = canPlayLockedLevelVar == "true" ;
     
     
     
@@ -480,8 +480,8 @@ public virtual IEnumerator preloadAllGameObject()
             }else if(fruit == "watermelon"){
               nameFruit = locaManager.getTextLocalized("localization_60") as string;
             }
-            // Keyed by fruit, so two boss levels using the same fruit would throw here.
-            hashLocaFruit.Add(fruit,nameFruit);
+            // Keyed by fruit; two boss levels with the same fruit share its name.
+            hashLocaFruit[fruit] = nameFruit;
           }
         
 		   	  jsonData.Add("woodMapBlockPos",woodMap);

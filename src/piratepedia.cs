@@ -466,6 +466,7 @@ public class piratepedia : MonoBehaviour
 						// sheet slides out in 0.15 s so it clears before the smoothie page
 						// arrives.
 						setPositionY(btBack, 1.5f);
+						onSheetBoss = false;
 						iTween.MoveTo(sheet, iTween.Hash(new object[]{"x", 2, "easeType", "EaseOutSine", "time", 0.15f}));
 						iTween.MoveTo(allBtBoss, iTween.Hash(new object[]{"x", 2, "easeType", "EaseOutSine", "time", 0.3f}));
 						iTween.MoveTo(smoothie, iTween.Hash(new object[]{"x", 0.5f, "easeType", "EaseOutSine", "time", 0.3f}));

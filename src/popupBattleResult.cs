@@ -389,8 +389,8 @@ public class popupBattleResult: MonoBehaviour
 
 	public void Update()
 	 {	
-	   // A button fires only when both the press and the release land on it. A release over
-	   // another button does nothing, and that button's flag stays set.
+	   // A button fires only when both the press and the release land on it. Any release clears
+	   // every flag.
 	   if (Input.GetMouseButtonDown (0)  && !inAnimation)
 		{   
           if (btMenu.GetComponent<GUITexture>().HitTest(Input.mousePosition) && !onMenu)
@@ -426,6 +426,7 @@ public class popupBattleResult: MonoBehaviour
               onRisk =  false;
               
 		    }
+		    onMenu = onRetry = onRisk = false;
         }
 		
 	}

@@ -88,9 +88,11 @@ public class popupBoss : MonoBehaviour
 			textName.text = bossName;
 			descr.text = bossDescr;
 			
-			// Elite is only switched on here and never switched off in this class.
+			// Elite shows only for an elite boss.
 			if (boolElite)
 				elite.enabled = true;
+			else
+				elite.enabled = false;
 			
 		}
 		else if (t == "bossEnd")

@@ -213,9 +213,9 @@ public class popupEnd : MonoBehaviour
 			if (sc.typeLevel == "boss") {
 			//LOAD PORTRAIT BOSS//
 				portraitLose.GetComponent<GUITexture>().texture=(Texture2D) Resources.Load("heads_V_D/"+sc.currentBossMode+"_D", typeof(Texture2D));
-				portraitWin.transform.localScale = new Vector3(0.45f, 0.317f, 0f);
+				portraitLose.transform.localScale = new Vector3(0.45f, 0.317f, 0f);
 			}else{
-				portraitWin.transform.localScale = new Vector3(0.56f,0.39f,0);
+				portraitLose.transform.localScale = new Vector3(0.56f,0.39f,0);
 			}
 			
 			btLoot.SetActiveRecursively(false);

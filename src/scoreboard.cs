@@ -376,7 +376,7 @@ public class scoreboard : MonoBehaviour
 				{
 					// A numeric picture name is a boss id. The name stays "???" until that boss is
 					// beaten, and boss 0 is hidden while no boss has been killed.
-					if (pict.name != "You" && pict.name != "monkeyBase1" && pict.name != "monkeyBase2" && entryType == "local")
+					if (entryType == "local" && pict.name != "You" && pict.name != "monkeyBase1" && pict.name != "monkeyBase2")
 					{
 						var idBoss2 = int.Parse(pict.name);
 						if (idBoss2 > mapScript.nbBossKilled || (idBoss2 == 0 && mapScript.nbBossKilled == 0))
@@ -397,7 +397,7 @@ public class scoreboard : MonoBehaviour
 				// so the dimming and the 1.5 shrink are not applied twice.
 				if (!(child.name != "portrait") && !exist)
 				{
-					if (pict.name != "You" && pict.name != "monkeyBase1" && pict.name != "monkeyBase2" && entryType == "local")
+					if (entryType == "local" && pict.name != "You" && pict.name != "monkeyBase1" && pict.name != "monkeyBase2")
 					{
 						var idBoss = int.Parse(pict.name);
 						if (idBoss > mapScript.nbBossKilled || (idBoss == 0 && mapScript.nbBossKilled == 0))
@@ -485,11 +485,11 @@ public class scoreboard : MonoBehaviour
 				var position = transform.position;
 				var position2 = new Vector3(v2.x, v2.y, position.z);
 				// SmoothDamp over 0.1 s makes the list trail the finger. It is then clamped
-				// between containerListY and lengthScroll - containerListY.
+				// between containerListY and lengthScroll + containerListY.
 				lissage = Mathf.SmoothDamp(lissage, position2.y - initScrollY, ref zVelocity, 0.1f);
-				if (lissage > lengthScroll - containerListY)
+				if (lissage > lengthScroll + containerListY)
 				{
-					lissage = lengthScroll - containerListY;
+					lissage = lengthScroll + containerListY;
 					var loc1 = lissage;
 					var loc2 = containerList.transform.localPosition;
 					var newVector3 = loc2;

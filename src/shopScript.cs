@@ -208,10 +208,10 @@ public class shopScript : MonoBehaviour
 
         initSizeItem = itemShop.transform.localScale;
 
-        // The standalone shop opens on the coin tab, overriding the directLink choice above.
+        // The standalone shop opens on the coin tab, unless directLink chose the saver tab above.
         if(Application.loadedLevelName == "shop")
         {
-            idSelectedShop = 2;
+            if(idSelectedShop != 1) idSelectedShop = 2;
             setPositionX(onglet1.transform, 100);
         }
 
@@ -943,8 +943,9 @@ public class shopScript : MonoBehaviour
         }
         else if(Input.GetMouseButtonUp(0) && !inMove)
         {
-            // Only when the panel sits at y = 0 does release snap back an undecided drag.
-            if(transform.position.y == 0 && drag && !buyMoreHere)
+            // Only when the panel sits at rest (y = 0, or 0.05 when opened by init in another scene)
+            // does release snap back an undecided drag.
+            if((transform.position.y == 0 || transform.position.y == .05f) && drag && !buyMoreHere)
             {
                 if(oldPosition == initPos && coverFlow.transform.position.x != initPos)
                 {

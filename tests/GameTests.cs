@@ -603,6 +603,9 @@ public class GameTests : GameTest
 		Assert.Equal(10, Code(0, 1));
 		Assert.Contains("No more moves!", Host.Look());
 		Assert.True(Field<bool>("endGameDone"));
+		// No chain was made before the level ended: the result popup still comes.
+		Run("wait 6");
+		Assert.Contains("message: No more moves! / The board is stuck.", Host.Look());
 	}
 
 	[Fact]

@@ -74,6 +74,11 @@ public class MapTests : GameTest
 	public void LockedIslandsCannotBeSelectedUnlessInCheatMode()
 	{
 		SaveAtLevel3();
+		// Started at the map, as `dotnet run --project play -- map` does: no cheat mode is saved.
+		Start("map");
+		Run("wait 2", "tap lvl4", "wait 1");
+		Assert.Equal("chain", Texture("img_iconType"));
+		Engine.Reset();
 		StartToMap();
 		Run("wait 1", "tap lvl4", "wait 1");
 		Assert.Equal("chain", Texture("img_iconType"));
@@ -148,6 +153,10 @@ public class MapTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("shuffle"));
 		Run("tap bt_play", "wait 1");
 		Assert.Null(GameObject.Find("altar(Clone)"));
+		// The island the altar opened brings back the play button's pulse that the altar stopped.
+		Vector3 rest = GameObject.Find("btPlayGroup").transform.localScale;
+		Run("wait 2", "tap ile_lvl6", "wait 0.4");
+		Assert.True(GameObject.Find("btPlayGroup").transform.localScale.x > rest.x);
 	}
 
 	[Fact]
