@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J15 to J30: level play in the game scene, started with a level saved in typeLevel (as
+// Level play in the game scene, started with a level saved in typeLevel (as
 // `dotnet run --project play -- game` does): chains, special tiles, monkeys, goals, blasts, bosses,
 // pause, the result popup and the in-level tutorials.
 public class GameTests : GameTest

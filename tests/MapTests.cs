@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J7 to J14: the world map (gameMap1), its altar, leaderboard, tutorial and achievement popups.
+// The world map (gameMap1), its altar, leaderboard, tutorial and achievement popups.
 public class MapTests : GameTest
 {
 	// A saved game at lvl3: levels 1 and 2 won, the map tutorial done.

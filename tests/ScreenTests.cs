@@ -4,13 +4,13 @@ using UnityEngine;
 using Xunit;
 using static Build;
 
-// J31-J35, J39: the shop, the lucky wheel, the piratepedia, the achievements list, the stats page, and
+// The shop, the lucky wheel, the piratepedia, the achievements list, the stats page, and
 // the outside services they reach (store, Game Center, Facebook, ads).
 public class ScreenTests : GameTest
 {
 	static string Text(string name) { return Find<GUIText>(name).text; }
 
-	// J31: a shop link on the title opens the shop; a doubloon pack goes to the store, which answers
+	// A shop link on the title opens the shop; a doubloon pack goes to the store, which answers
 	// unpaid; an item and a saver are paid in doubloons and kept; back goes to the title.
 	[Fact]
 	public void ShopFromATitleLinkSellsItemsAndSaversForDoubloons()
@@ -72,7 +72,7 @@ public class ScreenTests : GameTest
 		Assert.Equal("Purchase Cancelled", Text("textInfo"));
 	}
 
-	// J32: spins are bought with doubloons (reported to Game Center's queue); a spin turns the wheel
+	// Spins are bought with doubloons (reported to Game Center's queue); a spin turns the wheel
 	// until it stops on a sector, whose prize is saved and shown.
 	[Fact]
 	public void SpinBuysSpinsAndSavesTheSectorsPrize()
@@ -122,7 +122,7 @@ public class ScreenTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("spin"));
 	}
 
-	// J33: the beaten bosses' sheets, the smoothie page with the fruits collected, back and close.
+	// The beaten bosses' sheets, the smoothie page with the fruits collected, back and close.
 	[Fact]
 	public void PiratepediaShowsBeatenBossesAndTheSmoothie()
 	{
@@ -146,7 +146,7 @@ public class ScreenTests : GameTest
 		Assert.Equal("intro", Application.loadedLevelName);
 	}
 
-	// J34: the achievements list shows every achievement with its progress, the completed ones first.
+	// The achievements list shows every achievement with its progress, the completed ones first.
 	[Fact]
 	public void AchievementListShowsProgressWithDoneFirst()
 	{
@@ -164,7 +164,7 @@ public class ScreenTests : GameTest
 		Assert.Equal("intro", Application.loadedLevelName);
 	}
 
-	// J35: the stats page shows doubloons, kills, high score and XP, and the achievement grid, whose
+	// The stats page shows doubloons, kills, high score and XP, and the achievement grid, whose
 	// icons open their description.
 	[Fact]
 	public void StatsShowThePlayersNumbersAndAchievementDescriptions()
@@ -188,7 +188,7 @@ public class ScreenTests : GameTest
 		Assert.Equal("intro", Application.loadedLevelName);
 	}
 
-	// J39: the title's Facebook invite and ad reach their stand-ins, and the game goes on without errors.
+	// The title's Facebook invite and ad reach their stand-ins, and the game goes on without errors.
 	[Fact]
 	public void InviteAndAdsReachTheirStandIns()
 	{

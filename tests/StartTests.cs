@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J1 and J2: the boot scene, the debug launcher, and the data the managers parse.
+// The boot scene, the debug launcher, and the data the managers parse.
 public class StartTests : GameTest
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// J3-J6 and J36-J38: the title, the story panels and the options.
+// The title, the story panels and the options.
 public class TitleTests : GameTest
 {
 	string Text(string name) { return Find<GUIText>(name).text; }
