@@ -57,7 +57,7 @@ public class achievementManager : MonoBehaviour
 		// gone.
 		while(UnityEngine.GameObject.Find("achievement"))
 			yield return null;
-		var achievementPop = ((GameObject) UnityEngine.Object.Instantiate(this.popAchiev, new UnityEngine.Vector3(0, 0.15f, 8000), UnityEngine.Quaternion.identity));
+		var achievementPop = UnityEngine.Object.Instantiate(this.popAchiev, new UnityEngine.Vector3(0, 0.15f, 8000), UnityEngine.Quaternion.identity);
 		achievementPop.name = "achievement";
 		UnityScript.Lang.Array tempParam = new UnityScript.Lang.Array(new object[]{title, strDescr});
 
@@ -459,7 +459,7 @@ public class achievementManager : MonoBehaviour
             var key = (string) this.tabAchievementDoneInPrevGame[0];
 			object oTable = this.hashAchievement[key];
 			Hashtable localHash = (Hashtable) oTable;
-			var popAchievTemp = ((GameObject) UnityEngine.Object.Instantiate(this.popAchiev, new UnityEngine.Vector3(0, 0.16f, 0), UnityEngine.Quaternion.identity));
+			var popAchievTemp = UnityEngine.Object.Instantiate(this.popAchiev, new UnityEngine.Vector3(0, 0.16f, 0), UnityEngine.Quaternion.identity);
 			var popAchiev = (popupAchievement) popAchievTemp.GetComponent(typeof(popupAchievement));
 			print("ACHIEVEMENT DONE " + localHash["name"]);
 			this.StartCoroutine(popAchiev.init(string.Empty, ((string) localHash["img"]), string.Empty, string.Empty, ((string) localHash["name"]), ((string) localHash["texte"]), this));

@@ -22,12 +22,12 @@ public class clicPictureFB : UnityEngine.MonoBehaviour
         {
             // A press counts only while the picture sits between y 0.38 and 0.68, so pictures
             // scrolled out of view can't be tapped.
-            if (((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition) && !onIt)
+            if (GetComponent<GUITexture>().HitTest(Input.mousePosition) && !onIt)
                 if (transform.position.y < 0.68f)
                     if (transform.position.y > 0.38f)
                         onIt = true;
         }
-        else if (Input.GetMouseButtonUp(0) && ((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition))
+        else if (Input.GetMouseButtonUp(0) && GetComponent<GUITexture>().HitTest(Input.mousePosition))
             if (onIt && !clicked)
             {
                 clicked = true;
@@ -44,7 +44,7 @@ public class clicPictureFB : UnityEngine.MonoBehaviour
     }
     public virtual System.Collections.IEnumerator buttonAnimation(GameObject bt)
     {
-        ((Component)Camera.main).SendMessage("playClicSound", "other");
+        Camera.main.SendMessage("playClicSound", "other");
         iTween.ScaleTo(bt, iTween.Hash(new object[]
                 {
                     "x",
@@ -61,7 +61,7 @@ public class clicPictureFB : UnityEngine.MonoBehaviour
         // Two 0.1 s ping-pong legs shrink and restore the button before stopping the tween.
         yield return new WaitForSeconds(0.2f);
         iTween.Stop(bt);
-        ((Component)Camera.main).SendMessage("fbLink", fbId);
+        Camera.main.SendMessage("fbLink", fbId);
     }
     public virtual void Main()
     {

@@ -15,16 +15,16 @@ public class directShopLink : UnityEngine.MonoBehaviour
     }
     public virtual void Start()
     {
-        fondu = (GameObject)GameObject.Find("fondu");
+        fondu = GameObject.Find("fondu");
     }
     public virtual void Update()
     {
         if (Input.GetMouseButtonDown(0))
         {
-            if (((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition) && !onIt)
+            if (GetComponent<GUITexture>().HitTest(Input.mousePosition) && !onIt)
                 onIt = true;
         }
-        else if (Input.GetMouseButtonUp(0) && ((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition))
+        else if (Input.GetMouseButtonUp(0) && GetComponent<GUITexture>().HitTest(Input.mousePosition))
             if (onIt)
             {
                 onIt = false;

@@ -35,7 +35,7 @@ public class fade : UnityEngine.MonoBehaviour
                 }));
         // Waiting the full fade time hides the old scene before loading begins.
         yield return new WaitForSeconds(0.4f);
-        GameObject loading = (GameObject)GameObject.Find("loading");
+        GameObject loading = GameObject.Find("loading");
         if (loading)
         {
             Vector3 position = loading.transform.position;

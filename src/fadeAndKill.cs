@@ -31,7 +31,7 @@ public class fadeAndKill : UnityEngine.MonoBehaviour
                 }));
         // The scene load starts only after the 0.4 s fade-in so the switch is hidden.
         yield return new WaitForSeconds(0.4f);
-        GameObject loading = (GameObject)GameObject.Find("loading");
+        GameObject loading = GameObject.Find("loading");
         if (loading)
         {
             Vector3 position = loading.transform.position;

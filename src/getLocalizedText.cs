@@ -17,7 +17,7 @@ public class getLocalizedText : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        GameObject locaManagerObject = (GameObject)GameObject.Find("localizationManager");
+        GameObject locaManagerObject = GameObject.Find("localizationManager");
         locaManager = (localizationManager)locaManagerObject.GetComponent(typeof(localizationManager));
         GetComponent<GUIText>().text = textSplitter((string)RuntimeServices.Coerce(locaManager.getTextLocalized(RuntimeServices.op_Addition("localization_", id)), typeof(string)));
     }

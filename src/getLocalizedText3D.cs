@@ -16,7 +16,7 @@ public class getLocalizedText3D : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Awake()
     {
-        GameObject locaManagerObject = (GameObject)GameObject.Find("localizationManager");
+        GameObject locaManagerObject = GameObject.Find("localizationManager");
         locaManager = (localizationManager)locaManagerObject.GetComponent(typeof(localizationManager));
         TextMesh t = (TextMesh)gameObject.GetComponent(typeof(TextMesh));
         t.text = textSplitter((string)RuntimeServices.Coerce(locaManager.getTextLocalized(RuntimeServices.op_Addition("localization_", id)), typeof(string)));
