@@ -42,25 +42,21 @@ public class GameObjectSize : UnityEngine.MonoBehaviour
         // Width as a percentage of the base shape, e.g. aspect 1.333 gives 100 / 1.776 * 1.333 ≈
         // 75.
         float num = 100 / baseAspect * aspect;
-        float num2;
         UnityEngine.Vector3 localScale;
-        float num4;
         if (!mirror)
         {
             // At 75 the x scale becomes 1 - (75 - 100) / 100 = 1.25; at the base aspect it stays
             // 1.
-            num2 = 1 - (num - 100) / 100;
             localScale = transform.localScale;
-            localScale.x = num2;
+            localScale.x = 1 - (num - 100) / 100;
             transform.localScale = localScale;
         }
         else
         {
             // Mirrored objects take the same size with a negative sign, so 75 gives -1.25 and the
             // base aspect gives -1.
-            num4 = -1 + (num - 100) / 100;
             localScale = transform.localScale;
-            localScale.x = num4;
+            localScale.x = -1 + (num - 100) / 100;
             transform.localScale = localScale;
         }
     }

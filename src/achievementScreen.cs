@@ -38,15 +38,13 @@ public class achievementScreen : UnityEngine.MonoBehaviour
         // The social button scale is stored before any press animation so it can be restored after
         // the pulse.
         btSocialSize = btSocial.transform.localScale;
-        UnityEngine.GUIText guiText = title;
         object titleText = locaManager.getTextLocalized("localization_115");
         if (!(titleText is string))
             titleText = Boo.Lang.Runtime.RuntimeServices.Coerce(titleText, typeof(string));
-        guiText.text = (string)titleText;
+        title.text = (string)titleText;
         // Moves the social button to y = 1000, far outside the visible area.
-        int num = 1000;
         UnityEngine.Vector3 localPosition = btSocial.transform.localPosition;
-        localPosition.y = num;
+        localPosition.y = 1000;
         btSocial.transform.localPosition = localPosition;
     }
 

@@ -23,9 +23,8 @@ using System;
 		public virtual void init()
 		{
 			iTween.Stop(base.gameObject);
-			var startY = this.initY;
 			var position = base.transform.localPosition;
-			position.y = startY;
+			position.y = this.initY;
 			base.transform.localPosition = position;
 		}
 

@@ -89,16 +89,12 @@ public class animationUnique : MonoBehaviour {
 	/// </summary>
 	public virtual void setInvert(bool @bool) {
 		if (@bool) {
-			int a1 = 1;
 			var s = transform.localScale;
-			float _temp1;
-			s.x = _temp1 = a1;
+			s.x = 1;
 			(transform).localScale = s;
 		} else {
-			int a2 = -1;
 			var s = transform.localScale;
-			float _temp2;
-			s.x = _temp2 = a2;
+			s.x = -1;
 			(transform).localScale = s;
 		}
 	}

@@ -9,15 +9,11 @@ public class balloon : MonoBehaviour {
 	public virtual void Awake() {
 		// Shrinks x and y by the same random factor of 1 to 2, keeping the aspect ratio.
 		float val = Random.Range(1.0f, 2.0f);
-		float a1 = ((transform).localScale.x / val);
 		var s = transform.localScale;
-		float _temp1;
-		s.x = _temp1 = a1;
+		s.x = transform.localScale.x / val;
 		(transform).localScale = s;
-		float a2 = ((transform).localScale.y / val);
 		var s2 = transform.localScale;
-		float _temp2;
-		s2.y = _temp2 = a2;
+		s2.y = transform.localScale.y / val;
 		(transform).localScale = s2;
 	}
 

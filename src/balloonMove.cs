@@ -18,10 +18,8 @@ public class balloonMove : MonoBehaviour {
 
 	public virtual void Update() {
 		// Moves the parent rather than this object, so every child of the parent rises with it.
-		float a1 = ((transform.parent).gameObject.transform.position.y + speed);
 		var s = (transform.parent).gameObject.transform.position;
-		float _temp3;
-		s.y = _temp3 = a1;
+		s.y = (transform.parent).gameObject.transform.position.y + speed;
 		(transform.parent).gameObject.transform.position = s;
 		// Destroys the parent once it rises above 1.4, taking this balloon with it.
 		if ((transform.parent).gameObject.transform.position.y > 1.4f) {

@@ -14,11 +14,8 @@ public class bananaGain : MonoBehaviour {
 	}
 
 	public virtual IEnumerator go(int t) {
-		float p;
-		float a1 = p = 0.5f;
 		var s = transform.position;
-		float _temp4;
-		s.y = _temp4 = a1;
+		s.y = 0.5f;
 		(transform).position = s;
 		// Sound tier by amount: under 5, 5 to 15, or above 15. gainSound needs three clips.
 		if (t < 5) {
@@ -31,27 +28,19 @@ public class bananaGain : MonoBehaviour {
 		txt.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", t);
 		ombreTxt.text = Boo.Lang.Runtime.RuntimeServices.op_Addition("+", t);
 		initSize = transform.localScale;
-		float c;
 		// Starts at 1/100 of the normal size, and scaleBounce grows it back to initSize.
-		float a2 = c = ((transform).localScale.x / 100);
 		var s3 = transform.localScale;
-		float _temp1;
-		s3.x = _temp1 = a2;
+		s3.x = transform.localScale.x / 100;
 		(transform).localScale = s3;
-		float e;
-		float a3 = e = ((transform).localScale.y / 100);
 		var s5 = transform.localScale;
-		float _temp2;
-		s5.y = _temp2 = a3;
+		s5.y = transform.localScale.y / 100;
 		(transform).localScale = s5;
 		scaleBounce(t);
 		yield return new WaitForSeconds(1.2f);
-		int a4 = 10;
 		var s7 = transform.position;
-		float _temp3;
 		// Moving y to 10 hides the text off screen; the scale is restored so the next call begins
 		// from initSize again.
-		s7.y = _temp3 = a4;
+		s7.y = 10;
 		(transform).position = s7;
 		transform.localScale = initSize;
 	}

@@ -8,11 +8,9 @@ public class bananaGivenScript : MonoBehaviour {
 	}
 
 	public virtual IEnumerator move(Vector3 v) {
-		int a1 = 560;
 		var transform_position = (transform).position;
-		float _transform_position_z;
 		// Brings the object to z 560, probably to draw it in front of other GUI items.
-		transform_position.z = _transform_position_z = a1;
+		transform_position.z = 560;
 		(transform).position = transform_position;
 		iTween.ScaleTo(gameObject, iTween.Hash("x", ((transform).localScale.x * 1.2f), "y", ((transform).localScale.y * 1.2f), "easeType", "linear", "time", 0.2f));
 		iTween.MoveTo(gameObject, iTween.Hash("x", v.x, "y", v.y, "easeType", "easeInBack", "time", 0.2f));

@@ -19,18 +19,15 @@ public class bananaGot : MonoBehaviour {
 		aspect = Camera.main.aspect;
 		var newWidth = (100 / baseAspect) * aspect;
 		var newRatio = 1 - ((newWidth - 100) / 100);
-		float a = newRatio;
 		var s = gameObject.transform.localScale;
-		s.x = a;
+		s.x = newRatio;
 		gameObject.transform.localScale = s;
 	}
 
 	public virtual IEnumerator move(Vector3 v) {
 		updateSize();
-		int a1 = 560;
 		var transform_position = transform.position;
-		float _transform_position_z;
-		transform_position.z = _transform_position_z = a1;
+		transform_position.z = 560;
 		(transform).position = transform_position;
 		iTween.ScaleTo(gameObject, iTween.Hash("x", transform.localScale.x * 2f, "y", transform.localScale.y * 2f, "easeType", "linear", "time", 0.2f));
 		iTween.MoveTo(gameObject, iTween.Hash("x", v.x, "y", v.y, "easeType", "linear", "time", 0.6f));

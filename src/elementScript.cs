@@ -182,9 +182,8 @@ public class elementScript : MonoBehaviour
         }
 		
 		// A z of 560 draws the flying tile above the others.
-		int pos = 560;
 		Vector3 n = transform.position;
-		n.z = pos;
+		n.z = 560;
 		transform.position = n;
 		
 		//banana texture	
