@@ -104,10 +104,9 @@ public class achievementManager : MonoBehaviour
 		// Active achievements are saved as one comma-joined string of codenames; an unsaved key
 		// splits to a single empty string.
 		this.activeAchievement = (UnityScript.Lang.Array) activeAchievementTemp.Split(new[] {","[0]});
-		object o = this.activeAchievement[0];
-		var verif1 = (string) o;
+		var firstCodename = (string) this.activeAchievement[0];
 		// An empty first element is dropped: the empty string of an unsaved list.
-		if(verif1.Length < 1)
+		if(firstCodename.Length < 1)
 		    this.activeAchievement.Shift();
 		if(this.activeAchievement.Count < 1)
 		{
@@ -144,19 +143,17 @@ public class achievementManager : MonoBehaviour
 	{
 		UnityScript.Lang.Array tempActiveAchievement = new UnityScript.Lang.Array();
 		int i;
-		int max1;
+		int activeProgress;
 		Hashtable locHash = new Hashtable();
 		int propertyValue;
 		for (i = 0; i < this.activeAchievement.length; i++)
 		{
-			object o1 = this.activeAchievement[i];
 			// Entries stored as -100 are finished; only the others are copied into the new active
 			// list.
-			max1 = PlayerPrefs.GetInt((string) o1);
-			object o2 = this.hashAchievement[this.activeAchievement[i]];
-			locHash = (Hashtable) o2;
+			activeProgress = PlayerPrefs.GetInt((string) this.activeAchievement[i]);
+			locHash = (Hashtable) this.hashAchievement[this.activeAchievement[i]];
 			propertyValue = (int) locHash["propertyValue"];
-			if(max1 == -100)
+			if(activeProgress == -100)
 			{
 				this.activeAchievement.Splice(i, 1);
 			}
@@ -166,25 +163,23 @@ public class achievementManager : MonoBehaviour
 			}
 		}
 		this.activeAchievement = tempActiveAchievement;
-		int max2 = this.hashAchievement.Count;
-		int k = max2;
-		if(k > 0)
+		int achievementCount = this.hashAchievement.Count;
+		if(achievementCount > 0)
 		{
 			int j;
 			int count;
 			count = 0;
-			int max3;
-			for (j = 0; j < max2; j++)
+			int savedProgress;
+			for (j = 0; j < achievementCount; j++)
 			{
 				object o3 = this.hashAchievementId[j + string.Empty];
 				var localHash2 = (Hashtable) o3;
 				var codename = (string) localHash2["codeName"];
 				int propertyValue2 = (int) localHash2["propertyValue"];
-				int GetInt = PlayerPrefs.GetInt(codename);
-				max3 = GetInt;
+				savedProgress = PlayerPrefs.GetInt(codename);
 				// Every unfinished and uncompleted achievement not already active is appended, so
 				// the list ends up holding all pending ones.
-				if(max3 < propertyValue2 && max3 != -100)
+				if(savedProgress < propertyValue2 && savedProgress != -100)
 				{
 					int k2;
 					bool skipThis;
@@ -201,7 +196,7 @@ public class achievementManager : MonoBehaviour
 						this.activeAchievement.Push(codename);
 						count++;
 					}
-					if(count == max2)
+					if(count == achievementCount)
 					{
 						break;
 					}
@@ -235,14 +230,13 @@ public class achievementManager : MonoBehaviour
 			var localHash = (Hashtable) o3;
 			object o4 = localHash["propertyValue"];
 			int propValue = (int) o4;
-			int GetInt = PlayerPrefs.GetInt(codename);
-			int oldProgress = GetInt;
+			int oldProgress = PlayerPrefs.GetInt(codename);
 			float purcent;
 			purcent = 0f;
-			var GetInt2 = PlayerPrefs.GetInt(codename);
+			var savedProgress = PlayerPrefs.GetInt(codename);
 			// A one-shot achievement completes only if a single report reaches the target;
 			// otherwise nothing is stored.
-			if(GetInt2 != -100 && progress >= propValue)
+			if(savedProgress != -100 && progress >= propValue)
 			{
 				this.tabAchievementDoneInPrevGame.Push(codename);
 				PlayerPrefs.SetInt(codename, -100);
@@ -259,10 +253,9 @@ public class achievementManager : MonoBehaviour
 		Hashtable localHash;
 		object o2;
 		int propValue;
-		int GetInt;
 		int oldProgress;
 		float purcent;
-		int GetInt2;
+		int savedProgress;
 		check = false;
 		codename = (string) o1;
 		progress = 0;
@@ -282,11 +275,10 @@ public class achievementManager : MonoBehaviour
 			localHash = (Hashtable) o4;
 			o2 = localHash["propertyValue"];
 			propValue = (int) o2;
-			GetInt = PlayerPrefs.GetInt(codename);
-			oldProgress = GetInt;
+			oldProgress = PlayerPrefs.GetInt(codename);
 			purcent = 0f;
-			GetInt2 = PlayerPrefs.GetInt(codename);
-			if(GetInt2 != -100)
+			savedProgress = PlayerPrefs.GetInt(codename);
+			if(savedProgress != -100)
 			{
 				// Progress accumulates in PlayerPrefs; reaching or passing the target writes -100
 				// and queues the pop-up.
@@ -319,10 +311,9 @@ public class achievementManager : MonoBehaviour
 		Hashtable localHash;
 		object o3;
 		int propValue;
-		int GetInt;
 		int oldProgress;
 		float purcent;
-		int GetInt2;
+		int savedProgress;
 		check = false;
 		codename = (string) o1;
 		progress = 0;
@@ -345,11 +336,10 @@ public class achievementManager : MonoBehaviour
 			localHash = (Hashtable) o4;
 			o3 = localHash["propertyValue"];
 			propValue = (int) o3;
-			GetInt = PlayerPrefs.GetInt(codename);
-			oldProgress = GetInt;
+			oldProgress = PlayerPrefs.GetInt(codename);
 			purcent = 0f;
-			GetInt2 = PlayerPrefs.GetInt(codename);
-			if(GetInt2 != -100 && progress >= propValue)
+			savedProgress = PlayerPrefs.GetInt(codename);
+			if(savedProgress != -100 && progress >= propValue)
 			{
 				this.tabAchievementDoneInPrevGame.Push(codename);
 				_params.Add("id", googleId);
@@ -371,10 +361,9 @@ public class achievementManager : MonoBehaviour
 		Hashtable _params;
 		Hashtable localHash;
 		int propValue;
-		int GetInt;
 		int oldProgress;
 		float purcent;
-		int GetInt2;
+		int savedProgress;
 		check = false;
 		codename = (string) o1;
 		o2 = ar[2];
@@ -395,8 +384,7 @@ public class achievementManager : MonoBehaviour
 		{
 			object o3 = this.hashAchievement[codename];
 			localHash = (Hashtable) o3;
-			int o41 = (int) localHash["propertyValue"];
-			propValue = o41;
+			propValue = (int) localHash["propertyValue"];
 			// Targets above 10000 are scaled down by 1000 along with the progress, e.g. target
 			// 50000 becomes 50 and progress 2600 rounds to 3.
 			if(propValue > 10000)
@@ -404,11 +392,10 @@ public class achievementManager : MonoBehaviour
 				propValue /= 1000;
 				progress = UnityEngine.Mathf.RoundToInt(progress / 1000f);
 			}
-			GetInt = PlayerPrefs.GetInt(codename);
-			oldProgress = GetInt;
+			oldProgress = PlayerPrefs.GetInt(codename);
 			purcent = 0f;
-			GetInt2 = PlayerPrefs.GetInt(codename);
-			if(GetInt2 == -100)
+			savedProgress = PlayerPrefs.GetInt(codename);
+			if(savedProgress == -100)
                 return;
 			// Stored progress is in the scaled units when the target was scaled.
 			if(oldProgress + progress < propValue)
@@ -470,18 +457,18 @@ public class achievementManager : MonoBehaviour
 
 	public virtual Hashtable getActiveAchievement()
 	{
-		Hashtable hash2;
-		hash2 = new Hashtable();
+		Hashtable hashActive;
+		hashActive = new Hashtable();
 		int i;
 		for (i = 0; i < this.activeAchievement.length; i++)
 		{
 			object o1 = this.activeAchievement[i];
-			int max1 = PlayerPrefs.GetInt((string) o1);
+			int activeProgress = PlayerPrefs.GetInt((string) o1);
 			object o2 = this.hashAchievement[this.activeAchievement[i]];
 			var localHash = (Hashtable) o2;
-			hash2.Add(string.Empty + i, localHash);
+			hashActive.Add(string.Empty + i, localHash);
 		}
-		return hash2;
+		return hashActive;
 	}
 
 	public virtual int getAchievementList_length()
@@ -499,7 +486,7 @@ public class achievementManager : MonoBehaviour
 		// Parts separated by "|" in the localized text become separate lines.
 		var arrayPart = (UnityScript.Lang.Array) t.Split(new[] {"|"[0]});
 		string sentences = null;
-		string RETURN;
+		string text;
 		if(arrayPart.length > 1)
 		{
 			int i;
@@ -512,13 +499,13 @@ public class achievementManager : MonoBehaviour
 				else
 					sentences += part;
 			}
-			RETURN = sentences;
+			text = sentences;
 		}
 		else
 		{
-			RETURN = t;
+			text = t;
 		}
-		return RETURN;
+		return text;
 	}
 
 	public new virtual void Main()
