@@ -41,14 +41,14 @@ public class GameObjectSize : UnityEngine.MonoBehaviour
         print(aspect);
         // Width as a percentage of the base shape, e.g. aspect 1.333 gives 100 / 1.776 * 1.333 ≈
         // 75.
-        float num = 100 / baseAspect * aspect;
+        float widthPercent = 100 / baseAspect * aspect;
         UnityEngine.Vector3 localScale;
         if (!mirror)
         {
             // At 75 the x scale becomes 1 - (75 - 100) / 100 = 1.25; at the base aspect it stays
             // 1.
             localScale = transform.localScale;
-            localScale.x = 1 - (num - 100) / 100;
+            localScale.x = 1 - (widthPercent - 100) / 100;
             transform.localScale = localScale;
         }
         else
@@ -56,7 +56,7 @@ public class GameObjectSize : UnityEngine.MonoBehaviour
             // Mirrored objects take the same size with a negative sign, so 75 gives -1.25 and the
             // base aspect gives -1.
             localScale = transform.localScale;
-            localScale.x = -1 + (num - 100) / 100;
+            localScale.x = -1 + (widthPercent - 100) / 100;
             transform.localScale = localScale;
         }
     }

@@ -49,13 +49,13 @@ public class getButtonText : UnityEngine.MonoBehaviour
                 object o = names[i];
                 if (!(o is string))
                     o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(string));
-                string nformInfo = (string)o;
+                string part = (string)o;
                 // A newline goes before every piece except the first, so there is no leading
                 // break.
                 if (i > 0)
-                    result = Boo.Lang.Runtime.RuntimeServices.op_Addition(result, Boo.Lang.Runtime.RuntimeServices.op_Addition("\n", nformInfo));
+                    result = Boo.Lang.Runtime.RuntimeServices.op_Addition(result, Boo.Lang.Runtime.RuntimeServices.op_Addition("\n", part));
                 else
-                    result = Boo.Lang.Runtime.RuntimeServices.op_Addition(result, nformInfo);
+                    result = Boo.Lang.Runtime.RuntimeServices.op_Addition(result, part);
             }
             text = result;
         }

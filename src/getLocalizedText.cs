@@ -36,11 +36,11 @@ public class getLocalizedText : UnityEngine.MonoBehaviour
                 object o = names[i];
                 if (!(o is string))
                     o = Boo.Lang.Runtime.RuntimeServices.Coerce(o, typeof(string));
-                string nformInfo = (string)o;
+                string part = (string)o;
                 if (i > 0)
-                    result = Boo.Lang.Runtime.RuntimeServices.op_Addition(result, Boo.Lang.Runtime.RuntimeServices.op_Addition("\n", nformInfo));
+                    result = Boo.Lang.Runtime.RuntimeServices.op_Addition(result, Boo.Lang.Runtime.RuntimeServices.op_Addition("\n", part));
                 else
-                    result = Boo.Lang.Runtime.RuntimeServices.op_Addition(result, nformInfo);
+                    result = Boo.Lang.Runtime.RuntimeServices.op_Addition(result, part);
             }
             text = result;
         }

@@ -20,13 +20,13 @@ public class guiAutoSize : UnityEngine.MonoBehaviour
             // aspect 1.78 and a 200x100 texture give x about 0.356.
             if (transform.localScale.x < 1)
             {
-                float num = transform.localScale.y * aspect * GetComponent<GUITexture>().texture.width / GetComponent<GUITexture>().texture.height;
-                transform.localScale = new Vector3(num, transform.localScale.y, transform.localScale.z);
+                float fittedWidth = transform.localScale.y * aspect * GetComponent<GUITexture>().texture.width / GetComponent<GUITexture>().texture.height;
+                transform.localScale = new Vector3(fittedWidth, transform.localScale.y, transform.localScale.z);
             }
             else if (aspect > 1.4f)
             {
-                float num3 = transform.localScale.x + 0.1f;
-                transform.localScale = new Vector3(num3, transform.localScale.y, transform.localScale.z);
+                float widerWidth = transform.localScale.x + 0.1f;
+                transform.localScale = new Vector3(widerWidth, transform.localScale.y, transform.localScale.z);
             }
         }
     }

@@ -68,11 +68,11 @@ public class helpInGame : MonoBehaviour
         {
             for (int i = 0; i < list.Length; i++)
             {
-                string tempt2 = list[i];
+                string part = list[i];
                 if (i > 0)
-                    tempString += "\n" + tempt2;
+                    tempString += "\n" + part;
                 else
-                    tempString += tempt2;
+                    tempString += part;
             }
             return tempString;
         }
