@@ -46,7 +46,7 @@ public class initGameScript : UnityEngine.MonoBehaviour
     }
     public virtual System.Collections.IEnumerator Start()
     {
-        fondu = (GameObject)GameObject.Find("fondu");
+        fondu = GameObject.Find("fondu");
         // The short wait lets the scene settle, then the manager scene loads with no tap; as with
         // the play button, taps are blocked once the load is under way.
         yield return new WaitForSeconds(0.2f);
@@ -59,14 +59,14 @@ public class initGameScript : UnityEngine.MonoBehaviour
         if (!inAnimation)
             if (Input.GetMouseButtonUp(0))
             {
-                if (((GUIElement)play.GetComponent<GUITexture>()).HitTest(Input.mousePosition))
+                if (play.GetComponent<GUITexture>().HitTest(Input.mousePosition))
                     if (!(play.GetComponent<GUITexture>().color.a <= 0.4f))
                     {
                         fondu.SendMessage("fadeIn", "initManager");
                         inAnimation = true;
                         return;
                     }
-                if (((GUIElement)deleteAndPlay.GetComponent<GUITexture>()).HitTest(Input.mousePosition))
+                if (deleteAndPlay.GetComponent<GUITexture>().HitTest(Input.mousePosition))
                     if (!(deleteAndPlay.GetComponent<GUITexture>().color.a <= 0.4f))
                     {
                         // Progress reset keeps only the cheat setting across DeleteAll.
@@ -79,7 +79,7 @@ public class initGameScript : UnityEngine.MonoBehaviour
                     }
                 // Unlocks levels 0 to 23 with a star each, then level 24, sets the save to lvl24,
                 // and loads as play does.
-                if (((GUIElement)boss2.GetComponent<GUITexture>()).HitTest(Input.mousePosition))
+                if (boss2.GetComponent<GUITexture>().HitTest(Input.mousePosition))
                     if (!(boss2.GetComponent<GUITexture>().color.a <= 0.4f))
                     {
                         for (int i = 0; i < 24; i++)
@@ -97,7 +97,7 @@ public class initGameScript : UnityEngine.MonoBehaviour
                     }
                 // Toggles cheat mode; values below 1 count as ON, and the label must track the
                 // stored value.
-                if (((GUIElement)locklevel.GetComponent<GUITexture>()).HitTest(Input.mousePosition))
+                if (locklevel.GetComponent<GUITexture>().HitTest(Input.mousePosition))
                     if (PlayerPrefs.GetInt("cheatMode") < 1)
                     {
                         PlayerPrefs.SetInt("cheatMode", 1);

@@ -17,7 +17,7 @@ public class lienIdShop : UnityEngine.MonoBehaviour
     }
     public virtual void Start()
     {
-        selectItem = (GameObject)GameObject.Find("selectOption");
+        selectItem = GameObject.Find("selectOption");
         initSize = transform.localScale;
     }
     public virtual void setId(int id)
@@ -28,11 +28,11 @@ public class lienIdShop : UnityEngine.MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            if (((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition))
+            if (GetComponent<GUITexture>().HitTest(Input.mousePosition))
                 if (!(GetComponent<GUITexture>().color.a <= 0.4f) && !onIt)
                     onIt = true;
         }
-        else if (Input.GetMouseButtonUp(0) && ((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition))
+        else if (Input.GetMouseButtonUp(0) && GetComponent<GUITexture>().HitTest(Input.mousePosition))
             if (onIt)
             {
                 StartCoroutine(buttonAnimation(gameObject));
@@ -41,7 +41,7 @@ public class lienIdShop : UnityEngine.MonoBehaviour
     }
     public virtual System.Collections.IEnumerator buttonAnimation(GameObject bt)
     {
-        ((Component)Camera.main).SendMessage("playClicSound", "other");
+        Camera.main.SendMessage("playClicSound", "other");
         // The shrink is relative to the current scale, so initSize is restored afterwards to keep
         // repeated taps from drifting smaller.
         iTween.ScaleTo(bt, iTween.Hash(new object[]

@@ -19,9 +19,9 @@ public class lienInviteFriend : UnityEngine.MonoBehaviour
     }
     public virtual void Start()
     {
-        hiddenMenu = (GameObject)GameObject.Find("menu2");
-        selectItem = (GameObject)GameObject.Find("selectOption");
-        btFacebook = (GameObject)GameObject.Find("btFacebook");
+        hiddenMenu = GameObject.Find("menu2");
+        selectItem = GameObject.Find("selectOption");
+        btFacebook = GameObject.Find("btFacebook");
         initSize = transform.localScale;
     }
     public virtual void Update()
@@ -29,10 +29,10 @@ public class lienInviteFriend : UnityEngine.MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             // A tap needs press and release both on the button.
-            if (((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition) && !onIt)
+            if (GetComponent<GUITexture>().HitTest(Input.mousePosition) && !onIt)
                 onIt = true;
         }
-        else if (Input.GetMouseButtonUp(0) && ((GUIElement)GetComponent<GUITexture>()).HitTest(Input.mousePosition) && onIt)
+        else if (Input.GetMouseButtonUp(0) && GetComponent<GUITexture>().HitTest(Input.mousePosition) && onIt)
             {
                 StartCoroutine(buttonAnimation(gameObject));
                 onIt = false;
@@ -43,7 +43,7 @@ public class lienInviteFriend : UnityEngine.MonoBehaviour
     }
     public virtual System.Collections.IEnumerator buttonAnimation(GameObject bt)
     {
-        ((Component)Camera.main).SendMessage("playClicSound", "other");
+        Camera.main.SendMessage("playClicSound", "other");
         iTween.ScaleTo(bt, iTween.Hash(new object[]
                 {
                     "x",

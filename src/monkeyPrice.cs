@@ -17,7 +17,7 @@ public class monkeyPrice : MonoBehaviour
 	public virtual System.Collections.IEnumerator init(int p, bool @bool)
 	{
 		GetComponent<GUIText>().text = RuntimeServices.op_Addition(string.Empty, p);
-		ombre.text = RuntimeServices.op_Addition(string.Empty, (object)p);
+		ombre.text = RuntimeServices.op_Addition(string.Empty, p);
 		if (@bool)
 		{
 			iTween.MoveTo(gameObject, iTween.Hash("y", transform.position.y + 0.15f, "easeType", "easeOutSine", "time", 0.5f));

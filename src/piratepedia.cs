@@ -78,7 +78,7 @@ public class piratepedia : MonoBehaviour
 	{
 		// Every button starts locked, black and named "???". textNameList must be at least as long
 		// as bossButtonList. Start then unlocks the beaten bosses.
-		for (int i = 0; i < ((System.Array) bossButtonList).Length; i++)
+		for (int i = 0; i < bossButtonList.Length; i++)
 		{
 			setShade(bossButtonList[i], 0);
 			textNameList[i].text = "???";
@@ -426,8 +426,8 @@ public class piratepedia : MonoBehaviour
 				bt.transform.localScale = sizeBtBoss;
 				currentId = id;
 				currentPortrait = bossPedia[id];
-				sheetBossHead.texture = (Texture2D) currentPortrait;
-				sheetBossIsland.texture = (Texture2D) islandPedia[id];
+				sheetBossHead.texture = currentPortrait;
+				sheetBossIsland.texture = islandPedia[id];
 				sheetBossName.text = (string) locaManager.monkeyBossNameSplitted[id];
 				sheetBossDescr.text = (string) locaManager.monkeyBossDescr[id];
 				sheetBossAbility.text = (string) locaManager.monkeyBossAbility[id];
@@ -480,7 +480,7 @@ public class piratepedia : MonoBehaviour
 					// The title swaps between localization_61 for bosses and localization_62 for
 					// smoothies, and the button texture flips to offer the other page.
 					titleText.text = (string) locaManager.getTextLocalized("localization_62");
-					bt.GetComponent<GUITexture>().texture = (Texture2D) texBtBoss;
+					bt.GetComponent<GUITexture>().texture = texBtBoss;
 					onSmoothiePage = true;
 				}
 				else
@@ -491,7 +491,7 @@ public class piratepedia : MonoBehaviour
 					yield return new WaitForSeconds(0.3f);
 					showDecoPage(true);
 					titleText.text = (string) locaManager.getTextLocalized("localization_61");
-					bt.GetComponent<GUITexture>().texture = (Texture2D) texBtSmoothie;
+					bt.GetComponent<GUITexture>().texture = texBtSmoothie;
 					onSmoothiePage = false;
 				}
 			}
@@ -532,7 +532,7 @@ public class piratepedia : MonoBehaviour
 		yield return new WaitForSeconds(0.3f);
 		showDecoPage(true);
 		titleText.text = (string) locaManager.getTextLocalized("localization_61");
-		bt.GetComponent<GUITexture>().texture = (Texture2D) texBtSmoothie;
+		bt.GetComponent<GUITexture>().texture = texBtSmoothie;
 		onSmoothiePage = false;
 	}
 	

@@ -15,16 +15,16 @@ public class rendererOrNot : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        float num = Vector3.Distance(((Component)this).transform.position, ((Component)Camera.main).gameObject.transform.position);
+        float num = Vector3.Distance(transform.position, Camera.main.gameObject.transform.position);
         // Exactly 10 units counts as near.
         if (!(num > 10f) && !visible)
         {
-            ((Component)this).GetComponent<Renderer>().enabled = true;
+            GetComponent<Renderer>().enabled = true;
             visible = true;
         }
         else if (!(num <= 10f) && visible)
         {
-            ((Component)this).GetComponent<Renderer>().enabled = false;
+            GetComponent<Renderer>().enabled = false;
             visible = false;
         }
     }
