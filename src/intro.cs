@@ -278,9 +278,8 @@ public class intro : MonoBehaviour {
 		// initPosChartboost is captured in world space but interstitialDispo tweens to it with
 		// islocal true, so the two agree only while chartB's parent leaves positions unchanged.
 		initPosChartboost=chartB.transform.position;
-		float xChartboost=1.2f; 
 		Vector3 posChartboost=chartB.transform.position;
-		posChartboost.x=xChartboost;
+		posChartboost.x=1.2f;
 		chartB.transform.position=posChartboost;
 
 		

@@ -159,9 +159,8 @@ public class option : MonoBehaviour
 		}
 		// lastId is the flag restored when the confirm popup is cancelled.
 		lastId = currentIdLangue;
-		float num = Xcran * (float)currentIdLangue;
 		Vector3 localPosition = btLangue.transform.localPosition;
-		localPosition.x = num;
+		localPosition.x = Xcran * (float)currentIdLangue;
 		btLangue.transform.localPosition = localPosition;
 		btLangue.GetComponent<GUITexture>().texture = flagLangue[currentIdLangue];
 		fondu.SendMessage("fadeOut");
@@ -306,9 +305,8 @@ public class option : MonoBehaviour
 			if (currentIdLangue < flagLangue.Length - 1 && !(vector.x - currentPosLangue < Xcran))
 			{
 				currentIdLangue++;
-				float num = Xcran * (float)currentIdLangue;
 				Vector3 localPosition = btLangue.transform.localPosition;
-				localPosition.x = num;
+				localPosition.x = Xcran * (float)currentIdLangue;
 				btLangue.transform.localPosition = localPosition;
 				btLangue.GetComponent<GUITexture>().texture = flagLangue[currentIdLangue];
 				GetComponent<AudioSource>().PlayOneShot(slideSound);
@@ -316,9 +314,8 @@ public class option : MonoBehaviour
 			else if (currentIdLangue > 0 && !(vector.x - currentPosLangue > 0f - Xcran))
 			{
 				currentIdLangue--;
-				float num2 = Xcran * (float)currentIdLangue;
 				Vector3 localPosition2 = btLangue.transform.localPosition;
-				localPosition2.x = num2;
+				localPosition2.x = Xcran * (float)currentIdLangue;
 				btLangue.transform.localPosition = localPosition2;
 				btLangue.GetComponent<GUITexture>().texture = flagLangue[currentIdLangue];
 				GetComponent<AudioSource>().PlayOneShot(slideSound);
@@ -348,9 +345,8 @@ public class option : MonoBehaviour
 		iTween.FadeTo(fonduConfirm, iTween.Hash("alpha", 0f, "easeType", "linear", "time", 0.3f));
 		// Cancelling snaps the flag back to the language shown when the screen opened.
 		currentIdLangue = lastId;
-		float num = Xcran * (float)currentIdLangue;
 		Vector3 localPosition = btLangue.transform.localPosition;
-		localPosition.x = num;
+		localPosition.x = Xcran * (float)currentIdLangue;
 		btLangue.transform.localPosition = localPosition;
 		btLangue.GetComponent<GUITexture>().texture = flagLangue[currentIdLangue];
 	}

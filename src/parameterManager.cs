@@ -528,13 +528,11 @@ public virtual IEnumerator preloadAllGameObject()
 	/// nbStepDifficulty-1 is out of range.
 	/// </summary>
 	public virtual object getTypeDifficulty(int id){
-	  var type = tabTypeDifficulty[id] ;
-	  return type ;
+	  return tabTypeDifficulty[id] ;
 	}
 	
 	public virtual object getColorDifficulty(int id){
-		var type = tabColorDifficulty[id] ;
-		return type ;
+		return tabColorDifficulty[id] ;
 	}
 
   /// <summary>

@@ -541,8 +541,7 @@ public class piratepedia : MonoBehaviour
 		// The loop runs over the localized name count, so textNameList must be at least that long.
 		for (int i = 0; i < locaManager.monkeyBossNameSplitted.length; i++)
 		{
-			GUIText gUIText = textNameList[i];
-			gUIText.text = (string) locaManager.monkeyBossNameSplitted[i];
+			textNameList[i].text = (string) locaManager.monkeyBossNameSplitted[i];
 		}
 	}
 	

@@ -72,9 +72,8 @@ public class popupBattleResult: MonoBehaviour
 	public void init(string result)
 	{
 		// Menu is reset to its default x each time, because a previous call may have centred it.
-		float menuX = 0.27f;
 		Vector3 menuPos = btMenu.transform.localPosition;
-		menuPos.x = menuX;
+		menuPos.x = 0.27f;
 		btMenu.transform.localPosition = menuPos;
 		
 		if(result=="win")
@@ -82,19 +81,16 @@ public class popupBattleResult: MonoBehaviour
 			txtResult.text = txtDataWin;
 			txt.text = txtDataWin2;
 			
-            float retryX = -1.5f;
 			Vector3 retryPos = btRetry.transform.localPosition;
-			retryPos.x = retryX;
+			retryPos.x = -1.5f;
 			btRetry.transform.localPosition = retryPos;
 			
-			float riskX = 0.63f;
 			Vector3 riskPos = btRisk.transform.localPosition;
-			riskPos.x = riskX;
+			riskPos.x = 0.63f;
 			btRisk.transform.localPosition = riskPos;
 			
-			int logX = 0;
 	       	Vector3 logPos = resultLog.transform.localPosition;
-	        logPos.x = logX;
+	        logPos.x = 0;
 	        resultLog.transform.localPosition = logPos;
             
             StartCoroutine(initXpAndScore());
@@ -105,20 +101,17 @@ public class popupBattleResult: MonoBehaviour
 			txtResult.text = txtDataLose;
 			txt.text = txtDataLose2;
 			
-            float riskX = -1.5f;
 			Vector3 riskPos = btRisk.transform.localPosition;
-			riskPos.x = riskX;
+			riskPos.x = -1.5f;
 			btRisk.transform.localPosition = riskPos;
             
-            float retryX = 0.63f;
 			Vector3 retryPos = btRetry.transform.localPosition;
-			retryPos.x = retryX;
+			retryPos.x = 0.63f;
 			btRetry.transform.localPosition = retryPos;
             
             // On a loss the result log is pushed to x = 1000, so it is not visible.
-            int logX = 1000;
 	       	Vector3 logPos = resultLog.transform.localPosition;
-	        logPos.x = logX;
+	        logPos.x = 1000;
 	        resultLog.transform.localPosition = logPos;
 		}
 		// If the player cannot afford risk, the button is parked at x = -1.5, away from the
@@ -150,9 +143,8 @@ public class popupBattleResult: MonoBehaviour
 			btMenu.transform.localPosition = centerMenuPos;
 		}
 		
-		int targetX = 0;
 		// The popup slides in to x = 0. The button handlers slide it back out to x = -1.
-		iTween.MoveTo(gameObject,iTween.Hash("x",targetX,"easeType","easeOutSine","time",0.3f));
+		iTween.MoveTo(gameObject,iTween.Hash("x",0,"easeType","easeOutSine","time",0.3f));
 	}
 
     public void initXPbar()
@@ -176,9 +168,8 @@ public class popupBattleResult: MonoBehaviour
 		
 		float xpRatioAdd = playerXP / XPforNextLevel;
         
-        float scaleX = xpRatioAdd;
         Vector3 scale = xpBar.transform.localScale;
-        scale.x = scaleX;
+        scale.x = xpRatioAdd;
         xpBar.transform.localScale = scale;
     }
 	
@@ -255,8 +246,7 @@ public class popupBattleResult: MonoBehaviour
     	}else{
             iTween.ValueTo(gameObject,iTween.Hash("from",initXp,"to",playerXP,"easeType","linear","time",xpRatio*2,"onupdate","updateFloat"));
         }
-        float d = xpRatio;
-        iTween.ScaleTo(xpBar,iTween.Hash("x",d,"easeType","linear","islocal",true,"time",xpRatio*2));
+        iTween.ScaleTo(xpBar,iTween.Hash("x",xpRatio,"easeType","linear","islocal",true,"time",xpRatio*2));
         
         // The wait equals the tween time (ratio * 2 seconds) plus a 0.2 second margin, so the bar
         // reaches its target before any reset to zero.
@@ -264,9 +254,8 @@ public class popupBattleResult: MonoBehaviour
         while(xpToAdd>0)
     	{
 
-            int q = 0;
             Vector3 w = xpBar.transform.localScale;
-            w.x = q;
+            w.x = 0;
             xpBar.transform.localScale = w;
     		// After a level-up the bar restarts from the carried remainder alone. The old level's
     		// XP is not kept.

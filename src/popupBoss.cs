@@ -48,16 +48,14 @@ public class popupBoss : MonoBehaviour
 	{
 		if (b)
 		{
-			int value = 0;
 			Vector3 pos = btOk.transform.localPosition;
-			pos.x = value;
+			pos.x = 0;
 			btOk.transform.localPosition = pos;
 		}
 		else 
 		{
-			int value2 = 100;
 			Vector3 pos2 = btOk.transform.localPosition;
-			pos2.x = value2;
+			pos2.x = 100;
 			btOk.transform.localPosition = pos2;
 		}
 	}

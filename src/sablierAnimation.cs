@@ -92,16 +92,14 @@ public class sablierAnimation : MonoBehaviour
 	{
 		if (Bool)
 		{
-			int value = 1;
 			Vector3 pos = transform.localScale;
-			pos.x = value;
+			pos.x = 1;
 			transform.localScale = pos;
 		}
 		else 
 		{
-			int value2 = -1;
 			Vector3 pos2 = transform.localScale;
-			pos2.x = value2;
+			pos2.x = -1;
 			transform.localScale = pos2;
 		}
 	}

@@ -12,13 +12,11 @@ using System;
 
 		public virtual void Start()
 		{
-			float alpha = 0F;
 			var textColor = base.GetComponent<UnityEngine.GUIText>().material.color;
-			textColor.a = alpha;
+			textColor.a = 0F;
 			base.GetComponent<UnityEngine.GUIText>().material.color = textColor;
-			var shadowAlpha = 0F;
 			var shadowColor = this.ombre.material.color;
-			shadowColor.a = shadowAlpha;
+			shadowColor.a = 0F;
 			this.ombre.material.color = shadowColor;
 			// Starts invisible at three times its scale so init can bounce it down into place; z
 			// is forced to 0.
