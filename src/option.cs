@@ -109,22 +109,22 @@ public class option : MonoBehaviour
 	/// </summary>
 	public virtual string textSplitter(string t)
 	{
-		Array array = (Array)(System.Array)t.Split("|"[0]);
+		Array parts = (Array)(System.Array)t.Split("|"[0]);
 		string result;
-		if (array.length > 1)
+		if (parts.length > 1)
 		{
-			string text = null;
-			for (int i = 0; i < array.length; i++)
+			string joined = null;
+			for (int i = 0; i < parts.length; i++)
 			{
-				object obj = array[i];
+				object obj = parts[i];
 				if (!(obj is string))
 				{
 					obj = RuntimeServices.Coerce(obj, typeof(string));
 				}
-				string text2 = (string)obj;
-				text = ((i <= 0) ? RuntimeServices.op_Addition(text, text2) : RuntimeServices.op_Addition(text, RuntimeServices.op_Addition("\n", text2)));
+				string part = (string)obj;
+				joined = ((i <= 0) ? RuntimeServices.op_Addition(joined, part) : RuntimeServices.op_Addition(joined, RuntimeServices.op_Addition("\n", part)));
 			}
-			result = text;
+			result = joined;
 		}
 		else
 		{
@@ -298,11 +298,11 @@ public class option : MonoBehaviour
 		}
 		if (scrolling)
 		{
-			Vector3 vector = Camera.main.ScreenToViewportPoint(Input.mousePosition);
+			Vector3 pointer = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 			currentPosLangue = btLangue.transform.position.x;
 			// The flag moves one step once the pointer is a full step (Xcran) beyond it, so a fast
 			// drag advances only one flag per frame.
-			if (currentIdLangue < flagLangue.Length - 1 && !(vector.x - currentPosLangue < Xcran))
+			if (currentIdLangue < flagLangue.Length - 1 && !(pointer.x - currentPosLangue < Xcran))
 			{
 				currentIdLangue++;
 				Vector3 localPosition = btLangue.transform.localPosition;
@@ -311,12 +311,12 @@ public class option : MonoBehaviour
 				btLangue.GetComponent<GUITexture>().texture = flagLangue[currentIdLangue];
 				GetComponent<AudioSource>().PlayOneShot(slideSound);
 			}
-			else if (currentIdLangue > 0 && !(vector.x - currentPosLangue > 0f - Xcran))
+			else if (currentIdLangue > 0 && !(pointer.x - currentPosLangue > 0f - Xcran))
 			{
 				currentIdLangue--;
-				Vector3 localPosition2 = btLangue.transform.localPosition;
-				localPosition2.x = Xcran * (float)currentIdLangue;
-				btLangue.transform.localPosition = localPosition2;
+				Vector3 localPosition = btLangue.transform.localPosition;
+				localPosition.x = Xcran * (float)currentIdLangue;
+				btLangue.transform.localPosition = localPosition;
 				btLangue.GetComponent<GUITexture>().texture = flagLangue[currentIdLangue];
 				GetComponent<AudioSource>().PlayOneShot(slideSound);
 			}

@@ -176,51 +176,51 @@ public class piratepedia : MonoBehaviour
 	
 	public virtual void checkAndSetBoss()
 	{
-		int num = 0;
+		int bossesBeaten = 0;
 		if (PlayerPrefs.GetInt("star_lvl12") > 0)
 		{
-			num++;
+			bossesBeaten++;
 		}
 		
 		if (PlayerPrefs.GetInt("star_lvl24") > 0)
 		{
-			num++;
+			bossesBeaten++;
 		}
 		
 		if (PlayerPrefs.GetInt("star_lvl35") > 0)
 		{
-			num++;
+			bossesBeaten++;
 		}
 		
 		if (PlayerPrefs.GetInt("star_lvl46") > 0)
 		{
-			num++;
+			bossesBeaten++;
 		}
 		
 		if (PlayerPrefs.GetInt("star_lvl57") > 0)
 		{
-			num++;
+			bossesBeaten++;
 		}
 		
 		if (PlayerPrefs.GetInt("star_lvl68") > 0)
 		{
-			num++;
+			bossesBeaten++;
 		}
 		
 		if (PlayerPrefs.GetInt("star_lvl79") > 0)
 		{
-			num++;
+			bossesBeaten++;
 		}
 		
 		if (PlayerPrefs.GetInt("star_lvl89") > 0)
 		{
-			num++;
+			bossesBeaten++;
 		}
 		
 		// Only a count is kept, so unlocking always fills buttons from the first one in order,
 		// whichever star keys were set. bossButtonList, textNameList and the localized name list
 		// need at least as many entries as the count, which can reach 8.
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < bossesBeaten; i++)
 		{
 			setShade(bossButtonList[i], 0.5f);
 			textNameList[i].text = (string) locaManager.monkeyBossNameSplitted[i];
@@ -229,60 +229,60 @@ public class piratepedia : MonoBehaviour
 	
 	public virtual void setReceipt()
 	{
-		int num = 0;
+		int fruitCount = 0;
 		// A fruit keeps its scene texture unless its pref is above 0, and then its "_on" texture
 		// is loaded.
 		if (PlayerPrefs.GetInt("banana") > 0)
 		{
-			num++;
+			fruitCount++;
 			banana.texture = (Texture2D) Resources.Load("pedia_fruit/assets_smoothie/banana_on", typeof(Texture2D));
 		}
 		
 		if (PlayerPrefs.GetInt("dragonfruit") > 0)
 		{
-			num++;
+			fruitCount++;
 			dragonfruit.texture = (Texture2D) Resources.Load("pedia_fruit/assets_smoothie/dragonfruit_on", typeof(Texture2D));
 		}
 		
 		if (PlayerPrefs.GetInt("grapefruit") > 0)
 		{
-			num++;
+			fruitCount++;
 			grapefruit.texture = (Texture2D) Resources.Load("pedia_fruit/assets_smoothie/grapefruit_on", typeof(Texture2D));
 		}
 		
 		if (PlayerPrefs.GetInt("grapes") > 0)
 		{
-			num++;
+			fruitCount++;
 			grapes.texture = (Texture2D) Resources.Load("pedia_fruit/assets_smoothie/grapes_on", typeof(Texture2D));
 		}
 		
 		if (PlayerPrefs.GetInt("mango") > 0)
 		{
-			num++;
+			fruitCount++;
 			mango.texture = (Texture2D) Resources.Load("pedia_fruit/assets_smoothie/mango_on", typeof(Texture2D));
 		}
 		
 		if (PlayerPrefs.GetInt("pineapple") > 0)
 		{
-			num++;
+			fruitCount++;
 			pineapple.texture = (Texture2D) Resources.Load("pedia_fruit/assets_smoothie/pineapple_on", typeof(Texture2D));
 		}
 		
 		if (PlayerPrefs.GetInt("pomegranate") > 0)
 		{
-			num++;
+			fruitCount++;
 			pomegranate.texture = (Texture2D) Resources.Load("pedia_fruit/assets_smoothie/pomegranate_on", typeof(Texture2D));
 		}
 		
 		if (PlayerPrefs.GetInt("watermelon") > 0)
 		{
-			num++;
+			fruitCount++;
 			watermelon.texture = (Texture2D) Resources.Load("pedia_fruit/assets_smoothie/watermelon_on", typeof(Texture2D));
 		}
 		
 		// The full smoothie shows only when all eight fruits are collected. Otherwise the off
 		// image stays, as set in Start.
-		if (num == 8)
+		if (fruitCount == 8)
 		{
 			smoothieOn.enabled = true;
 			smoothieOff.enabled = false;
@@ -295,8 +295,8 @@ public class piratepedia : MonoBehaviour
 		{
 			for (int i = 0; i < Extensions.get_length(bossButtonList); i++)
 			{
-				GUITexture guiTexture = bossButtonList[i];
-				if (guiTexture.HitTest(Input.mousePosition))
+				GUITexture bossButton = bossButtonList[i];
+				if (bossButton.HitTest(Input.mousePosition))
 				{
 					// Locked buttons are shaded 0 and unlocked ones 0.5, so the 0.2 threshold
 					// keeps locked bosses from being armed.
@@ -325,17 +325,17 @@ public class piratepedia : MonoBehaviour
 		{
 			for (int j = 0; j < Extensions.get_length(bossButtonList); j++)
 			{
-				GUITexture _guiTexture = bossButtonList[j];
+				GUITexture bossButton = bossButtonList[j];
 				// A boss opens only when the press was armed on this same button and the release
 				// also lands on it. Dragging off cancels it.
-				if (_guiTexture.HitTest(Input.mousePosition) && RuntimeServices.EqualityOperator(onBossButton[j], 1))
+				if (bossButton.HitTest(Input.mousePosition) && RuntimeServices.EqualityOperator(onBossButton[j], 1))
 				{
 					// The scale is captured here, before the coroutine shrinks the button, so the
 					// restore after the pulse uses the full size. It is shared by all boss
 					// buttons, so they are assumed to have the same scale.
 					sizeBtBoss = bossButtonList[j].transform.localScale;
 					onBossButton[j] = 0;
-					StartCoroutine(buttonAnimation(_guiTexture.gameObject, j));
+					StartCoroutine(buttonAnimation(bossButton.gameObject, j));
 					// 0.94 puts the back button inside the viewport. 1.5 elsewhere moves it above
 					// the top edge, which hides it.
 					setPositionY(btBack, 0.94f);

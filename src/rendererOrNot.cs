@@ -15,14 +15,14 @@ public class rendererOrNot : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        float num = Vector3.Distance(transform.position, Camera.main.gameObject.transform.position);
+        float distance = Vector3.Distance(transform.position, Camera.main.gameObject.transform.position);
         // Exactly 10 units counts as near.
-        if (!(num > 10f) && !visible)
+        if (!(distance > 10f) && !visible)
         {
             GetComponent<Renderer>().enabled = true;
             visible = true;
         }
-        else if (!(num <= 10f) && visible)
+        else if (!(distance <= 10f) && visible)
         {
             GetComponent<Renderer>().enabled = false;
             visible = false;

@@ -23,10 +23,10 @@ public class soundControl : MonoBehaviour
 				{
 					// In "game" the pause scroll, when it exists, gets setAutomatically with the
 					// plug state; otherwise the music object reloads its volume.
-					GameObject gameObject = GameObject.Find("scrollPause");
-					if (gameObject != null)
+					GameObject scrollPause = GameObject.Find("scrollPause");
+					if (scrollPause != null)
 					{
-						gameObject.BroadcastMessage("setAutomatically", b, SendMessageOptions.DontRequireReceiver);
+						scrollPause.BroadcastMessage("setAutomatically", b, SendMessageOptions.DontRequireReceiver);
 					}
 					else
 					{
@@ -72,10 +72,10 @@ public class soundControl : MonoBehaviour
 			{
 				if (Application.loadedLevelName == "game")
 				{
-					GameObject gameObject2 = GameObject.Find("scrollPause");
-					if (gameObject2 != null)
+					GameObject scrollPause = GameObject.Find("scrollPause");
+					if (scrollPause != null)
 					{
-						gameObject2.BroadcastMessage("setAutomatically", b, SendMessageOptions.DontRequireReceiver);
+						scrollPause.BroadcastMessage("setAutomatically", b, SendMessageOptions.DontRequireReceiver);
 					}
 					else
 					{
