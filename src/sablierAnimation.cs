@@ -92,15 +92,15 @@ public class sablierAnimation : MonoBehaviour
 	{
 		if (Bool)
 		{
-			Vector3 pos = transform.localScale;
-			pos.x = 1;
-			transform.localScale = pos;
+			Vector3 scale = transform.localScale;
+			scale.x = 1;
+			transform.localScale = scale;
 		}
 		else 
 		{
-			Vector3 pos2 = transform.localScale;
-			pos2.x = -1;
-			transform.localScale = pos2;
+			Vector3 scale = transform.localScale;
+			scale.x = -1;
+			transform.localScale = scale;
 		}
 	}
 	
