@@ -254,9 +254,9 @@ public class popupBattleResult: MonoBehaviour
         while(xpToAdd>0)
     	{
 
-            Vector3 w = xpBar.transform.localScale;
-            w.x = 0;
-            xpBar.transform.localScale = w;
+            Vector3 scale = xpBar.transform.localScale;
+            scale.x = 0;
+            xpBar.transform.localScale = scale;
     		// After a level-up the bar restarts from the carried remainder alone. The old level's
     		// XP is not kept.
     		playerXP = xpToAdd;

@@ -78,9 +78,9 @@ public class popupBoss : MonoBehaviour
 			phase = 0;
 			// The head is spawned far off screen and then reparented to the container at local
 			// zero, so it never shows at a wrong spot.
-			GameObject tmp = (GameObject)Instantiate(Resources.Load("headBoss/" + headToLoad , typeof(GameObject)) , new Vector3(1000,1000,0) , Quaternion.identity);
-			tmp.transform.parent = containerHead.transform;	
-			tmp.transform.localPosition = Vector3.zero;
+			GameObject head = (GameObject)Instantiate(Resources.Load("headBoss/" + headToLoad , typeof(GameObject)) , new Vector3(1000,1000,0) , Quaternion.identity);
+			head.transform.parent = containerHead.transform;	
+			head.transform.localPosition = Vector3.zero;
 			
 			obResult.SetActiveRecursively(false);
 			textName.text = bossName;
