@@ -119,24 +119,24 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 	/// played, and then put back where it was.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class el : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class bossFaceAnimationGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal mapGenerator _enclosing;
-		public el(mapGenerator self_)
+		public bossFaceAnimationGenerator(mapGenerator self_)
 		{
 			this._enclosing = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new mapGenerator.el.em(this._enclosing);
+			return new mapGenerator.bossFaceAnimationGenerator.bossFaceAnimationEnumerator(this._enclosing);
 		}
 		[System.Serializable()]
-		internal sealed class em : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class bossFaceAnimationEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal Vector3 facePosition;
 			internal Vector3 faceScale;
 			internal mapGenerator _enclosing;
-			public em(mapGenerator self_)
+			public bossFaceAnimationEnumerator(mapGenerator self_)
 			{
 				this._enclosing = self_;
 			}
@@ -265,23 +265,23 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 	/// not 0. With a limit of 3, they attack every third turn.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class en : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+	internal sealed class bossSpecialAttackGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal mapGenerator _enclosing;
-		public en(mapGenerator self_)
+		public bossSpecialAttackGenerator(mapGenerator self_)
 		{
 			this._enclosing = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new mapGenerator.en.eo(this._enclosing);
+			return new mapGenerator.bossSpecialAttackGenerator.bossSpecialAttackEnumerator(this._enclosing);
 		}
 		[System.Serializable()]
-		internal sealed class eo : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+		internal sealed class bossSpecialAttackEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
 		{
 			internal string bossMode;
 			internal mapGenerator _enclosing;
-			public eo(mapGenerator self_)
+			public bossSpecialAttackEnumerator(mapGenerator self_)
 			{
 				this._enclosing = self_;
 			}
@@ -389,19 +389,19 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 	/// chosen at random. The non-monkey cell above it (ih - 1) is what gets destroyed.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class ep : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+	internal sealed class bossMoveMonkeyGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
 	{
 		internal mapGenerator _enclosing;
-		public ep(mapGenerator self_)
+		public bossMoveMonkeyGenerator(mapGenerator self_)
 		{
 			this._enclosing = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
 		{
-			return new mapGenerator.ep.eq(this._enclosing);
+			return new mapGenerator.bossMoveMonkeyGenerator.bossMoveMonkeyEnumerator(this._enclosing);
 		}
 		[System.Serializable()]
-		internal sealed class eq : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+		internal sealed class bossMoveMonkeyEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
 		{
 			internal Array waitlist;
 			internal int iw;
@@ -410,7 +410,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 			internal bool uPos;
 			internal Array monkey;
 			internal mapGenerator _enclosing;
-			public eq(mapGenerator self_)
+			public bossMoveMonkeyEnumerator(mapGenerator self_)
 			{
 				this._enclosing = self_;
 			}
@@ -476,19 +476,19 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 	/// neighbours when their type is below 10.
 	/// </summary>
 	[System.Serializable()]
-	internal sealed class ev : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+	internal sealed class paintMonkeyGenerator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
 	{
 		internal mapGenerator _enclosing;
-		public ev(mapGenerator self_)
+		public paintMonkeyGenerator(mapGenerator self_)
 		{
 			this._enclosing = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator()
 		{
-			return new mapGenerator.ev.ew(this._enclosing);
+			return new mapGenerator.paintMonkeyGenerator.paintMonkeyEnumerator(this._enclosing);
 		}
 		[System.Serializable()]
-		internal sealed class ew : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+		internal sealed class paintMonkeyEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
 		{
 			internal Array waitlist;
 			internal int iw;
@@ -507,7 +507,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 			internal int cellType;
 			internal GameObject targetObject;
 			internal mapGenerator _enclosing;
-			public ew(mapGenerator self_)
+			public paintMonkeyEnumerator(mapGenerator self_)
 			{
 				this._enclosing = self_;
 			}
@@ -639,12 +639,12 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 		}
 	}
 	[System.Serializable()]
-	internal sealed partial class ex : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+	internal sealed partial class paintGenerator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
 	{
 		internal int lvl;
 		internal bool isBossAttack;
 		internal mapGenerator _enclosing;
-		public ex(int lvl, bool isBossAttack, mapGenerator self_)
+		public paintGenerator(int lvl, bool isBossAttack, mapGenerator self_)
 		{
 			this.lvl = lvl;
 			this.isBossAttack = isBossAttack;
@@ -652,10 +652,10 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 		}
 		public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator()
 		{
-			return new mapGenerator.ex.ey(this.lvl, this.isBossAttack, this._enclosing);
+			return new mapGenerator.paintGenerator.paintEnumerator(this.lvl, this.isBossAttack, this._enclosing);
 		}
 		[System.Serializable()]
-		internal sealed partial class ey : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+		internal sealed partial class paintEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
 		{
 			internal Array waitlist;
 			internal int iw;
@@ -696,7 +696,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 			internal int lvl;
 			internal bool isBossAttack;
 			internal mapGenerator _enclosing;
-			public ey(int lvl, bool isBossAttack, mapGenerator self_)
+			public paintEnumerator(int lvl, bool isBossAttack, mapGenerator self_)
 			{
 				this.lvl = lvl;
 				this.isBossAttack = isBossAttack;
