@@ -61,12 +61,12 @@ public partial class mapGenerator : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class fl : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class retryGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal int price;
         internal mapGenerator owner;
 
-        public fl(int price, mapGenerator owner)
+        public retryGenerator(int price, mapGenerator owner)
         {
             this.price = price;
             this.owner = owner;
@@ -174,14 +174,14 @@ public partial class mapGenerator : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class fn : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class monkeyPopGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal int column;
         internal int row;
         internal bool isBoss;
         internal mapGenerator owner;
 
-        public fn(int a, int b, bool isBoss, mapGenerator owner)
+        public monkeyPopGenerator(int a, int b, bool isBoss, mapGenerator owner)
         {
             column = a;
             row = b;
@@ -353,11 +353,11 @@ public partial class mapGenerator : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class fp : Boo.Lang.GenericGenerator<YieldInstruction>
+    internal sealed class showBossGenerator : Boo.Lang.GenericGenerator<YieldInstruction>
     {
         internal mapGenerator owner;
 
-        public fp(mapGenerator owner)
+        public showBossGenerator(mapGenerator owner)
         {
             this.owner = owner;
         }
@@ -422,11 +422,11 @@ public partial class mapGenerator : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class fr : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class setPirateTurnGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal mapGenerator owner;
 
-        public fr(mapGenerator owner)
+        public setPirateTurnGenerator(mapGenerator owner)
         {
             this.owner = owner;
         }
@@ -497,11 +497,11 @@ public partial class mapGenerator : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class ft : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class rewardDoneGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal mapGenerator owner;
 
-        public ft(mapGenerator owner)
+        public rewardDoneGenerator(mapGenerator owner)
         {
             this.owner = owner;
         }
@@ -643,22 +643,22 @@ public partial class mapGenerator : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed partial class fx : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed partial class createMapGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
-        internal mapGenerator aok;
+        internal mapGenerator self_;
 
-        public fx(mapGenerator self_)
+        public createMapGenerator(mapGenerator self_)
         {
-            aok = self_;
+            this.self_ = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new fy(aok);
+            return new createMapEnumerator(self_);
         }
 
         [System.Serializable]
-        internal sealed partial class fy : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class createMapEnumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int aol;
             internal int aom;
@@ -709,11 +709,11 @@ public partial class mapGenerator : MonoBehaviour
             internal Vector3 aqf;
             internal float aqg;
             internal Vector3 aqh;
-            internal mapGenerator aqi;
+            internal mapGenerator self_;
 
-            public fy(mapGenerator self_)
+            public createMapEnumerator(mapGenerator self_)
             {
-                aqi = self_;
+                this.self_ = self_;
             }
 
             private System.Collections.IEnumerator steps;
@@ -722,7 +722,7 @@ public partial class mapGenerator : MonoBehaviour
             public override bool MoveNext()
             {
                 if (steps == null)
-                    steps = aqi.createMap();
+                    steps = self_.createMap();
                 if (steps.MoveNext())
                     return Yield(2, (WaitForSeconds)steps.Current);
                 YieldDefault(1);
