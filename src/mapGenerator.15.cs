@@ -209,7 +209,7 @@ public partial class mapGenerator : MonoBehaviour
 								pickedObjectValue = Boo.Lang.Runtime.RuntimeServices.Coerce(pickedObjectValue, typeof(UnityEngine.GameObject));
 							}
 							this.pickedObject = (UnityEngine.GameObject)pickedObjectValue;
-							columnList.Push((object)pickedCell);
+							columnList.Push(pickedCell);
 							cellPool.Splice(cellPick, 1, new object[0]);
 						}
 						columnContents[column] = columnList;
@@ -254,7 +254,7 @@ public partial class mapGenerator : MonoBehaviour
 							// because it is renamed only at the end of this iteration. Reading it
 							// first gives the old position used to find the matching monkey entry.
 							this.objectName = placeObject.name;
-							this.nameParts = (UnityScript.Lang.Array)(System.Array)objectName.Split('_');
+							this.nameParts = (UnityScript.Lang.Array)objectName.Split('_');
 							this.convertedItem = self_.itemConversion(placeData);
 							object columnTextValue = nameParts[0];
 							if (!(columnTextValue is string))
@@ -337,7 +337,7 @@ public partial class mapGenerator : MonoBehaviour
 					// either painting is off or every blast is disabled.
 					if (!self_.movePossible && !self_.main.paintEnable && self_.nbCheese <= 0 || !self_.movePossible && self_.allBlastDisabled && self_.nbCheese <= 0)
 					{
-						this.noMoreObject = (GameObject)UnityEngine.Object.Instantiate(self_.nomore, new Vector3(0.5f, 0.55f, 2000f), Quaternion.identity);
+						this.noMoreObject = UnityEngine.Object.Instantiate(self_.nomore, new Vector3(0.5f, 0.55f, 2000f), Quaternion.identity);
 						this.noMoreObject.SendMessage("init", self_.locaManager.getTextLocalized("localization_190"));
 						self_.StartCoroutine(self_.resultScreen(false, "move"));
 					}
@@ -439,7 +439,7 @@ public partial class mapGenerator : MonoBehaviour
 				case 7:
 					return vanishNextElement();
 				case 8:
-					this.resultScreenObject = (GameObject)UnityEngine.Object.Instantiate(self_.preloadedResultScreen, new Vector3(0.5f, 0.5f, 0f), Quaternion.identity);
+					this.resultScreenObject = UnityEngine.Object.Instantiate(self_.preloadedResultScreen, new Vector3(0.5f, 0.5f, 0f), Quaternion.identity);
 					return this.Yield(9, resultScreenObject);
 				case 9:
 				{
