@@ -12,9 +12,8 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
 		// The "tap to continue" prompt may still be bouncing from the last step. Its tween is
 		// stopped and it is put back at y = 1.2 so each step starts from the same place.
 		iTween.Stop(tapToContinue);
-		float tapPos = 1.2f;
 		Vector3 tempTapPos = tapToContinue.transform.position;
-		tempTapPos.y = tapPos;
+		tempTapPos.y = 1.2f;
 		tapToContinue.transform.position = tempTapPos;
 		GameObject arrow = UnityEngine.GameObject.Find("arrow");
 		if(arrow)
