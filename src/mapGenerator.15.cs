@@ -365,9 +365,9 @@ public partial class mapGenerator : MonoBehaviour
 		internal string dieType;
 		internal mapGenerator self_;
 
-		public resultScreenGenerator(bool b, string dieType, mapGenerator self_)
+		public resultScreenGenerator(bool win, string dieType, mapGenerator self_)
 		{
-			win = b;
+			this.win = win;
 			this.dieType = dieType;
 			this.self_ = self_;
 		}
@@ -403,9 +403,9 @@ public partial class mapGenerator : MonoBehaviour
 			internal string dieType;
 			internal mapGenerator self_;
 
-			public resultScreenEnumerator(bool b, string dieType, mapGenerator self_)
+			public resultScreenEnumerator(bool win, string dieType, mapGenerator self_)
 			{
-				win = b;
+				this.win = win;
 				this.dieType = dieType;
 				this.self_ = self_;
 			}
@@ -835,34 +835,34 @@ public partial class mapGenerator : MonoBehaviour
 	[Serializable]
 	internal sealed partial class bossPopupGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
-		internal string t;
-		internal string n;
+		internal string abilityText;
+		internal string bossName;
 		internal mapGenerator self_;
 
-		public bossPopupGenerator(string t, string n, mapGenerator self_)
+		public bossPopupGenerator(string abilityText, string bossName, mapGenerator self_)
 		{
-			this.t = t;
-			this.n = n;
+			this.abilityText = abilityText;
+			this.bossName = bossName;
 			this.self_ = self_;
 		}
 
 		public override IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new bossPopupEnumerator(t, n, self_);
+			return new bossPopupEnumerator(abilityText, bossName, self_);
 		}
 
 		[Serializable]
 		internal sealed partial class bossPopupEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal popupBoss popup;
-			internal string t;
-			internal string n;
+			internal string abilityText;
+			internal string bossName;
 			internal mapGenerator self_;
 
-			public bossPopupEnumerator(string t, string n, mapGenerator self_)
+			public bossPopupEnumerator(string abilityText, string bossName, mapGenerator self_)
 			{
-				this.t = t;
-				this.n = n;
+				this.abilityText = abilityText;
+				this.bossName = bossName;
 				this.self_ = self_;
 			}
 		}

@@ -49,7 +49,7 @@ public partial class mapGenerator : MonoBehaviour
                     case "monkey_white":
                     case "monkey_hector":
                     case "monkey_Omalley":
-                        popup.setContent("bossStart", n, t, self_.currentBossMode, string.Empty, self_.eliteBool, null);
+                        popup.setContent("bossStart", bossName, abilityText, self_.currentBossMode, string.Empty, self_.eliteBool, null);
                         iTween.MoveTo(self_.popupBossText, iTween.Hash("y", 0, "easeType", "easeOutSine", "time", 0.3f));
                         yield return new WaitForSeconds(0.3f);
                         break;
@@ -181,10 +181,10 @@ public partial class mapGenerator : MonoBehaviour
         internal bool isBoss;
         internal mapGenerator owner;
 
-        public monkeyPopGenerator(int a, int b, bool isBoss, mapGenerator owner)
+        public monkeyPopGenerator(int column, int row, bool isBoss, mapGenerator owner)
         {
-            column = a;
-            row = b;
+            this.column = column;
+            this.row = row;
             this.isBoss = isBoss;
             this.owner = owner;
         }
@@ -203,10 +203,10 @@ public partial class mapGenerator : MonoBehaviour
             internal mapGenerator owner;
             private IEnumerator<WaitForSeconds> steps;
 
-            public Enumerator(int a, int b, bool isBoss, mapGenerator owner)
+            public Enumerator(int column, int row, bool isBoss, mapGenerator owner)
             {
-                column = a;
-                row = b;
+                this.column = column;
+                this.row = row;
                 this.isBoss = isBoss;
                 this.owner = owner;
             }
