@@ -135,8 +135,8 @@ public class gameMap1 : MonoBehaviour
 
 	public virtual void Awake()
 	{
-		paramManager = (parameterManager)((GameObject)GameObject.Find("parameterManager")).GetComponent(typeof(parameterManager));
-		achievManager = (achievementManager)((GameObject)GameObject.Find("achievementManager")).GetComponent(typeof(achievementManager));
+		paramManager = (parameterManager)GameObject.Find("parameterManager").GetComponent(typeof(parameterManager));
+		achievManager = (achievementManager)GameObject.Find("achievementManager").GetComponent(typeof(achievementManager));
 		hashLevel = paramManager.hashLevel;
 		currentSavedLevel = PlayerPrefs.GetString("currentSavedLevel");
 		// Each branch starts one tutorial stage and needs tutoMapDone to equal that stage (0, 1, 2
@@ -180,7 +180,7 @@ public class gameMap1 : MonoBehaviour
 		// Runs in both cases, because nbBossKilled is needed even when the barrier logic is
 		// skipped.
 		checkBossKilled2();
-		GameObject ob = (GameObject)GameObject.Find("music");
+		GameObject ob = GameObject.Find("music");
 		if ((bool)ob)
 		{
 			UnityEngine.Object.Destroy(ob);
@@ -206,7 +206,7 @@ public class gameMap1 : MonoBehaviour
 
 	public virtual void playSound(int id)
 	{
-		((AudioSource)GetComponent<AudioSource>()).PlayOneShot(sound[id]);
+		GetComponent<AudioSource>().PlayOneShot(sound[id]);
 	}
 
 	/// <summary>
@@ -219,7 +219,7 @@ public class gameMap1 : MonoBehaviour
 		inNuageAnimation = true;
 		yield return (object)new WaitForSeconds(0.5f);
 		barriereNuage.BroadcastMessage("initLeave");
-		((AudioSource)GetComponent<AudioSource>()).PlayOneShot(sound[8]);
+		GetComponent<AudioSource>().PlayOneShot(sound[8]);
 		yield return (object)new WaitForSeconds(3f);
 		// The scroll limit stays 2 units short of the separator, so the camera never shows what
 		// lies past the barrier.
@@ -693,7 +693,7 @@ public class gameMap1 : MonoBehaviour
 		// after that wait, so input stays blocked until then.
 		if (tabLevelToUnlock.length > 0)
 		{
-			((AudioSource)GetComponent<AudioSource>()).PlayOneShot(sound[9]);
+			GetComponent<AudioSource>().PlayOneShot(sound[9]);
 			inUnlockAnimation = true;
 			yield return (object)new WaitForSeconds(1.2f);
 			StartCoroutine(animationUnlockLevel());
@@ -710,11 +710,11 @@ public class gameMap1 : MonoBehaviour
 		if (tabLevelToUnlock.length > 0)
 		{
 			bulleBateau.SendMessage("setAnimation", (object)0);
-			((Renderer)bulleBateau.GetComponent<Renderer>()).enabled = true;
+			bulleBateau.GetComponent<Renderer>().enabled = true;
 			yield return (object)new WaitForSeconds((float)2);
 			bulleBateau.SendMessage("setAnimation", (object)1);
 			yield return (object)new WaitForSeconds(0.5f);
-			((Renderer)bulleBateau.GetComponent<Renderer>()).enabled = false;
+			bulleBateau.GetComponent<Renderer>().enabled = false;
 		}
 	}
 
@@ -1630,7 +1630,7 @@ public class gameMap1 : MonoBehaviour
 			}
 		}
 		// Opening a level's info clears its "new" tag, both saved and shown.
-		GameObject isNew = (GameObject)GameObject.Find("new_" + t);
+		GameObject isNew = GameObject.Find("new_" + t);
 		if ((bool)isNew)
 		{
 			PlayerPrefs.SetInt("newPanel_" + t, 0);
@@ -1695,11 +1695,11 @@ public class gameMap1 : MonoBehaviour
 		{
 			txtScore.text = arrangeNumber(string.Empty + PlayerPrefs.GetInt("score_" + t));
 			txtScoreOmbre.text = txtScore.text;
-			((GUITexture)classement.GetComponent<GUITexture>()).enabled = true;
+			classement.GetComponent<GUITexture>().enabled = true;
 		}
 		else
 		{
-			((GUITexture)classement.GetComponent<GUITexture>()).enabled = false;
+			classement.GetComponent<GUITexture>().enabled = false;
 			txtScore.text = "-";
 			txtScoreOmbre.text = txtScore.text;
 		}

@@ -2219,7 +2219,7 @@ lastIsAspray = false;
 					// The preview reuses the single txtBanana object instead of creating a new
 					// one. Hiding it means moving it to x = -100, and obTxtBanana is null whenever
 					// it is hidden.
-					obTxtBanana = ((GameObject)txtBanana);
+					obTxtBanana = txtBanana;
 					obTxtBanana.transform.position = pos;
 			  	
 			  			bananaAmulti = 50 * totalBananaBunch;
