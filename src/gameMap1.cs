@@ -863,8 +863,7 @@ public class gameMap1 : MonoBehaviour
 			if (element.name == "texte")
 			{
 				GUIText tmptxt = element.GetComponent<GUIText>();
-				string tmp = (string)paramManager.hashTutorialMap["phase" + phaseTuto];
-				tmptxt.text = textSplitter(tmp);
+				tmptxt.text = textSplitter((string)paramManager.hashTutorialMap["phase" + phaseTuto]);
 			}
 			else
 			{
@@ -906,8 +905,7 @@ public class gameMap1 : MonoBehaviour
 				if (element.name == "texte")
 				{
 					GUIText tmptxt = element.GetComponent<GUIText>();
-					string tmp = (string)paramManager.hashTutorialMap["phase" + phaseTuto];
-					tmptxt.text = textSplitter(tmp);
+					tmptxt.text = textSplitter((string)paramManager.hashTutorialMap["phase" + phaseTuto]);
 				}
 			}
 			iTween.MoveTo(currentBubble, iTween.Hash("y", 0.96f, "easeType", "easeOutSine", "time", 0.3f));

@@ -261,18 +261,16 @@ using System.Collections.Generic;
 			levelShuffleDisable = true;
 			shuffleEnable = false;
 			
-			int yHeight = 100;
 			Vector3 coolTemp = coolDownShuffle.transform.parent.gameObject.transform.position;
-			coolTemp.y = yHeight;
+			coolTemp.y = 100;
 			coolDownShuffle.transform.parent.gameObject.transform.position = coolTemp;
 			
 		}else{
 
 			levelShuffle = PlayerPrefs.GetInt("shuffle");
 			
-			int ysize = 1;
 			Vector3 sizeTemp = coolDownShuffle.transform.localScale;
-			sizeTemp.y = ysize;
+			sizeTemp.y = 1;
 			coolDownShuffle.transform.localScale = sizeTemp;
 			gfxShuffle.enabled = true;
 
@@ -283,18 +281,16 @@ using System.Collections.Generic;
 			levelPaintDisable = true;
 			paintEnable = false;
 			
-			int yHeight = 100;
 			Vector3 coolTemp = coolDownPaint.transform.parent.gameObject.transform.position;
-			coolTemp.y = yHeight;
+			coolTemp.y = 100;
 			coolDownPaint.transform.parent.gameObject.transform.position = coolTemp;
 			
 		}else{
 
 			levelPaint = PlayerPrefs.GetInt("paint");
 			
-			int ysize = 1;
 			Vector3 sizeTemp = coolDownPaint.transform.localScale;
-			sizeTemp.y = ysize;
+			sizeTemp.y = 1;
 			coolDownPaint.transform.localScale = sizeTemp;
 			gfxPaint.enabled = true;
 
@@ -305,17 +301,15 @@ using System.Collections.Generic;
 			levelArmorDisable = true;
 			armorEnable = false;
 			
-			int yHeight = 100;
 			Vector3 coolTemp = coolDownArmor.transform.parent.gameObject.transform.position;
-			coolTemp.y = yHeight;
+			coolTemp.y = 100;
 			coolDownArmor.transform.parent.gameObject.transform.position = coolTemp;
 			
 		}else{
 			levelArmor = PlayerPrefs.GetInt("armor");
 			
-			int ysize = 1;
 			Vector3 sizeTemp = coolDownArmor.transform.localScale;
-			sizeTemp.y = ysize;
+			sizeTemp.y = 1;
 			coolDownArmor.transform.localScale = sizeTemp;
 			gfxArmor.enabled = true;
 		}
@@ -461,9 +455,8 @@ using System.Collections.Generic;
 		case "paint":
 			paintEnable = false;
 			currentTurnForCoolDownPaint = 0;
-			int ysize = 0;
 			Vector3 sizeTemp = coolDownPaint.transform.localScale;
-			sizeTemp.y = ysize;
+			sizeTemp.y = 0;
 			coolDownPaint.transform.localScale = sizeTemp;
 			
 			iTween.FadeTo(fondCooldownPaint, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
@@ -475,9 +468,8 @@ using System.Collections.Generic;
 			shuffleEnable = false;
 			currentTurnForCoolDownShuffle = 0;
 			
-			int ysize1 = 0;
 			Vector3 sizeTemp1 = coolDownShuffle.transform.localScale;
-			sizeTemp1.y = ysize1;
+			sizeTemp1.y = 0;
 			coolDownShuffle.transform.localScale = sizeTemp1;
 			
 			iTween.FadeTo(fondCooldownShuffle, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
@@ -489,9 +481,8 @@ using System.Collections.Generic;
 			armorEnable = false;
 			currentTurnForCoolDownArmor = 0;
 			
-			int ysize2 = 0;
 			Vector3 sizeTemp2 = coolDownArmor.transform.localScale;
-			sizeTemp2.y = ysize2;
+			sizeTemp2.y = 0;
 			coolDownArmor.transform.localScale = sizeTemp2;
 			
 			iTween.FadeTo(fondCooldownArmor, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
@@ -598,19 +589,16 @@ using System.Collections.Generic;
 		shuffleEnable = false;
 		armorEnable = false;
 		
-		int ysize2 = 0;
 		Vector3 sizeTemp2 = coolDownArmor.transform.localScale;
-		sizeTemp2.y = ysize2;
+		sizeTemp2.y = 0;
 		coolDownArmor.transform.localScale = sizeTemp2;
 		
-		int ysize1 = 0;
 		Vector3 sizeTemp1 = coolDownShuffle.transform.localScale;
-		sizeTemp1.y = ysize1;
+		sizeTemp1.y = 0;
 		coolDownShuffle.transform.localScale = sizeTemp1;
 		
-		int ysize = 0;
 		Vector3 sizeTemp = coolDownPaint.transform.localScale;
-		sizeTemp.y = ysize;
+		sizeTemp.y = 0;
 		coolDownPaint.transform.localScale = sizeTemp;
 		
 	
@@ -2103,8 +2091,7 @@ lastIsAspray = false;
 			obLineRenderer = new GameObject();
 			obLineRenderer.transform.parent = containerLineRenderer.transform;
 			
-			int ii = generatorScript.nbItemInChain - 1;
-				obLineRenderer.name = "lineRenderer"+(ii );
+				obLineRenderer.name = "lineRenderer"+(generatorScript.nbItemInChain - 1);
 			
 			LineRenderer lineR = (LineRenderer)obLineRenderer.AddComponent(typeof(LineRenderer));
 			
@@ -2264,8 +2251,7 @@ lastIsAspray = false;
 	public void setBananaText()
 	{
 		
-		string str = UIbanana.GetComponent<GUIText>().text;
-		int bananaNow = UnityBuiltins.parseInt(str);
+		int bananaNow = UnityBuiltins.parseInt(UIbanana.GetComponent<GUIText>().text);
 		
 		
 		if(bananaNow < banana)
