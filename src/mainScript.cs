@@ -1112,9 +1112,9 @@ slide = false;
 					// Any line left over from an earlier drag is destroyed before a fresh
 					// container is made. drawLine and changeLineColor only ever touch the current
 					// container.
-					GameObject a = GameObject.Find("containerLineRenderer");
+					GameObject oldContainer = GameObject.Find("containerLineRenderer");
 					
-						if(a)
+						if(oldContainer)
 						{
 							Destroy(containerLineRenderer);
 							clearLine();
@@ -1397,12 +1397,12 @@ slide = false;
 					if(ob)
 					{
 						
-						elementScript tt = (elementScript)ob.GetComponent(typeof(elementScript));
+						elementScript tileScript = (elementScript)ob.GetComponent(typeof(elementScript));
 					
 					 	foreach (Transform t in ob.transform) {
 						
 						
- 						  if(t.name == "monkey") bananaNeeded = tt.bananaNeeded; else if(t.name == "bananaGain") {gainBanana = tt.bananaNeeded; isBananaBunch = true;} else if(t.name == "dynamite") isDynamite = true; else if(t.name == "spray") isSpray = true; else if(t.name == "bonus") {bonusPower = tt.bonusPower; isBonus = true;}
+ 						  if(t.name == "monkey") bananaNeeded = tileScript.bananaNeeded; else if(t.name == "bananaGain") {gainBanana = tileScript.bananaNeeded; isBananaBunch = true;} else if(t.name == "dynamite") isDynamite = true; else if(t.name == "spray") isSpray = true; else if(t.name == "bonus") {bonusPower = tileScript.bonusPower; isBonus = true;}
 						
 						}
 					
@@ -1436,13 +1436,13 @@ slide = false;
 							pos.z = 800;
 							pos.y += 0.09f;
 							
-							GameObject ooo = null;
+							GameObject obMonkeyCost = null;
 							monkeyPrice priceMonkey = null;
 							if(generatorScript.nbCheese >= bananaNeeded)
 							{
 								
-								ooo = (GameObject)Instantiate(generatorScript.monkeyCost, pos, Quaternion.identity);
-								priceMonkey = (monkeyPrice)ooo.GetComponent(typeof(monkeyPrice));
+								obMonkeyCost = (GameObject)Instantiate(generatorScript.monkeyCost, pos, Quaternion.identity);
+								priceMonkey = (monkeyPrice)obMonkeyCost.GetComponent(typeof(monkeyPrice));
 								
 								StartCoroutine(priceMonkey.init(bananaNeeded, true));
 							
@@ -1450,8 +1450,8 @@ slide = false;
 								
 							}else{
 								
-								ooo = (GameObject)Instantiate(generatorScript.monkeyCost, pos, Quaternion.identity);
-								priceMonkey = (monkeyPrice)ooo.GetComponent(typeof(monkeyPrice));
+								obMonkeyCost = (GameObject)Instantiate(generatorScript.monkeyCost, pos, Quaternion.identity);
+								priceMonkey = (monkeyPrice)obMonkeyCost.GetComponent(typeof(monkeyPrice));
 								
 								StartCoroutine(priceMonkey.init(bananaNeeded, false));
 								
@@ -1685,7 +1685,7 @@ lastIsAspray = false;
 							if(Time.time - initTimerForFastBack >= timerForFastBack)
 							{
 								
-							int	fb = generatorScript.updateArDestroy(prevIdFastBack);
+							int	bunchesRemoved = generatorScript.updateArDestroy(prevIdFastBack);
 							
 						
 							lineFaded.Clear();
@@ -1705,7 +1705,7 @@ lastIsAspray = false;
 							
 							circle.transform.position = new Vector3(ob.transform.position.x,ob.transform.position.y, 20);
 								
-								 totalBananaBunch -= fb;
+								 totalBananaBunch -= bunchesRemoved;
 								if(totalBananaBunch < 0) totalBananaBunch = 0;
 						
 							prevIdFastBack = -1;
@@ -1852,26 +1852,26 @@ lastIsAspray = false;
 	
 	public IEnumerator checkForFastBack(int x, int y)
 	{
-		int isInDestroyList = generatorScript.checkIfInDestroyListWithID(x, y);
+		int idInDestroyList = generatorScript.checkIfInDestroyListWithID(x, y);
 		
 		// Fast-back starts or moves only when the pointer reaches a different chain link than the
 		// one already pending. A cell outside the chain just restarts the hold timer.
-		if(isInDestroyList >= 0 && prevIdFastBack != isInDestroyList)
+		if(idInDestroyList >= 0 && prevIdFastBack != idInDestroyList)
 		{
 			
 			if(fastBack)
 			{
-				yield return StartCoroutine(generatorScript.updateFadeLine(isInDestroyList));
+				yield return StartCoroutine(generatorScript.updateFadeLine(idInDestroyList));
 				updateFade();
 				
 				initTimerForFastBack = Time.time;
 				fastBack = true;
-				prevIdFastBack = isInDestroyList;
+				prevIdFastBack = idInDestroyList;
 				
 			}else{
 				
 				
-				generatorScript.fadeLine(isInDestroyList);
+				generatorScript.fadeLine(idInDestroyList);
 				
 				for(int i = 0; i < lineFaded.length; i++)
 				{
@@ -1881,11 +1881,11 @@ lastIsAspray = false;
 				
 				initTimerForFastBack = Time.time;
 				fastBack = true;
-				prevIdFastBack = isInDestroyList;
+				prevIdFastBack = idInDestroyList;
 				
 			}
 			
-		}else if(isInDestroyList < 0)
+		}else if(idInDestroyList < 0)
 		{
 			initTimerForFastBack = Time.time;
 		}
@@ -2016,10 +2016,10 @@ lastIsAspray = false;
 
 	}
 	
-	public IEnumerator sureScreen(bool b)
+	public IEnumerator sureScreen(bool show)
 	{
 		
-		if(b)
+		if(show)
 		{
 			popSure.SetActiveRecursively(true);
 			iTween.MoveTo(popSure, iTween.Hash("y", 0, "easeType", "easeOutBounce","time", 0.8f));
@@ -2058,18 +2058,18 @@ lastIsAspray = false;
 			// This assumes every child of the container has a LineRenderer, which holds because
 			// drawLine is the only code that adds children.
 			foreach (Transform t in containerLineRenderer.transform) {
-							LineRenderer c = (LineRenderer)t.GetComponent(typeof(LineRenderer));
+							LineRenderer segment = (LineRenderer)t.GetComponent(typeof(LineRenderer));
 
-  				 	 c.material = currentLineMaterial;
+  				 	 segment.material = currentLineMaterial;
 		 	}
 		}
 	}
 	
-	public void drawLine(Vector3 ob)
+	public void drawLine(Vector3 point)
 	{
 		
 		
-		ob.z = 0;
+		point.z = 0;
 		
 		if(!containerLineRenderer)
 		{
@@ -2082,7 +2082,7 @@ lastIsAspray = false;
 		// longLineMaterial.
 		if(lineLength == 0)
 		{
-			lastVector = ob;
+			lastVector = point;
 			lineLength ++;
 		}
 		
@@ -2096,15 +2096,15 @@ lastIsAspray = false;
 			LineRenderer lineR = (LineRenderer)obLineRenderer.AddComponent(typeof(LineRenderer));
 			
 			lineR.SetWidth(6, 6);
-			if(lastVector.x != ob.x && lastVector.y != ob.y)	lineR.material = longLineMaterial;
+			if(lastVector.x != point.x && lastVector.y != point.y)	lineR.material = longLineMaterial;
 			else lineR.material = currentLineMaterial;
 			
 			lineR.SetVertexCount(2);
 		
 			lineR.SetPosition(0, lastVector);
-			lineR.SetPosition(1, ob);
+			lineR.SetPosition(1, point);
 			
-			lastVector = ob;
+			lastVector = point;
  
 		}
 		
@@ -2187,8 +2187,8 @@ lastIsAspray = false;
 						
 						foreach (Transform t in obTxtBanana.transform) {
  						  if(t.name == "content")
-		                  foreach (Transform ototo in t) {
- 						  if(ototo.name == "ombreNbBanana") {ototo.GetComponent<GUIText>().text = ""+bananaTotal; } else if(ototo.name == "nbBanana") { ototo.GetComponent<GUIText>().text = ""+bananaTotal;} else if(ototo.name == "multiplier") {if(bananaAmulti > 0) ototo.GetComponent<GUIText>().text = "+"+bananaAmulti; else ototo.GetComponent<GUIText>().text = "";} else if(ototo.name == "multiplierOmbre") {if(bananaAmulti > 0) ototo.GetComponent<GUIText>().text = "+"+bananaAmulti; else ototo.GetComponent<GUIText>().text = "";}
+		                  foreach (Transform label in t) {
+ 						  if(label.name == "ombreNbBanana") {label.GetComponent<GUIText>().text = ""+bananaTotal; } else if(label.name == "nbBanana") { label.GetComponent<GUIText>().text = ""+bananaTotal;} else if(label.name == "multiplier") {if(bananaAmulti > 0) label.GetComponent<GUIText>().text = "+"+bananaAmulti; else label.GetComponent<GUIText>().text = "";} else if(label.name == "multiplierOmbre") {if(bananaAmulti > 0) label.GetComponent<GUIText>().text = "+"+bananaAmulti; else label.GetComponent<GUIText>().text = "";}
 
 								}
 		}
@@ -2213,8 +2213,8 @@ lastIsAspray = false;
 						
 						foreach (Transform t in obTxtBanana.transform) {
  						  if(t.name == "content")
-		                  foreach (Transform ototo in t) {
- 						  if(ototo.name == "ombreNbBanana") {ototo.GetComponent<GUIText>().text = ""+bananaTotal; } else if(ototo.name == "nbBanana") { ototo.GetComponent<GUIText>().text = ""+bananaTotal;} else if(ototo.name == "multiplier") {if(bananaAmulti > 0) ototo.GetComponent<GUIText>().text = "+"+bananaAmulti; else ototo.GetComponent<GUIText>().text = "";}  else if(ototo.name == "multiplierOmbre") {if(bananaAmulti > 0) ototo.GetComponent<GUIText>().text = "+"+bananaAmulti; else ototo.GetComponent<GUIText>().text = "";}
+		                  foreach (Transform label in t) {
+ 						  if(label.name == "ombreNbBanana") {label.GetComponent<GUIText>().text = ""+bananaTotal; } else if(label.name == "nbBanana") { label.GetComponent<GUIText>().text = ""+bananaTotal;} else if(label.name == "multiplier") {if(bananaAmulti > 0) label.GetComponent<GUIText>().text = "+"+bananaAmulti; else label.GetComponent<GUIText>().text = "";}  else if(label.name == "multiplierOmbre") {if(bananaAmulti > 0) label.GetComponent<GUIText>().text = "+"+bananaAmulti; else label.GetComponent<GUIText>().text = "";}
 								}
 			}
 
@@ -2226,9 +2226,9 @@ lastIsAspray = false;
 	
 	}
 	
-	public void giveBananaCombo(int b)
+	public void giveBananaCombo(int amount)
 	{
-		banana += b;
+		banana += amount;
 		
 		setBananaText();
 	}
@@ -2304,10 +2304,10 @@ lastIsAspray = false;
 		
 		 foreach (Transform t in txtScore.transform) {
  		  		
-				GUIText t1 = t.GetComponent<GUIText>();	
+				GUIText scoreText = t.GetComponent<GUIText>();	
 				
 		  		
-				t1.GetComponent<GUIText>().text = ""+score;
+				scoreText.GetComponent<GUIText>().text = ""+score;
 		}
 		
 	}
