@@ -791,30 +791,30 @@ public class gameMap1 : MonoBehaviour
 	/// Turns "|" separators into line breaks. For example "a|b|c" becomes "a\nb\nc". Text without
 	/// "|" is returned unchanged.
 	/// </summary>
-	public virtual string textSplitter(string t)
+	public virtual string textSplitter(string text)
 	{
-		string[] ar = t.Split("|"[0]);
+		string[] ar = text.Split("|"[0]);
 		string chaineReturn = null;
 		string result;
 		if (ar.Length > 1)
 		{
 			for (int i = 0; i < ar.Length; i++)
 			{
-				string tmp = ar[i];
+				string part = ar[i];
 				if (i > 0)
 				{
-					chaineReturn = chaineReturn + ("\n" + tmp);
+					chaineReturn = chaineReturn + ("\n" + part);
 				}
 				else
 				{
-					chaineReturn = chaineReturn + tmp;
+					chaineReturn = chaineReturn + part;
 				}
 			}
 			result = chaineReturn;
 		}
 		else
 		{
-			result = t;
+			result = text;
 		}
 		return result;
 	}
@@ -862,8 +862,8 @@ public class gameMap1 : MonoBehaviour
 		{
 			if (element.name == "texte")
 			{
-				GUIText tmptxt = element.GetComponent<GUIText>();
-				tmptxt.text = textSplitter((string)paramManager.hashTutorialMap["phase" + phaseTuto]);
+				GUIText bubbleText = element.GetComponent<GUIText>();
+				bubbleText.text = textSplitter((string)paramManager.hashTutorialMap["phase" + phaseTuto]);
 			}
 			else
 			{
@@ -904,8 +904,8 @@ public class gameMap1 : MonoBehaviour
 			{
 				if (element.name == "texte")
 				{
-					GUIText tmptxt = element.GetComponent<GUIText>();
-					tmptxt.text = textSplitter((string)paramManager.hashTutorialMap["phase" + phaseTuto]);
+					GUIText bubbleText = element.GetComponent<GUIText>();
+					bubbleText.text = textSplitter((string)paramManager.hashTutorialMap["phase" + phaseTuto]);
 				}
 			}
 			iTween.MoveTo(currentBubble, iTween.Hash("y", 0.96f, "easeType", "easeOutSine", "time", 0.3f));
@@ -953,9 +953,9 @@ public class gameMap1 : MonoBehaviour
 		inAnimation = true;
 		PlayerPrefs.SetString("typeLevel", str);
 		PlayerPrefs.SetString("currentSavedLevel", str);
-		GameObject l = GameObject.Find("ile_" + str);
+		GameObject island = GameObject.Find("ile_" + str);
 		Vector3 pos = default(Vector3);
-		foreach (Transform element in l.transform)
+		foreach (Transform element in island.transform)
 		{
 			if (element.name == "imgIsland")
 			{
@@ -996,9 +996,9 @@ public class gameMap1 : MonoBehaviour
 			inAnimation = true;
 			PlayerPrefs.SetString("typeLevel", str);
 			PlayerPrefs.SetString("currentSavedLevel", str);
-			GameObject l = GameObject.Find("ile_" + str);
+			GameObject island = GameObject.Find("ile_" + str);
 			Vector3 pos = default(Vector3);
-			foreach (Transform element in l.transform)
+			foreach (Transform element in island.transform)
 			{
 				if (element.name == "imgIsland")
 				{
@@ -1387,8 +1387,8 @@ public class gameMap1 : MonoBehaviour
 				if (scrollManuel && !levelLaunched)
 				{
 					Vector3 posMove = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-					Vector3 tmp = new Vector3(posMove.x - init.x, (float)0, (float)-10);
-					Vector3 result = new Vector3(transform.position.x - tmp.x, (float)0, (float)-10);
+					Vector3 dragDelta = new Vector3(posMove.x - init.x, (float)0, (float)-10);
+					Vector3 result = new Vector3(transform.position.x - dragDelta.x, (float)0, (float)-10);
 					lissageMap = Vector3.SmoothDamp(lissageMap, result, ref velocity, 0.1f);
 					if (!(lissageMap.x >= 0))
 					{
@@ -1408,14 +1408,14 @@ public class gameMap1 : MonoBehaviour
 					// 0.5 = -0.25.
 					sliderPos.x = lissageMap.x / lengthScroll - 0.5f;
 					btSlider.transform.localPosition = sliderPos;
-					Vector3 targl = new Vector3(lissageMap.x, (float)0, (float)-10) - result;
-					if (!(targl.x <= 0))
+					Vector3 lag = new Vector3(lissageMap.x, (float)0, (float)-10) - result;
+					if (!(lag.x <= 0))
 					{
-						magnitude = -targl.sqrMagnitude;
+						magnitude = -lag.sqrMagnitude;
 					}
 					else
 					{
-						magnitude = targl.sqrMagnitude;
+						magnitude = lag.sqrMagnitude;
 					}
 					lissageMapAuto = transform.position.x;
 					checkCurrentMap();
@@ -1455,14 +1455,14 @@ public class gameMap1 : MonoBehaviour
 						cameraPos.x = maxScrollProgression;
 						transform.position = cameraPos;
 					}
-					Vector3 targl = new Vector3(lissage, (float)0, (float)0) - new Vector3(local.x + initScroll, (float)0, (float)0);
-					if (!(targl.x <= 0))
+					Vector3 lag = new Vector3(lissage, (float)0, (float)0) - new Vector3(local.x + initScroll, (float)0, (float)0);
+					if (!(lag.x <= 0))
 					{
-						magnitude = -targl.sqrMagnitude;
+						magnitude = -lag.sqrMagnitude;
 					}
 					else
 					{
-						magnitude = targl.sqrMagnitude;
+						magnitude = lag.sqrMagnitude;
 					}
 					checkCurrentMap();
 				}
@@ -1610,9 +1610,9 @@ public class gameMap1 : MonoBehaviour
 	/// for the animation. Calling again with the level already selected does nothing unless force
 	/// is set.
 	/// </summary>
-	public virtual IEnumerator showInfo(string t, bool force)
+	public virtual IEnumerator showInfo(string level, bool force)
 	{
-		if (t == selectedLevel && !force)
+		if (level == selectedLevel && !force)
 		{
 			yield break;
 		}
@@ -1628,16 +1628,16 @@ public class gameMap1 : MonoBehaviour
 			}
 		}
 		// Opening a level's info clears its "new" tag, both saved and shown.
-		GameObject isNew = GameObject.Find("new_" + t);
+		GameObject isNew = GameObject.Find("new_" + level);
 		if ((bool)isNew)
 		{
-			PlayerPrefs.SetInt("newPanel_" + t, 0);
+			PlayerPrefs.SetInt("newPanel_" + level, 0);
 			UnityEngine.Object.Destroy(isNew);
 		}
-		selectedLevel = t;
+		selectedLevel = level;
 		GameObject obIsland = GameObject.Find(selectedLevel).transform.parent.gameObject;
-		int nbStar = PlayerPrefs.GetInt("star_" + t);
-		Hashtable currentIsland = (Hashtable)hashLevel[t];
+		int nbStar = PlayerPrefs.GetInt("star_" + level);
+		Hashtable currentIsland = (Hashtable)hashLevel[level];
 		string typeLevel = (string)currentIsland["typeLevel"];
 		idLeaderboardGoogle = (string)currentIsland["scoreboardGoogle"];
 		currentTypeLevel = typeLevel;
@@ -1691,7 +1691,7 @@ public class gameMap1 : MonoBehaviour
 		// Altars and lvl0 have no score or leaderboard, so "-" is shown instead.
 		if (typeLevel != "altar" && selectedLevel != "lvl0")
 		{
-			txtScore.text = arrangeNumber(string.Empty + PlayerPrefs.GetInt("score_" + t));
+			txtScore.text = arrangeNumber(string.Empty + PlayerPrefs.GetInt("score_" + level));
 			txtScoreOmbre.text = txtScore.text;
 			classement.GetComponent<GUITexture>().enabled = true;
 		}
