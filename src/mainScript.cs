@@ -455,9 +455,9 @@ using System.Collections.Generic;
 		case "paint":
 			paintEnable = false;
 			currentTurnForCoolDownPaint = 0;
-			Vector3 sizeTemp = coolDownPaint.transform.localScale;
-			sizeTemp.y = 0;
-			coolDownPaint.transform.localScale = sizeTemp;
+			Vector3 paintScale = coolDownPaint.transform.localScale;
+			paintScale.y = 0;
+			coolDownPaint.transform.localScale = paintScale;
 			
 			iTween.FadeTo(fondCooldownPaint, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
 			iTween.FadeTo(coolDownPaint, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
@@ -468,9 +468,9 @@ using System.Collections.Generic;
 			shuffleEnable = false;
 			currentTurnForCoolDownShuffle = 0;
 			
-			Vector3 sizeTemp1 = coolDownShuffle.transform.localScale;
-			sizeTemp1.y = 0;
-			coolDownShuffle.transform.localScale = sizeTemp1;
+			Vector3 shuffleScale = coolDownShuffle.transform.localScale;
+			shuffleScale.y = 0;
+			coolDownShuffle.transform.localScale = shuffleScale;
 			
 			iTween.FadeTo(fondCooldownShuffle, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
 			iTween.FadeTo(coolDownShuffle, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
@@ -481,9 +481,9 @@ using System.Collections.Generic;
 			armorEnable = false;
 			currentTurnForCoolDownArmor = 0;
 			
-			Vector3 sizeTemp2 = coolDownArmor.transform.localScale;
-			sizeTemp2.y = 0;
-			coolDownArmor.transform.localScale = sizeTemp2;
+			Vector3 armorScale = coolDownArmor.transform.localScale;
+			armorScale.y = 0;
+			coolDownArmor.transform.localScale = armorScale;
 			
 			iTween.FadeTo(fondCooldownArmor, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
 			iTween.FadeTo(coolDownArmor, iTween.Hash("alpha", 0.5f, "easeType","EaseOutSine","time", 0.2f));
@@ -589,17 +589,17 @@ using System.Collections.Generic;
 		shuffleEnable = false;
 		armorEnable = false;
 		
-		Vector3 sizeTemp2 = coolDownArmor.transform.localScale;
-		sizeTemp2.y = 0;
-		coolDownArmor.transform.localScale = sizeTemp2;
+		Vector3 armorScale = coolDownArmor.transform.localScale;
+		armorScale.y = 0;
+		coolDownArmor.transform.localScale = armorScale;
 		
-		Vector3 sizeTemp1 = coolDownShuffle.transform.localScale;
-		sizeTemp1.y = 0;
-		coolDownShuffle.transform.localScale = sizeTemp1;
+		Vector3 shuffleScale = coolDownShuffle.transform.localScale;
+		shuffleScale.y = 0;
+		coolDownShuffle.transform.localScale = shuffleScale;
 		
-		Vector3 sizeTemp = coolDownPaint.transform.localScale;
-		sizeTemp.y = 0;
-		coolDownPaint.transform.localScale = sizeTemp;
+		Vector3 paintScale = coolDownPaint.transform.localScale;
+		paintScale.y = 0;
+		coolDownPaint.transform.localScale = paintScale;
 		
 	
 	}
