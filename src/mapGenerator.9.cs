@@ -10,7 +10,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
     {
         UnityEngine.Texture2D elementToLoad = null;
         UnityEngine.GameObject obToLoad = null;
-        if (!(bool)(UnityEngine.Object)UnityEngine.GameObject.Find("gameContainer"))
+        if (!(bool)UnityEngine.GameObject.Find("gameContainer"))
         {
             gameContainer = new UnityEngine.GameObject();
             gameContainer.name = "gameContainer";
@@ -33,7 +33,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                     cell = Boo.Lang.Runtime.RuntimeServices.Coerce(cell, typeof(UnityScript.Lang.Array));
                 UnityScript.Lang.Array item = (UnityScript.Lang.Array)cell;
                 UnityScript.Lang.Array arItem = itemConversion(item);
-                string strItemToLoad = (string)null;
+                string strItemToLoad = null;
                 float x = spacingElementX / 2 + spacingElementX * j;
                 float y = spacingElementY / 2 + spacingElementY * i;
                 if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "monkey"))
@@ -58,7 +58,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                     obToLoad = ((UnityEngine.GameObject)monkeyItem[0]);
                 // Objects are created far off screen and moved to their cell later, so they don't
                 // flash at the origin.
-                UnityEngine.GameObject ob = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(element, new UnityEngine.Vector3(1000, 1000, 0), UnityEngine.Quaternion.identity));
+                UnityEngine.GameObject ob = UnityEngine.Object.Instantiate(element, new UnityEngine.Vector3(1000, 1000, 0), UnityEngine.Quaternion.identity);
                 if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "monkey") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "bananabunch") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "dynamite") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "spray"))
                 {
                     ob.SendMessage("setMyObject", arItem[1]);
@@ -68,10 +68,10 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                         ob.SendMessage("whoIam", arDataOb);
                     }
                 }
-                ((UnityEngine.Object)ob).name = ((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(j, "_"), i)));
+                ob.name = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(j, "_"), i);
                 // The tag is the "x_y" key that updateHashGridObject and fallDown look up. It must
                 // match the name.
-                ob.tag = ((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(j, "_"), i)));
+                ob.tag = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(j, "_"), i);
                 if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "monkey") || Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "bananabunch"))
                 {
                     if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "monkey"))
@@ -87,12 +87,12 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                     }
                     else
                         bunchOnScreen++;
-                    foreach (UnityEngine.Transform t in (UnityEngine.Transform)ob.transform)
+                    foreach (UnityEngine.Transform t in ob.transform)
                         if (t.name == "plank")
                             if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "bananabunch"))
                             {
                                 t.name = "bananaGain";
-                                t.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)null;
+                                t.GetComponent<UnityEngine.GUITexture>().texture = null;
                             }
                             else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "monkey"))
                             {
@@ -102,57 +102,57 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 }
                 else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "dynamite"))
                 {
-                    foreach (UnityEngine.Transform t in (UnityEngine.Transform)ob.transform)
+                    foreach (UnityEngine.Transform t in ob.transform)
                         if (t.name == "plank")
                         {
                             t.name = "dynamite";
-                            t.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)null;
+                            t.GetComponent<UnityEngine.GUITexture>().texture = null;
                         }
                 }
                 else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "spray"))
                 {
                     UnityEngine.Vector3 posEffect = new UnityEngine.Vector3(1000, 1000, 1);
-                    UnityEngine.GameObject uglyEffect = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(((UnityEngine.GameObject)UnityEngine.Resources.Load("prefabs/shiny_spray", typeof(UnityEngine.GameObject))), posEffect, UnityEngine.Quaternion.identity));
-                    uglyEffect.transform.parent = ((UnityEngine.Transform)ob.transform);
+                    UnityEngine.GameObject uglyEffect = UnityEngine.Object.Instantiate(((UnityEngine.GameObject)UnityEngine.Resources.Load("prefabs/shiny_spray", typeof(UnityEngine.GameObject))), posEffect, UnityEngine.Quaternion.identity);
+                    uglyEffect.transform.parent = ob.transform;
                     UnityEngine.Vector3 effectPosition = uglyEffect.transform.localPosition;
                     effectPosition.x = 0;
                     uglyEffect.transform.localPosition = effectPosition;
                     effectPosition = uglyEffect.transform.localPosition;
                     effectPosition.y = 0;
                     uglyEffect.transform.localPosition = effectPosition;
-                    foreach (UnityEngine.Transform t in (UnityEngine.Transform)ob.transform)
+                    foreach (UnityEngine.Transform t in ob.transform)
                         if (t.name == "plank")
                         {
                             t.name = "spray";
-                            t.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)null;
+                            t.GetComponent<UnityEngine.GUITexture>().texture = null;
                         }
                 }
                 else if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[2], 1))
                 {
                     UnityEngine.Vector3 posShinyEffectBonus = ob.transform.position;
                     posShinyEffectBonus.z = posShinyEffectBonus.z + 10;
-                    UnityEngine.GameObject shinyEffectBonus = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(((UnityEngine.GameObject)UnityEngine.Resources.Load("prefabs/bonusEffect", typeof(UnityEngine.GameObject))), posShinyEffectBonus, UnityEngine.Quaternion.identity));
-                    shinyEffectBonus.transform.parent = ((UnityEngine.Transform)ob.transform);
-                    foreach (UnityEngine.Transform t in (UnityEngine.Transform)ob.transform)
+                    UnityEngine.GameObject shinyEffectBonus = UnityEngine.Object.Instantiate(((UnityEngine.GameObject)UnityEngine.Resources.Load("prefabs/bonusEffect", typeof(UnityEngine.GameObject))), posShinyEffectBonus, UnityEngine.Quaternion.identity);
+                    shinyEffectBonus.transform.parent = ob.transform;
+                    foreach (UnityEngine.Transform t in ob.transform)
                         if (t.name == "plank")
                         {
                             UnityEngine.GUITexture bonus = t.GetComponent<UnityEngine.GUITexture>();
                             bonus.name = "bonus";
-                            bonus.texture = (UnityEngine.Texture)null;
+                            bonus.texture = null;
                         }
                 }
                 else
                 {
-                    foreach (UnityEngine.Transform t in (UnityEngine.Transform)ob.transform)
+                    foreach (UnityEngine.Transform t in ob.transform)
                         if (t.name == "plank")
                         {
-                            t.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)null;
+                            t.GetComponent<UnityEngine.GUITexture>().texture = null;
                         }
                 }
-                ob.transform.parent = ((UnityEngine.Transform)gameContainer.transform);
+                ob.transform.parent = gameContainer.transform;
                 if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(arItem[0], "monkey"))
                 {
-                    ob.GetComponent<UnityEngine.GUITexture>().texture = (UnityEngine.Texture)elementToLoad;
+                    ob.GetComponent<UnityEngine.GUITexture>().texture = elementToLoad;
                     UnityEngine.Color elementColor = ob.GetComponent<UnityEngine.GUITexture>().color;
                     elementColor.a = 0.5f;
                     ob.GetComponent<UnityEngine.GUITexture>().color = elementColor;
@@ -160,8 +160,8 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 else
                 {
                     UnityEngine.Vector3 posMonkey = ob.transform.position;
-                    UnityEngine.GameObject typeMonkey = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(obToLoad, posMonkey, UnityEngine.Quaternion.identity));
-                    typeMonkey.transform.parent = ((UnityEngine.Transform)ob.transform);
+                    UnityEngine.GameObject typeMonkey = UnityEngine.Object.Instantiate(obToLoad, posMonkey, UnityEngine.Quaternion.identity);
+                    typeMonkey.transform.parent = ob.transform;
                     typeMonkey.BroadcastMessage("setAnimation", 3);
                 }
                 UnityEngine.Vector3 obPosition = ob.transform.localPosition;
@@ -293,8 +293,8 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
         {
             for (int j = 0; j < widthMap; j +=1)
             {
-                UnityEngine.GameObject ob = ((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag(((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(j, "_"), i)))));
-                hashGridObject.Add(((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(j, "_"), i))), ob);
+                UnityEngine.GameObject ob = UnityEngine.GameObject.FindWithTag(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(j, "_"), i));
+                hashGridObject.Add(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(j, "_"), i), ob);
             }
         }
     }
@@ -346,14 +346,14 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
             // Compaction walks each column bottom-up, so a surviving tile's new row is its index
             // in col. For example, survivors at rows 0, 2 and 3 get rows 0, 1 and 2.
             for (; y <= heightMap - 1; y +=1)
-                if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)((UnityScript.Lang.Array)arMap[y])[x], 0))
+                if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(((UnityScript.Lang.Array)arMap[y])[x], 0))
                 {
                     col.Push(((UnityScript.Lang.Array)arMap[y])[x]);
                     // In fallDown every nonzero cell is itself an array whose first entry is a
                     // colour code; 10 marks a monkey cell, so its entry in monkeyInGrid must
                     // follow the tile to its new row.
                     int color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[y])[x])[0]);
-                    UnityEngine.GameObject obRename = ((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag(((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(x, "_"), y)))));
+                    UnityEngine.GameObject obRename = UnityEngine.GameObject.FindWithTag(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(x, "_"), y));
                     if (color == 10)
                         for (int currentMonkey = 0; currentMonkey < monkeyInGrid.length; currentMonkey +=1)
                         {
@@ -371,10 +371,10 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                         }
                     // The tile object is renamed and retagged with its new "x_y" key at once.
                     // Later lookups by tag, including the move loop below, depend on this.
-                    if ((bool)(UnityEngine.Object)obRename)
+                    if ((bool)obRename)
                     {
-                        ((UnityEngine.Object)obRename).name = ((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(x, "_"), col.length - 1)));
-                        obRename.tag = ((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(x, "_"), col.length - 1)));
+                        obRename.name = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(x, "_"), col.length - 1);
+                        obRename.tag = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(x, "_"), col.length - 1);
                     }
                 }
             // Only a column that lost tiles is rewritten and animated. A full column keeps its
@@ -395,8 +395,8 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                     {
                         // inc counts only nonzero cells. It matches the col.length - 1 used when
                         // renaming, so the tag found here is the tile just renamed.
-                        UnityEngine.GameObject ob = ((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag(((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(x, "_"), inc)))));
-                        if ((bool)(UnityEngine.Object)ob)
+                        UnityEngine.GameObject ob = UnityEngine.GameObject.FindWithTag(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(x, "_"), inc));
+                        if ((bool)ob)
                             ob.SendMessage("move", spacingElementY / 2 + spacingElementY * inc);
                         inc +=1;
                     }
@@ -408,8 +408,8 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
             y = 0;
         }
         UnityEngine.GameObject arrow1 = UnityEngine.GameObject.Find("arrow");
-        if ((bool)(UnityEngine.Object)arrow1)
-            UnityEngine.Object.Destroy((UnityEngine.Object)arrow1);
+        if ((bool)arrow1)
+            UnityEngine.Object.Destroy(arrow1);
         // dead is checked again after each wait, because it can become true while this coroutine
         // is suspended.
         if (dead)
@@ -480,7 +480,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 // remain, or every blast is disabled and no cheese remains.
                 if (!movePossible && !main.paintEnable && !main.shuffleEnable && nbCheese <= 0 || !movePossible && allBlastDisabled && nbCheese <= 0)
                 {
-                    UnityEngine.GameObject obNoMore2 = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000), UnityEngine.Quaternion.identity));
+                    UnityEngine.GameObject obNoMore2 = UnityEngine.Object.Instantiate(nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000), UnityEngine.Quaternion.identity);
                     obNoMore2.SendMessage("init", locaManager.getTextLocalized("localization_190"));
                     StartCoroutine(resultScreen(false, "move"));
                     yield break;
@@ -498,7 +498,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                     {
                         int xRandMonkey = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(getAmonkey[0]);
                         int yRandMonkey = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(getAmonkey[1]);
-                        UnityEngine.GameObject obRandMonkey = ((UnityEngine.GameObject)UnityEngine.GameObject.FindWithTag(((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(xRandMonkey, "_"), yRandMonkey)))));
+                        UnityEngine.GameObject obRandMonkey = UnityEngine.GameObject.FindWithTag(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(xRandMonkey, "_"), yRandMonkey));
                         StartCoroutine(main.giveCheeseFromGenerator(1, obRandMonkey, xRandMonkey, yRandMonkey));
                         yield break;
                     }
@@ -532,7 +532,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 yield return StartCoroutine("noMoreMove");
                 if (!movePossible && !main.paintEnable && !main.shuffleEnable && nbCheese <= 0 || !movePossible && allBlastDisabled && nbCheese <= 0)
                 {
-                    UnityEngine.GameObject obNoMore = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000), UnityEngine.Quaternion.identity));
+                    UnityEngine.GameObject obNoMore = UnityEngine.Object.Instantiate(nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000), UnityEngine.Quaternion.identity);
                     obNoMore.SendMessage("init", locaManager.getTextLocalized("localization_190"));
                     StartCoroutine(resultScreen(false, "move"));
                     yield break;
@@ -558,7 +558,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 {
                     currentTurnBeforeChangeCondition = 0;
                     currentNbForCondition = 0;
-                    txtObCondition.text = ((string)(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(currentNbForCondition, "/"), nbForCondition)));
+                    txtObCondition.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(currentNbForCondition, "/"), nbForCondition);
                     setCheeseCondition();
                 }
                 cheeseGainThisTurn = false;
@@ -595,7 +595,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
             yield return StartCoroutine("noMoreMove");
             if (!movePossible && !main.paintEnable && !main.shuffleEnable && nbCheese <= 0 || !movePossible && allBlastDisabled && nbCheese <= 0)
             {
-                UnityEngine.GameObject obNoMoreEnd = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000), UnityEngine.Quaternion.identity));
+                UnityEngine.GameObject obNoMoreEnd = UnityEngine.Object.Instantiate(nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000), UnityEngine.Quaternion.identity);
                 obNoMoreEnd.SendMessage("init", locaManager.getTextLocalized("localization_190"));
                 StartCoroutine(resultScreen(false, "move"));
                 yield break;
@@ -610,7 +610,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 main.totalBanana = 0;
                 // The tutorial bubble slides off in the direction it came from before it is
                 // destroyed. Any other popup position destroys it without animation.
-                if ((UnityEngine.Object)currentBubble != (UnityEngine.Object)null)
+                if (currentBubble != null)
                     if (popupTutoPosition == "down")
                         iTween.MoveTo(currentBubble, iTween.Hash(new object[]
                             {
@@ -633,7 +633,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                                     0.3f
                                 }));
                 yield return new UnityEngine.WaitForSeconds(1);
-                UnityEngine.Object.Destroy((UnityEngine.Object)currentBubble);
+                UnityEngine.Object.Destroy(currentBubble);
                 arDestroy.Clear();
                 // A manual tutorial advances one phase per chain. When the last phase is done, it
                 // goes on to tutoNextStep instead of building another map.
@@ -651,7 +651,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
             {
                 nbItemInChain = 0;
                 main.totalBanana = 0;
-                if ((UnityEngine.Object)currentBubble != (UnityEngine.Object)null)
+                if (currentBubble != null)
                     if (popupTutoPosition == "down")
                         iTween.MoveTo(currentBubble, iTween.Hash(new object[]
                             {
@@ -674,7 +674,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                                     0.3f
                                 }));
                 yield return new UnityEngine.WaitForSeconds(1);
-                UnityEngine.Object.Destroy((UnityEngine.Object)currentBubble);
+                UnityEngine.Object.Destroy(currentBubble);
                 arDestroy.Clear();
             }
         }
