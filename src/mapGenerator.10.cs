@@ -625,7 +625,7 @@ public partial class mapGenerator : MonoBehaviour
 							Vector3 posShinyEffect = ob.transform.position;
 							posShinyEffect.z = posShinyEffect.z + 10;
 							
-							GameObject shinyEffect = (GameObject)Instantiate(explosion, posShinyEffect, Quaternion.identity);
+							GameObject shinyEffect = Instantiate(explosion, posShinyEffect, Quaternion.identity);
 						}
 						
 					}

@@ -37,7 +37,7 @@ public partial class mapGenerator : MonoBehaviour
             {
                 bool itsAMonkey = this.itsAMonkey(indexX, indexY);
                 bool itsAWildLoot = this.itsAWildLoot(indexX, indexY);
-                if (((bool)(itsAMonkey == false) && (bool)(itsAWildLoot == false)))
+                if (((itsAMonkey == false) && (itsAWildLoot == false)))
                 {
                     listCandidateBlast.Push(new int[]{indexX, indexY});
                 }
@@ -45,17 +45,17 @@ public partial class mapGenerator : MonoBehaviour
         }
         // Border cells are used only when no interior cell is free, so a blast lands on the edge
         // only as a last resort.
-        if((int)listCandidateBlast.length < 1)
+        if(listCandidateBlast.length < 1)
         {
             for ( int indexX = 0; (indexX < this.widthMap); indexX+=1 )
             {
                 for ( int indexY = 0; (indexY < this.heightMap); indexY+=1 )
                 {
-                    if((bool)((int)indexX == 0 || (int)indexX == this.widthMap - 1 || (int)indexY == 0 || (int)indexY == this.heightMap - 1))
+                    if(indexX == 0 || indexX == this.widthMap - 1 || indexY == 0 || indexY == this.heightMap - 1)
                     {
                         bool itsAMonkey = this.itsAMonkey(indexX, indexY);
                         bool itsAWildLoot = this.itsAWildLoot(indexX, indexY);
-                        if (((bool)(itsAMonkey == false) && (bool)(itsAWildLoot == false)))
+                        if (((itsAMonkey == false) && (itsAWildLoot == false)))
                         {
                             listCandidateBlast.Push(new int[]{indexX, indexY});
                         }
@@ -65,7 +65,7 @@ public partial class mapGenerator : MonoBehaviour
         }
         // No cell on the board is free, so nothing is painted. This still runs the same move check
         // as the end of a normal blast, so the game can end here too.
-        if((int)listCandidateBlast.length < 1)
+        if(listCandidateBlast.length < 1)
         {
             // Input is released before the move check runs, unlike the normal path, which releases
             // it only after the check.
@@ -127,7 +127,7 @@ public partial class mapGenerator : MonoBehaviour
         }
         // This is converted after the overwrite above, so currentColors[0] carries the blast
         // colour used in every texture key below.
-        UnityScript.Lang.Array currentColors = (UnityScript.Lang.Array)itemConversion(originalColors);
+        UnityScript.Lang.Array currentColors = itemConversion(originalColors);
         int XwolvePosition = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bossPos[0]);
         int YwolvePosition = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bossPos[1]);
         UnityScript.Lang.Array center = null;

@@ -51,7 +51,7 @@ public partial class mapGenerator : MonoBehaviour {
 
 				// The cell is created far off screen so it never flashes at the origin before its
 				// final local position is set.
-				var obj = Instantiate(element, new Vector3(1000,1000,0), Quaternion.identity)as GameObject;
+				var obj = Instantiate(element, new Vector3(1000,1000,0), Quaternion.identity);
 
 				// Only plain and bonus blocks receive their number through setMyObject. Monkeys,
 				// bunches, dynamite and spray take their look from children instead.
@@ -85,13 +85,13 @@ public partial class mapGenerator : MonoBehaviour {
 
                     // The child called "plank" is renamed after the cell's role and its texture
                     // cleared, so later lookups can find it by that name.
-                    IEnumerator monkeyEnum = obj.transform.GetEnumerator() as IEnumerator;
+                    IEnumerator monkeyEnum = obj.transform.GetEnumerator();
                     while (monkeyEnum.MoveNext()) {
                         Transform aTransform = (Transform)monkeyEnum.Current;
                         if (aTransform.name == "plank") {
                             if ((arTypeAndNumber[0] as string) == "bananabunch") {
                                 aTransform.name = "bananaGain";
-                                GUITexture gunit = aTransform.GetComponent<GUITexture>() as GUITexture;
+                                GUITexture gunit = aTransform.GetComponent<GUITexture>();
                                 gunit.texture = null;
                             }
                             else {
@@ -103,12 +103,12 @@ public partial class mapGenerator : MonoBehaviour {
                         }
                     }
 				}else if((arTypeAndNumber[0] as string) == "dynamite"){
-                    IEnumerator dyEnum = obj.transform.GetEnumerator() as IEnumerator;
+                    IEnumerator dyEnum = obj.transform.GetEnumerator();
                     while (dyEnum.MoveNext()) {
                         Transform aTransform = (Transform)dyEnum.Current;
                         if (aTransform.name == "plank") {
                             aTransform.name = "dynamite";
-                            GUITexture gunit = aTransform.GetComponent<GUITexture>() as GUITexture;
+                            GUITexture gunit = aTransform.GetComponent<GUITexture>();
                             gunit.texture = null;
                         }
                     }
@@ -127,12 +127,12 @@ public partial class mapGenerator : MonoBehaviour {
 					myobj.transform.localPosition = sprayPositionY;
                     
 					
-                    IEnumerator sprEnum = obj.transform.GetEnumerator() as IEnumerator;
+                    IEnumerator sprEnum = obj.transform.GetEnumerator();
                     while (sprEnum.MoveNext()) {
                         Transform aTransform = (Transform)sprEnum.Current;
                         if (aTransform.name == "plank") {
                             aTransform.name = "spray";
-                            GUITexture gunit = aTransform.GetComponent<GUITexture>() as GUITexture;
+                            GUITexture gunit = aTransform.GetComponent<GUITexture>();
                             gunit.texture = null;
                         }
                     }
@@ -148,22 +148,22 @@ public partial class mapGenerator : MonoBehaviour {
 
 
 					
-                    IEnumerator bonusEnum = obj.transform.GetEnumerator() as IEnumerator;
+                    IEnumerator bonusEnum = obj.transform.GetEnumerator();
                     while (bonusEnum.MoveNext()) {
                         Transform aTransform = (Transform)bonusEnum.Current;
                         if (aTransform.name == "plank") {
-                            var gunit = aTransform.GetComponent<GUITexture>() as GUITexture;
+                            var gunit = aTransform.GetComponent<GUITexture>();
                             aTransform.name = "bonus";
                             gunit.texture = null;
                         }
                     }                    
                 }else{
-                    IEnumerator otherEnum = obj.transform.GetEnumerator() as IEnumerator;
+                    IEnumerator otherEnum = obj.transform.GetEnumerator();
                         
                     while (otherEnum.MoveNext()) {
                         Transform aTransform = (Transform)otherEnum.Current;
                         if (aTransform.name == "plank") {
-                            GUITexture gunit = aTransform.GetComponent<GUITexture>() as GUITexture;
+                            GUITexture gunit = aTransform.GetComponent<GUITexture>();
                             gunit.texture = null;
                         }
                     }                    
@@ -183,7 +183,7 @@ public partial class mapGenerator : MonoBehaviour {
 					obj.GetComponent<GUITexture>().color = newColor;
 				}else{
 					var hPosition = obj.transform.position;
-					var monkeyp = Instantiate(monkeyprefab, hPosition, Quaternion.identity) as GameObject;
+					var monkeyp = Instantiate(monkeyprefab, hPosition, Quaternion.identity);
 					monkeyp.transform.parent = obj.transform;
 
 					monkeyp.BroadcastMessage("setAnimation",3);

@@ -79,11 +79,11 @@ public partial class mapGenerator : MonoBehaviour
         {
             if (popup == "down")
             {
-                currentBubble = (GameObject)UnityEngine.Object.Instantiate(obBulleDown, new Vector3(bubbleX, -0.1f, 300f), Quaternion.identity);
+                currentBubble = UnityEngine.Object.Instantiate(obBulleDown, new Vector3(bubbleX, -0.1f, 300f), Quaternion.identity);
             }
             else if (popup == "up")
             {
-                currentBubble = (GameObject)UnityEngine.Object.Instantiate(obBulleUp, new Vector3(bubbleX, 1.15f, 300f), Quaternion.identity);
+                currentBubble = UnityEngine.Object.Instantiate(obBulleUp, new Vector3(bubbleX, 1.15f, 300f), Quaternion.identity);
                 bubbleY = 0.96f;
             }
             currentBubble.name = "bulle";
@@ -132,7 +132,7 @@ public partial class mapGenerator : MonoBehaviour
             {
                 for (int x = 0; x < widthMap; x++)
                 {
-                    string tag = RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)x, "_"), (object)y);
+                    string tag = RuntimeServices.op_Addition(RuntimeServices.op_Addition(x, "_"), y);
                     if (!selected.ContainsKey(tag))
                     {
                         GameObject.FindWithTag(tag).SendMessage("fadeMe", true);
@@ -149,7 +149,7 @@ public partial class mapGenerator : MonoBehaviour
                 int rowIndex = UnityBuiltins.parseInt(row);
                 // Set before each drawLine so the chain count follows the cells selected so far.
                 main.totalBanana = nbItemInChain;
-                GameObject cell = GameObject.FindWithTag(RuntimeServices.op_Addition(RuntimeServices.op_Addition((object)columnIndex, "_"), (object)rowIndex));
+                GameObject cell = GameObject.FindWithTag(RuntimeServices.op_Addition(RuntimeServices.op_Addition(columnIndex, "_"), rowIndex));
                 // The cell's world x and y are fed in as viewport coordinates, so tiles are
                 // expected to sit in 0..1 space.
                 Vector3 linePoint = Camera.main.ViewportToWorldPoint(new Vector3(cell.transform.position.x, cell.transform.position.y, Camera.main.nearClipPlane));
@@ -171,10 +171,10 @@ public partial class mapGenerator : MonoBehaviour
             // above it, e.g. y 0.40 gives 0.51.
             if (dynamikArrow != Vector3.zero)
             {
-                arrowX = RuntimeServices.op_Addition(string.Empty, (object)dynamikArrow.x);
-                arrowY = RuntimeServices.op_Addition((object)(dynamikArrow.y + 0.11f), string.Empty);
+                arrowX = RuntimeServices.op_Addition(string.Empty, dynamikArrow.x);
+                arrowY = RuntimeServices.op_Addition(dynamikArrow.y + 0.11f, string.Empty);
             }
-            GameObject arrow = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load(RuntimeServices.op_Addition("prefabs/arrow", arrowType), typeof(GameObject)), new Vector3(UnityBuiltins.parseFloat(arrowX), UnityBuiltins.parseFloat(arrowY), 4500f), Quaternion.identity);
+            GameObject arrow = UnityEngine.Object.Instantiate((GameObject)Resources.Load(RuntimeServices.op_Addition("prefabs/arrow", arrowType), typeof(GameObject)), new Vector3(UnityBuiltins.parseFloat(arrowX), UnityBuiltins.parseFloat(arrowY), 4500f), Quaternion.identity);
             arrow.name = "arrow";
             if (currentTutoName == "blast")
             {
@@ -190,7 +190,7 @@ public partial class mapGenerator : MonoBehaviour
         // player instead of following the mode rules.
         if (tutoPhase == 2 && currentTutoName == "resetChain")
         {
-            GameObject animation = (GameObject)UnityEngine.Object.Instantiate((GameObject)Resources.Load("prefabs/tutorialAnimation", typeof(GameObject)), Vector3.zero, Quaternion.identity);
+            GameObject animation = UnityEngine.Object.Instantiate((GameObject)Resources.Load("prefabs/tutorialAnimation", typeof(GameObject)), Vector3.zero, Quaternion.identity);
             // Yielding the object only waits one frame before the children are searched.
             yield return animation;
             animation.name = "TUTO_ANIMATION";
