@@ -71,14 +71,12 @@ public partial class mapGenerator : MonoBehaviour {
 					if ((arTypeAndNumber[0] as string) == "monkey"){						
 						// The monkey cell's own texture is made fully transparent, so only the
 						// monkey prefab added below shows.
-						float alphaValue = 0;
 						var newColor = obj.GetComponent<GUITexture>().color;
-						newColor.a = alphaValue;
+						newColor.a = 0;
 						obj.GetComponent<GUITexture>().color = newColor;
 
 						monkeyOnScreen++;
-						int needed = 1;
-						obj.SendMessage("setNeeded", needed);
+						obj.SendMessage("setNeeded", 1);
 					}else  bunchOnScreen++;
 
 					
@@ -117,13 +115,11 @@ public partial class mapGenerator : MonoBehaviour {
 					Vector3 position = new Vector3(1000,1000,1);
 					GameObject myobj = Instantiate(Resources.Load("prefabs/shiny_spray",typeof(GameObject)), position, Quaternion.identity) as GameObject;
 					myobj.transform.parent = obj.transform;
-					int x1 = 0;
 					Vector3 sprayPositionX = myobj.transform.localPosition;
-					sprayPositionX.x = x1;
+					sprayPositionX.x = 0;
 					myobj.transform.localPosition = sprayPositionX;
-					var x2 = 0;
 					Vector3 sprayPositionY = myobj.transform.localPosition;
-					sprayPositionY.y = x2;
+					sprayPositionY.y = 0;
 					myobj.transform.localPosition = sprayPositionY;
                     
 					
@@ -177,9 +173,8 @@ public partial class mapGenerator : MonoBehaviour {
 				// Blocks start at half alpha.
 				if((arTypeAndNumber[0] as string)!="monkey"){
 					obj.GetComponent<GUITexture>().texture = texture;
-					float newAlpha = 0.5f;
 					var newColor = obj.GetComponent<GUITexture>().color;
-					newColor.a = newAlpha;
+					newColor.a = 0.5f;
 					obj.GetComponent<GUITexture>().color = newColor;
 				}else{
 					var hPosition = obj.transform.position;
@@ -190,9 +185,8 @@ public partial class mapGenerator : MonoBehaviour {
 					
 				}
 
-				float inputPosition = positionX;
 				Vector3 localX = obj.transform.localPosition;
-				localX.x = inputPosition;
+				localX.x = positionX;
 				obj.transform.localPosition = localX;
 				// Each cell drops from y 1.3 to its row in 0.3 s. The 0.02 s pause per cell
 				// staggers the drop, so an 8 by 8 grid takes about 1.28 s to start every fall.
@@ -203,9 +197,8 @@ public partial class mapGenerator : MonoBehaviour {
 					iTween.MoveTo(obj,iTween.Hash("y",positionY,"easeType",iTween.EaseType.linear,"islocal",true,"time",.3f));
 					yield return new WaitForSeconds(0.02f);
 				}else{
-					float heightFall = positionY;
 					Vector3 endFall = obj.transform.localPosition;
-					endFall.y = heightFall;
+					endFall.y = positionY;
 					obj.transform.localPosition = endFall;
 				}
 

@@ -82,8 +82,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                         monkeyColor.a = 0;
                         ob.GetComponent<UnityEngine.GUITexture>().color = monkeyColor;
                         monkeyOnScreen++;
-                        int neededCheese = 1;
-                        ob.SendMessage("setNeeded", neededCheese);
+                        ob.SendMessage("setNeeded", 1);
                     }
                     else
                         bunchOnScreen++;
