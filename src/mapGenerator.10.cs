@@ -328,21 +328,21 @@ public partial class mapGenerator : MonoBehaviour
 								Array currentPos = toArray(arDestroy[z]);
 								
 								GameObject currentItem = GameObject.FindWithTag(currentPos[0]+"_"+currentPos[1]);
-								elementScript tuscurrentScript = ((elementScript)(currentItem.GetComponent(typeof(elementScript))));
+								elementScript currentScript = ((elementScript)(currentItem.GetComponent(typeof(elementScript))));
 								
 								//////////// PArties couleur
-								if (!hashTuto.Contains(tuscurrentScript.myColor))
+								if (!hashTuto.Contains(currentScript.myColor))
 								{
-									hashTuto.Add(tuscurrentScript.myColor, 0);
+									hashTuto.Add(currentScript.myColor, 0);
 									monColor = (int)hashTuto["color"];
 									hashTuto["color"] = monColor+1;
 								}
 								
 								
 								//////////// partie Shape
-								if (!hashTuto.Contains(tuscurrentScript.myType))
+								if (!hashTuto.Contains(currentScript.myType))
 								{
-									hashTuto.Add(tuscurrentScript.myType, 0);
+									hashTuto.Add(currentScript.myType, 0);
 									monShape = (int)hashTuto["shape"];
 									hashTuto["shape"] = monShape+1;
 								}
@@ -496,7 +496,7 @@ public partial class mapGenerator : MonoBehaviour
 				if (!object.Equals(((Array)(arMap[yLine]))[xLine], 0))
 				{
 					Array item = (Array)(((Array)(arMap[yLine]))[xLine]);
-					int str0 = ((int)(item[0]));
+					int itemCode = ((int)(item[0]));
 					
 					GameObject ob = GameObject.FindWithTag((xLine)+"_"+(yLine));
 					
@@ -508,7 +508,7 @@ public partial class mapGenerator : MonoBehaviour
 					
 					
 					// if not a monkey or a banana object
-					if (str0<10)
+					if (itemCode<10)
 					{
 						
 						Array arItem = itemConversion(item);
@@ -533,9 +533,9 @@ public partial class mapGenerator : MonoBehaviour
 						}
 						else
 						{
-							int cHash = ((int)(hashDestroyedItemShape[arItem[1]]));
-							cHash++;
-							hashDestroyedItemShape[arItem[1]] = cHash;
+							int shapeCount = ((int)(hashDestroyedItemShape[arItem[1]]));
+							shapeCount++;
+							hashDestroyedItemShape[arItem[1]] = shapeCount;
 						}
 						
 						if (!hashDestroyedItemColor.ContainsKey(arItem[0]))
@@ -544,15 +544,15 @@ public partial class mapGenerator : MonoBehaviour
 						}
 						else
 						{
-							int cHashColor = ((int)(hashDestroyedItemColor[arItem[0]]));
-							cHashColor++;
-							hashDestroyedItemColor[arItem[0]] = cHashColor;
+							int colorCount = ((int)(hashDestroyedItemColor[arItem[0]]));
+							colorCount++;
+							hashDestroyedItemColor[arItem[0]] = colorCount;
 						}
 						scoreForThisTurn = scoreForThisTurn + main.elementScore;
 						
 					}
 					///// if a monkey
-					else if (str0==10)
+					else if (itemCode==10)
 					{
 						for (int j=0;j<monkeyInGrid.length;j++)
 						{
@@ -607,7 +607,7 @@ public partial class mapGenerator : MonoBehaviour
 						}
 					}
 						///// if a wildLoot
-					else if (str0==11)
+					else if (itemCode==11)
 					{
 						bunchOnScreen--;
 						wildlootOnChain = true;
@@ -617,7 +617,7 @@ public partial class mapGenerator : MonoBehaviour
 					}
 					
 					//explose
-					else if (str0==12)
+					else if (itemCode==12)
 					{
 						// explosion
 						if (!dinamyteDisable)
@@ -631,7 +631,7 @@ public partial class mapGenerator : MonoBehaviour
 					}
 					
 					///// if a spray
-					else if (str0==13)
+					else if (itemCode==13)
 					{
 						sprayOnScreen--;
 						cheeseOnChain = true;
@@ -654,7 +654,7 @@ public partial class mapGenerator : MonoBehaviour
 							if (isBossAction) { fx_bossAttack(ob.transform.position); }
 							
 							
-							if (str0 != 10 && !isBossAction) ob.SendMessage("transformInBanana", ("Items" + prefixResolution + "/bananaloot"));
+							if (itemCode != 10 && !isBossAction) ob.SendMessage("transformInBanana", ("Items" + prefixResolution + "/bananaloot"));
 							else ob.SendMessage("die");
 						}
 						

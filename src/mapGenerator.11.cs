@@ -362,20 +362,20 @@ public partial class mapGenerator : MonoBehaviour
 
 	public virtual IEnumerator updateFadeLine(int id)
 	{
-		for (int li3 = 0; li3 < this.main.lineFaded.length; li3++)
+		for (int i = 0; i < this.main.lineFaded.length; i++)
 		{
-			object entry = this.main.lineFaded[li3];
+			object entry = this.main.lineFaded[i];
 			if (!(entry is GameObject))
 			{
 				entry = RuntimeServices.Coerce(entry, typeof(GameObject));
 			}
-			GameObject obToFade3 = (GameObject)entry;
+			GameObject obToFade = (GameObject)entry;
 			// Running fades are stopped and alpha is restored to 1 before the faded list is
 			// rebuilt. The wait lets that restore take effect first.
-			iTween.Stop(obToFade3);
-			Color color = obToFade3.GetComponent<Renderer>().material.color;
+			iTween.Stop(obToFade);
+			Color color = obToFade.GetComponent<Renderer>().material.color;
 			color.a = 1f;
-			obToFade3.GetComponent<Renderer>().material.color = color;
+			obToFade.GetComponent<Renderer>().material.color = color;
 		}
 		yield return new WaitForFixedUpdate();
 		this.main.lineFaded.Clear();
@@ -396,10 +396,10 @@ public partial class mapGenerator : MonoBehaviour
 		// segments past id.
 		for (int i = id + 1; i < arDestroy.length; i++)
 		{
-			GameObject gameObject = GameObject.Find(RuntimeServices.op_Addition("lineRenderer", i));
-			if (gameObject != null)
+			GameObject line = GameObject.Find(RuntimeServices.op_Addition("lineRenderer", i));
+			if (line != null)
 			{
-				this.main.lineFaded.Push(gameObject);
+				this.main.lineFaded.Push(line);
 			}
 		}
 	}

@@ -58,8 +58,8 @@ public partial class mapGenerator : MonoBehaviour {
 				if(((arTypeAndNumber[0] as string)!="monkey")&&((arTypeAndNumber[0] as string)!="bananabunch")&&((arTypeAndNumber[0] as string)!="dynamite")&&((arTypeAndNumber[0] as string)!="spray")){
 					obj.SendMessage("setMyObject",arTypeAndNumber[1]);
 					if(animateGridFall){
-						Array test = new Array (new object[] { arTypeAndNumber[0], arTypeAndNumber[1], arBlock[0], arBlock[1] });
-						obj.SendMessage("whoIam",test); 
+						Array arDataOb = new Array (new object[] { arTypeAndNumber[0], arTypeAndNumber[1], arBlock[0], arBlock[1] });
+						obj.SendMessage("whoIam",arDataOb); 
 					}
 				}
 				// The name and tag encode the cell as column_row. The tag has to exist in the

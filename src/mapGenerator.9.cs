@@ -406,9 +406,9 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
             // declaring its own.
             y = 0;
         }
-        UnityEngine.GameObject arrow1 = UnityEngine.GameObject.Find("arrow");
-        if ((bool)arrow1)
-            UnityEngine.Object.Destroy(arrow1);
+        UnityEngine.GameObject arrow = UnityEngine.GameObject.Find("arrow");
+        if ((bool)arrow)
+            UnityEngine.Object.Destroy(arrow);
         // dead is checked again after each wait, because it can become true while this coroutine
         // is suspended.
         if (dead)
