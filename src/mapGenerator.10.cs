@@ -1089,8 +1089,7 @@ public partial class mapGenerator : MonoBehaviour
 				if (t.name == "nbBanana")
 				{
 					GUIText getT = t.GetComponent<GUIText>();
-					string textVal = getT.text;
-					int ValIntText = int.Parse(textVal);
+					int ValIntText = int.Parse(getT.text);
 					if (@bool)
 					{
 						ValIntText = (ValIntText*2);
