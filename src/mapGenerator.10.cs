@@ -1089,22 +1089,22 @@ public partial class mapGenerator : MonoBehaviour
 				if (t.name == "nbBanana")
 				{
 					GUIText getT = t.GetComponent<GUIText>();
-					int ValIntText = int.Parse(getT.text);
+					int nbBanana = int.Parse(getT.text);
 					if (@bool)
 					{
-						ValIntText = (ValIntText*2);
+						nbBanana = (nbBanana*2);
 					}
 					else
 					{
-						ValIntText = (ValIntText/2);
+						nbBanana = (nbBanana/2);
 					}
-					getT.text = "" + ValIntText;
+					getT.text = "" + nbBanana;
 					foreach (Transform t2 in t)
 					{
 						if (t2.name == "ombreNbBanana")
 						{
 							GUIText getT2 = t2.GetComponent<GUIText>();
-							getT2.text = "" + ValIntText;
+							getT2.text = "" + nbBanana;
 						}
 					}
 				}
