@@ -59,11 +59,9 @@ public class scoreboard : MonoBehaviour
 		mapScript = (gameMap1) Camera.main.gameObject.GetComponent(typeof(gameMap1));
 		locaManager = (localizationManager) GameObject.Find("localizationManager").GetComponent(typeof(localizationManager));
 		// Parks btSocial far above the view at y = 1000.
-		var val = 1000;
-		var loc1 = btSocial.transform.localPosition;
-		var newVector31 = loc1;
-		newVector31.y = val;
-		var data = btSocial.transform.localPosition = newVector31;
+		var socialPosition = btSocial.transform.localPosition;
+		socialPosition.y = 1000;
+		btSocial.transform.localPosition = socialPosition;
 	}
 
 	public virtual void Start()
@@ -112,11 +110,9 @@ public class scoreboard : MonoBehaviour
 				var num4 = num * 45 / 100;
 				array.Push((object)num2);
 				array.Push((object)num4);
-				var loc2 = containerListY;
-				var loc3 = containerList.transform.localPosition;
-				var newVector3 = loc3;
-				newVector3.y = loc2;
-				var data = containerList.transform.localPosition = newVector3;
+				var listPosition = containerList.transform.localPosition;
+				listPosition.y = containerListY;
+				containerList.transform.localPosition = listPosition;
 				lissage = containerListY;
 				var num5 = (int) array[1];
 				// The partner score times 0.77, modulo 9, picks a rival index from 0 to 8. For
@@ -490,26 +486,20 @@ public class scoreboard : MonoBehaviour
 				if (lissage > lengthScroll + containerListY)
 				{
 					lissage = lengthScroll + containerListY;
-					var loc1 = lissage;
-					var loc2 = containerList.transform.localPosition;
-					var newVector3 = loc2;
-					newVector3.y = loc1;
-					var data = containerList.transform.localPosition = newVector3;
+					var clampedPosition = containerList.transform.localPosition;
+					clampedPosition.y = lissage;
+					containerList.transform.localPosition = clampedPosition;
 				}
 				else if (!(lissage > containerListY))
 				{
 					lissage = containerListY;
-					var loc3 = lissage;
-					var loc4 = containerList.transform.localPosition;
-					var newVector2 = loc4;
-					newVector2.y = loc3;
-					var data2 = containerList.transform.localPosition = newVector2;
+					var clampedPosition = containerList.transform.localPosition;
+					clampedPosition.y = lissage;
+					containerList.transform.localPosition = clampedPosition;
 				}
-				var loc5 = lissage;
-				var loc6 = containerList.transform.localPosition;
-				var newVector = loc6;
-				newVector.y = loc5;
-				var data3 = containerList.transform.localPosition = newVector;
+				var listPosition = containerList.transform.localPosition;
+				listPosition.y = lissage;
+				containerList.transform.localPosition = listPosition;
 				inDragY = position2.y - initScrollY;
 				// The signed squared movement since the last frame is kept in magnitude, with
 				// upward moves giving a negative value.
