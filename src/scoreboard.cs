@@ -82,71 +82,58 @@ public class scoreboard : MonoBehaviour
 
 	public virtual void buildLocalLeaderBoard(string lvl)
 	{
-				var lh = paramManager.hashLevel;
-				var monster = (Hashtable) lh[lvl];
-				var loc1 = levelName;
-				var val = string.Concat(locaManager.getTextLocalized("localization_167"), " ", monster["nameLevel"]);
-				var val2 = (string) val;
-				loc1.text = val2;
+				var levelData = (Hashtable) paramManager.hashLevel[lvl];
+				levelName.text = string.Concat(locaManager.getTextLocalized("localization_167"), " ", levelData["nameLevel"]);
 				levelNameOmbre.text = levelName.text;
-				var val3 = (string) monster["pointForSkull"];
-				var val4 = val3;
-				id_scoreboardGoogle = (string) monster["scoreboardGoogle"];
+				var pointForSkull = (string) levelData["pointForSkull"];
+				id_scoreboardGoogle = (string) levelData["scoreboardGoogle"];
 				// pointForSkull is a '|'-separated list of integers. Every part must parse, or
 				// int.Parse throws before anything is written.
-				var array = (UnityScript.Lang.Array) (System.Array) val4.Split(new [] {"|"[0]});
+				var array = (UnityScript.Lang.Array) pointForSkull.Split(new [] {"|"[0]});
 				for (var i = 0; i < array.length; i++)
 				{
-					var val5 = (string) array[i];
-					var val6 = int.Parse(val5);
-					array[i] = (object) val6;
+					array[i] = int.Parse((string) array[i]);
 				}
-				var num = (int) array[0];
+				var firstTarget = (int) array[0];
 				// With "1000|2000" the array becomes [1000, 2000, 750, 450]. The two fixed entries
 				// get 75% and 45% of the first target, using integer division. Slots 2 and 3 hold
 				// these values only when pointForSkull has exactly two parts.
-				var num2 = num * 75 / 100;
-				var num3 = (int) array[0];
-				var num4 = num * 45 / 100;
-				array.Push((object)num2);
-				array.Push((object)num4);
+				array.Push(firstTarget * 75 / 100);
+				array.Push(firstTarget * 45 / 100);
 				var listPosition = containerList.transform.localPosition;
 				listPosition.y = containerListY;
 				containerList.transform.localPosition = listPosition;
 				lissage = containerListY;
-				var num5 = (int) array[1];
+				var secondTarget = (int) array[1];
 				// The partner score times 0.77, modulo 9, picks a rival index from 0 to 8. For
 				// example, 2000 * 0.77 = 1540, and 1540 % 9 = 1, so index 1. Index 0 is replaced
 				// by 1, so listName[0] is never used here.
-				var num6 = (int)((float) num5 * 0.77f % 9f);
-				if (num6 == 0)
+				var rivalIndex = (int)((float) secondTarget * 0.77f % 9f);
+				if (rivalIndex == 0)
 				{
-						num6 = 1;
+						rivalIndex = 1;
 				}
-				var val7 = listName[num6];
-				PlayerPrefs.SetString("name0", val7);
-				PlayerPrefs.SetString("picture0", string.Concat(num6, string.Empty));
+				PlayerPrefs.SetString("name0", listName[rivalIndex]);
+				PlayerPrefs.SetString("picture0", string.Concat(rivalIndex, string.Empty));
 				PlayerPrefs.SetInt("score0", (int) array[1]);
 				PlayerPrefs.SetString("scoreType0", "local");
-				var num7 = (int) array[0];
-				var num8 = (int)((float) num7 * 0.77f % 9f);
+				var secondRivalIndex = (int)((float) firstTarget * 0.77f % 9f);
 				// If the second rival would get the same index as the first, it moves one step: up
 				// from 1, down otherwise. This keeps the two portraits different. It never goes to
 				// 0 because 1 is always moved up.
-				if (num8 == num6)
+				if (secondRivalIndex == rivalIndex)
 				{
-						if (num8 == 1)
+						if (secondRivalIndex == 1)
 						{
-								num8++;
+								secondRivalIndex++;
 						}
 						else
 						{
-								num8--;
+								secondRivalIndex--;
 						}
 				}
-				var val8 = listName[num8];
-				PlayerPrefs.SetString("name1", val8);
-				PlayerPrefs.SetString("picture1", string.Concat(num8, string.Empty));
+				PlayerPrefs.SetString("name1", listName[secondRivalIndex]);
+				PlayerPrefs.SetString("picture1", string.Concat(secondRivalIndex, string.Empty));
 				PlayerPrefs.SetInt("score1", (int) array[0]);
 				PlayerPrefs.SetString("scoreType1", "local");
 				PlayerPrefs.SetString("name2", (string) locaManager.getTextLocalized("localization_192"));
@@ -176,7 +163,7 @@ public class scoreboard : MonoBehaviour
 				// submitLocalScore below.
 				PlayerPrefs.SetString("name" + (numberOfScores - 1), (string) locaManager.getTextLocalized("localization_194"));
 				PlayerPrefs.SetString("picture" + (numberOfScores - 1), "You");
-				PlayerPrefs.SetInt("score" + (numberOfScores - 1), (int) 0);
+				PlayerPrefs.SetInt("score" + (numberOfScores - 1), 0);
 				PlayerPrefs.SetString("scoreType" + (numberOfScores - 1), "local");
 				// The scores must be reloaded after all the slots are written, because loadScores
 				// sizes its arrays from the final numberOfScores.
