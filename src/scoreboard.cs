@@ -182,97 +182,90 @@ public class scoreboard : MonoBehaviour
 	public virtual void submitLocalScore(string playerName, int theScore, string pict, string type)
 	{
 		rank = numberOfScores + 1;
-		var array = new UnityScript.Lang.Array();
-		var array2 = new UnityScript.Lang.Array();
-		var array3 = new UnityScript.Lang.Array();
-		var array4 = new UnityScript.Lang.Array();
-		var array5 = new UnityScript.Lang.Array();
-		var array6 = new UnityScript.Lang.Array();
-		var array7 = new UnityScript.Lang.Array();
-		var array8 = new UnityScript.Lang.Array();
+		var sortedScores = new UnityScript.Lang.Array();
+		var sortedNames = new UnityScript.Lang.Array();
+		var sortedPictures = new UnityScript.Lang.Array();
+		var sortedTypes = new UnityScript.Lang.Array();
+		var remainingScores = new UnityScript.Lang.Array();
+		var remainingNames = new UnityScript.Lang.Array();
+		var remainingPictures = new UnityScript.Lang.Array();
+		var remainingTypes = new UnityScript.Lang.Array();
 		for (var i = 0; i < numberOfScores; i++)
 		{
-			var current = scores[i];
-			var current2 = names[i];
-			var current3 = picture[i];
-			var current4 = typeScore[i];
-			array5.Push((object)current);
-			array6.Push((object)current2);
-			array7.Push((object)current3);
-			array8.Push((object)current4);
+			remainingScores.Push(scores[i]);
+			remainingNames.Push(names[i]);
+			remainingPictures.Push(picture[i]);
+			remainingTypes.Push(typeScore[i]);
 		}
 		// This is a selection sort in descending order. The strict > keeps the first of equal
 		// scores, so ties keep their stored order.
-		while (array.length < numberOfScores)
+		while (sortedScores.length < numberOfScores)
 		{
-			var num = 0;
-			for (var j = 0; j < array5.length; j++)
+			var best = 0;
+			for (var j = 0; j < remainingScores.length; j++)
 			{
-				var num2 = (int) array5[j];
-				var num3 = (int) array5[num];
-				if (num2 > num3)
+				if ((int) remainingScores[j] > (int) remainingScores[best])
 				{
-					num = j;
+					best = j;
 				}
 			}
-			array.Push((object)array5[num]);
-			array2.Push((object)array6[num]);
-			array3.Push((object)array7[num]);
-			array4.Push((object)array8[num]);
-			array5.Splice(num, 1, new object[0]);
-			array6.Splice(num, 1, new object[0]);
-			array7.Splice(num, 1, new object[0]);
-			array8.Splice(num, 1, new object[0]);
+			sortedScores.Push(remainingScores[best]);
+			sortedNames.Push(remainingNames[best]);
+			sortedPictures.Push(remainingPictures[best]);
+			sortedTypes.Push(remainingTypes[best]);
+			remainingScores.Splice(best, 1, new object[0]);
+			remainingNames.Splice(best, 1, new object[0]);
+			remainingPictures.Splice(best, 1, new object[0]);
+			remainingTypes.Splice(best, 1, new object[0]);
 		}
 		// Walks upward so rank ends at the topmost position whose score is strictly lower. A tie
 		// puts the new entry below the equal scores.
-		var num4 = numberOfScores - 1;
-		while (num4 > -1)
+		var row = numberOfScores - 1;
+		while (row > -1)
 		{
-			var num5 = (int) array[num4];
-			if (num5 < theScore)
+			if ((int) sortedScores[row] < theScore)
 			{
-				rank = num4;
+				rank = row;
 			}
-			num4--;
+			row--;
 		}
-		var array9 = new int[numberOfScores];
-		var array10 = new string[numberOfScores];
-		var array11 = new string[numberOfScores];
-		var array12 = new string[numberOfScores];
-		num4 = numberOfScores - 1;
-		while (num4 > -1)
+		var newScores = new int[numberOfScores];
+		var newNames = new string[numberOfScores];
+		var newPictures = new string[numberOfScores];
+		var newTypes = new string[numberOfScores];
+		row = numberOfScores - 1;
+		while (row > -1)
 		{
 			// Rows below the rank take the row above them, so the old bottom row is dropped.
-			if (num4 > rank)
+			if (row > rank)
 			{
-				array9[num4] = (int) array[num4 - 1];
-				array10[num4] = (string) array2[num4 - 1];
-				array11[num4] = (string) array3[num4 - 1];
-				array12[num4] = (string) array4[num4 - 1];
+				newScores[row] = (int) sortedScores[row - 1];
+				newNames[row] = (string) sortedNames[row - 1];
+				newPictures[row] = (string) sortedPictures[row - 1];
+				newTypes[row] = (string) sortedTypes[row - 1];
 			}
-			else if (num4 == rank)
+			else if (row == rank)
 			{
-				array9[num4] = theScore;
-				array10[num4] = playerName;
-				array11[num4] = pict;
-				array12[num4] = type;
+				newScores[row] = theScore;
+				newNames[row] = playerName;
+				newPictures[row] = pict;
+				newTypes[row] = type;
 			}
 			else
 			{
-				array9[num4] = (int) array[num4];
-				array10[num4] = (string) array2[num4];
-				array11[num4] = (string) array3[num4];
-				array12[num4] = (string) array4[num4];
+				newScores[row] = (int) sortedScores[row];
+				newNames[row] = (string) sortedNames[row];
+				newPictures[row] = (string) sortedPictures[row];
+				newTypes[row] = (string) sortedTypes[row];
 			}
-			num4--;
+			row--;
 		}
 		for (var k = 0; k < numberOfScores; k++)
 		{
-			names[k] = array10[k];
-			scores[k] = array9[k];
-			picture[k] = array11[k];
-			typeScore[k] = array12[k];
+			names[k] = newNames[k];
+			scores[k] = newScores[k];
+			picture[k] = newPictures[k];
+			typeScore[k] = newTypes[k];
 		}
 		saveScores();
 	}
