@@ -389,7 +389,7 @@ public class myStats : MonoBehaviour {
 			
 			nb_position+=1;
 
-			GameObject ao=(GameObject)GameObject.Instantiate((GameObject)Resources.Load("prefabs/obAchievement",typeof(GameObject)),new Vector3(1000,1000,0),Quaternion.identity);
+			GameObject ao=GameObject.Instantiate((GameObject)Resources.Load("prefabs/obAchievement",typeof(GameObject)),new Vector3(1000,1000,0),Quaternion.identity);
 		
 			ao.SendMessage("setID",i);
 			ao.GetComponent<GUITexture>().texture=txtr_img;
@@ -509,7 +509,7 @@ public class myStats : MonoBehaviour {
 
 			nb_position+=1;
 
-			GameObject ao=(GameObject)GameObject.Instantiate((GameObject)Resources.Load("prefabs/obAchievement",typeof(GameObject)),new Vector3(1000,1000,0),Quaternion.identity);
+			GameObject ao=GameObject.Instantiate((GameObject)Resources.Load("prefabs/obAchievement",typeof(GameObject)),new Vector3(1000,1000,0),Quaternion.identity);
 		
 			ao.SendMessage("setID",i);
 			ao.GetComponent<GUITexture>().texture=txtr_img;

@@ -332,7 +332,7 @@ public class scoreboard : MonoBehaviour
 			GameObject item;
 			if (!GameObject.Find("listItem" + i))
 			{
-				item = (GameObject) UnityEngine.Object.Instantiate(planche, new Vector3(100f, 100f, 10f), Quaternion.identity);
+				item = UnityEngine.Object.Instantiate(planche, new Vector3(100f, 100f, 10f), Quaternion.identity);
 				item.name = "listItem" + i;
 				item.transform.parent = containerList.transform;
 				item.transform.localPosition = pos;
@@ -508,7 +508,7 @@ public class scoreboard : MonoBehaviour
 		{
 			for (var i = 0; i < array.Length; i++)
 			{
-				var text = (string) array[i];
+				var text = array[i];
 				if (i > 0)
 				{
 					obj = obj + string.Empty + text;

@@ -558,7 +558,7 @@ public class shopScript : MonoBehaviour
                 Vector3 posItem = new Vector3 (0.25f * i, 0.05f, 2005);
                 // Created far off screen, then parented and placed, so it never flashes at the
                 // origin.
-                var item = (GameObject)Instantiate(itemShop, new Vector3(1000,1000,1000), Quaternion.identity);
+                var item = Instantiate(itemShop, new Vector3(1000,1000,1000), Quaternion.identity);
                 item.name = "itemShop"+i;
                 // Layer 12 is used when the shop runs inside another scene rather than its own.
                 if(Application.loadedLevelName!="shop") item.layer = 12;
@@ -737,7 +737,7 @@ public class shopScript : MonoBehaviour
             for(int i = 0; i < currentLengthShop; i++)
             {
                 Vector3 pos = new Vector3 (0.25f * i, 0.05f, 2005);
-                var item2 = (GameObject)Instantiate(itemShop, new Vector3(1000,1000,1000), Quaternion.identity);
+                var item2 = Instantiate(itemShop, new Vector3(1000,1000,1000), Quaternion.identity);
                 item2.name = "itemShop" + i;
                 item2.transform.parent = coverFlow.transform;
                 item2.transform.localPosition = pos;
@@ -790,7 +790,7 @@ public class shopScript : MonoBehaviour
             for(int i = 0; i < currentLengthShop; i++)
             {
                 Vector3 pos2 = new Vector3 (0.25f * i, .05f, 2005);
-                var item3 = (GameObject)Instantiate(itemShop, new Vector3(1000,1000,1000), Quaternion.identity);
+                var item3 = Instantiate(itemShop, new Vector3(1000,1000,1000), Quaternion.identity);
                 item3.name = "itemShop"+i;
                 if(Application.loadedLevelName!="shop") item3.layer = 12;
                 item3.transform.parent = coverFlow.transform;
