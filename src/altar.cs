@@ -117,9 +117,8 @@ public class altar : UnityEngine.MonoBehaviour
         // Tutorial mode moves the close button to y = 10.
         if (tuto)
         {
-            int num = 10;
             UnityEngine.Vector3 localPosition = btClose.transform.localPosition;
-            localPosition.y = num;
+            localPosition.y = 10;
             btClose.transform.localPosition = localPosition;
         }
 

@@ -120,8 +120,7 @@ public class myStats : MonoBehaviour {
 
 		foreach (Transform go in txtDoublon.transform){
 
-			Transform no=go;
-			GUIText guiTxt=no.gameObject.GetComponent<GUIText>();
+			GUIText guiTxt=go.gameObject.GetComponent<GUIText>();
 			guiTxt.GetComponent<GUIText>().text=""+nb;
 
 		}
@@ -224,10 +223,8 @@ public class myStats : MonoBehaviour {
 			pourcent=0;
 		}
 
-		float pourcentAffiche=pourcent;
-
 		Vector3 s_bg=xpBar.transform.localScale;
-		s_bg.x=pourcentAffiche;
+		s_bg.x=pourcent;
 		xpBar.transform.localScale=s_bg;
 
 	}
@@ -319,8 +316,7 @@ public class myStats : MonoBehaviour {
 
 		foreach (Transform go in nbPirateKill.transform){
 
-			Transform no=go;
-			GUIText guiTxt=no.gameObject.GetComponent<GUIText>();
+			GUIText guiTxt=go.gameObject.GetComponent<GUIText>();
 			guiTxt.GetComponent<GUIText>().text=""+nbPirateKill.GetComponent<GUIText>().text;
 
 		}
@@ -445,8 +441,7 @@ public class myStats : MonoBehaviour {
 
 		foreach (Transform go in nbPirateKill.transform){
 
-			Transform no=go;
-			GUIText guiTxt=no.gameObject.GetComponent<GUIText>();
+			GUIText guiTxt=go.gameObject.GetComponent<GUIText>();
 			guiTxt.GetComponent<GUIText>().text=""+nbPirateKill.GetComponent<GUIText>().text;
 
 		}

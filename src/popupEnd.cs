@@ -138,8 +138,7 @@ public class popupEnd : MonoBehaviour
 		//get managers
 		main = (mainScript) Camera.main.GetComponent(typeof(mainScript));
 		locaManager = (localizationManager)GameObject.Find("localizationManager").GetComponent(typeof (localizationManager));
-		GameObject goA = GameObject.Find("achievementManager");
-		achievManager = (achievementManager)goA.GetComponent(typeof (achievementManager));		
+		achievManager = (achievementManager)GameObject.Find("achievementManager").GetComponent(typeof (achievementManager));		
 		//END
 	}
 	
@@ -169,8 +168,7 @@ public class popupEnd : MonoBehaviour
 		strLevelDifficulty = (string)locaManager.getTextLocalized((string)tabMultiplicateur[1]);
 		
 		for(int i=0;i<tabSkull.length;i++){
-			string valSkull = (string)tabSkull[i];
-			tabSkull[i] = UnityScript.Lang.UnityBuiltins.parseInt(valSkull);
+			tabSkull[i] = UnityScript.Lang.UnityBuiltins.parseInt((string)tabSkull[i]);
 		}
 		
 		//ETAT = LEVEL WIN//
@@ -233,9 +231,8 @@ public class popupEnd : MonoBehaviour
 			}
 		
 		//VISUAL GROUP
-		string typeLevel = sc.typeLevel;
 		
-		switch (typeLevel) {
+		switch (sc.typeLevel) {
 		case "collectBanana":
 			bananaMode.SetActiveRecursively(true);
 			foreach (Transform ban in bananaMode.transform) {

@@ -511,10 +511,9 @@ public class shopScript : MonoBehaviour
             onglet3.color = eee;
         }
 
-        var a = 0;
-        var b = btGoShopItem.color;
-        b.a = a;
-        btGoShopItem.color = b;
+        var colGoShop = btGoShopItem.color;
+        colGoShop.a = 0;
+        btGoShopItem.color = colGoShop;
 
         setPositionX(coverFlow.transform, 2);
 
@@ -764,9 +763,8 @@ public class shopScript : MonoBehaviour
 
         else if(idSelectedShop == 2) //BUY DOUBLONS
         {
-            var act = 0.5f;
             var btC = btGoShopItem.color;
-            btC.a = act;
+            btC.a = 0.5f;
             btGoShopItem.color = btC;
 
             buy.SendMessage("setText", "buy");
@@ -844,8 +842,7 @@ public class shopScript : MonoBehaviour
             {
                 if(child.name == "item")
                 {
-                    var txt2 = (Texture2D)child.GetComponent<GUITexture>().texture;
-                    selectedItemImage.texture = txt2;
+                    selectedItemImage.texture = (Texture2D)child.GetComponent<GUITexture>().texture;
                 }
             }
         }

@@ -254,14 +254,12 @@ public class spin : MonoBehaviour {
 			if(bya.GetComponent<Rigidbody>().angularVelocity.z > -0.2f && !animationDone){
 				StartCoroutine(resultTurn());
 				if(nbSpin > 0){
-					float colorVal = 0.5f;
 					Color clr = btSpin.GetComponent<GUITexture>().color;
-					clr.a = colorVal;
+					clr.a = 0.5f;
 					btSpin.GetComponent<GUITexture>().color = clr; 
 				}else{
-					float colorVal2 = 0.3f;
 					Color clr2 = btSpin.GetComponent<GUITexture>().color;
-					clr2.a = colorVal2;
+					clr2.a = 0.3f;
 					btSpin.GetComponent<GUITexture>().color = clr2; 
 				}
 				
@@ -370,14 +368,12 @@ public class spin : MonoBehaviour {
 		// Zero or a negative count shows the spin button at the disabled alpha 0.3. Otherwise it
 		// uses 0.5.
 		if(nbSpin <= 0){
-			float colorVal = 0.3f;
 			Color clr = btSpin.GetComponent<GUITexture>().color;
-			clr.a = colorVal;
+			clr.a = 0.3f;
 			btSpin.GetComponent<GUITexture>().color = clr; 
 		}else{
-			float colorVal2 = 0.5f;
 			Color clr2 = btSpin.GetComponent<GUITexture>().color;
-			clr2.a = colorVal2;
+			clr2.a = 0.5f;
 			btSpin.GetComponent<GUITexture>().color = clr2; 
 		}
 		
@@ -452,9 +448,8 @@ public class spin : MonoBehaviour {
 		}else if( bt.name == "bt_more" ){
 			
 			iTween.MoveTo(popupBuy, iTween.Hash("x", 0, "easeType", "easeOutSine", "islocal", true, "time", 0.3f));
-			float colorVal3 = 0.3f;
 			Color clr3 = btMore.GetComponent<GUITexture>().color;
-			clr3.a = colorVal3;
+			clr3.a = 0.3f;
 			btMore.GetComponent<GUITexture>().color = clr3; 
 			
 			playClicSound( (bt.name) );
@@ -535,9 +530,8 @@ public class spin : MonoBehaviour {
 		}else if( bt.name == "close" ){
 			iTween.MoveTo(popupBuy, iTween.Hash("x", -1, "easeType", "linear", "islocal", true, "time", 0.3f));
 			this.popupBuyHere = false;
-			float colorVal8 = 0.5f;
 			Color clr8 = btMore.GetComponent<GUITexture>().color;
-			clr8.a = colorVal8;
+			clr8.a = 0.5f;
 			btMore.GetComponent<GUITexture>().color = clr8; 
 			
 			playClicSound( "close" );
@@ -577,9 +571,8 @@ public class spin : MonoBehaviour {
 		// Update relies on that sign.
 		bya.GetComponent<Rigidbody>().AddTorque(Vector3.forward * -power, ForceMode.Impulse);
 		
-		float colorVal = 0.3f;
 		Color clr = btSpin.GetComponent<GUITexture>().color;
-		clr.a = colorVal;
+		clr.a = 0.3f;
 		btSpin.GetComponent<GUITexture>().color = clr; 
 		
 	}
