@@ -380,8 +380,8 @@ public class myStats : MonoBehaviour {
 				nb_position=0;
 			}
 
-			float posY=(0.175f)*nb_position;
-			float posX=(-0.115f)*nb_ligne;
+			float posX=(0.175f)*nb_position;
+			float posY=(-0.115f)*nb_ligne;
 			
 			nb_position+=1;
 
@@ -391,7 +391,7 @@ public class myStats : MonoBehaviour {
 			ao.GetComponent<GUITexture>().texture=txtr_img;
 
 			ao.transform.parent=containerAchievement.transform;
-			ao.transform.localPosition=new Vector3(posY,posX,2050);
+			ao.transform.localPosition=new Vector3(posX,posY,2050);
 
 			//deux pages..
 			if(i==listAchievement.length-1){
@@ -499,8 +499,8 @@ public class myStats : MonoBehaviour {
 				nb_position=0;
 			}
 
-			float posY=(0.175f)*nb_position;
-			float posX=(-0.115f)*nb_ligne;
+			float posX=(0.175f)*nb_position;
+			float posY=(-0.115f)*nb_ligne;
 
 			nb_position+=1;
 
@@ -510,7 +510,7 @@ public class myStats : MonoBehaviour {
 			ao.GetComponent<GUITexture>().texture=txtr_img;
 
 			ao.transform.parent=containerAchievement.transform;
-			ao.transform.localPosition=new Vector3(posY,posX,2050);
+			ao.transform.localPosition=new Vector3(posX,posY,2050);
 
 			//deux pages..
 			if(i==listAchievement.length-1){

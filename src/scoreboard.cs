@@ -419,7 +419,7 @@ public class scoreboard : MonoBehaviour
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
-				var vector = myCamera.GetComponent<Camera>().ScreenToViewportPoint(Input.mousePosition);
+				var viewportPoint = myCamera.GetComponent<Camera>().ScreenToViewportPoint(Input.mousePosition);
 				var ray = myCameraSocial.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
 				var hitInfo = default(RaycastHit);
 				// A press that starts on btSocial is tracked separately so it does not start a
@@ -428,7 +428,7 @@ public class scoreboard : MonoBehaviour
 				{
 					onSocial = true;
 				}
-				else if (!(vector.x <= 0f) && !(vector.x >= 1f) && !(vector.y <= 0f) && !(vector.y >= 1f))
+				else if (!(viewportPoint.x <= 0f) && !(viewportPoint.x >= 1f) && !(viewportPoint.y <= 0f) && !(viewportPoint.y >= 1f))
 				{
 					Vector3 v = myCamera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
 					var localPosition = containerList.transform.localPosition;
