@@ -265,7 +265,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                             }
                             // Spawned far off-screen at 1000,1000 so it is not seen before it is
                             // positioned and labelled.
-                            asl = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(atq.element, new UnityEngine.Vector3(1000, 1000, 0), UnityEngine.Quaternion.identity)));
+                            asl = UnityEngine.Object.Instantiate(atq.element, new UnityEngine.Vector3(1000, 1000, 0), UnityEngine.Quaternion.identity);
                             if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "monkey") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "bananabunch") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "dynamite") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(asg[0], "spray"))
                             {
                                 asl.SendMessage("setMyObject", asg[1]);
@@ -364,16 +364,13 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                             {
                                 // The spray sparkle is parented to the piece and set to local x
                                 // and y of 0 so it sits centred on it.
-                                ast = new UnityEngine.Vector3(1000, 1000, 1);
-                                asu = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/shiny_spray", typeof(UnityEngine.GameObject)) as UnityEngine.GameObject, ast, UnityEngine.Quaternion.identity)));
+                                asu = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/shiny_spray", typeof(UnityEngine.GameObject)) as UnityEngine.GameObject, new UnityEngine.Vector3(1000, 1000, 1), UnityEngine.Quaternion.identity);
                                 asu.transform.parent = asl.transform;
-                                atg = 0;
                                 ath = asu.transform.localPosition;
-                                ath.x = atg;
+                                ath.x = 0;
                                 asu.transform.localPosition = ath;
-                                ati = 0;
                                 atj = asu.transform.localPosition;
-                                atj.y = ati;
+                                atj.y = 0;
                                 asu.transform.localPosition = atj;
                                 asw = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(asl.transform);
                                 while (asw.MoveNext())
@@ -398,7 +395,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                                 asl.SendMessage("setBonus", atq.multiplierPower);
                                 asx = asl.transform.position;
                                 asx.z = asx.z + 10;
-                                asy = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/bonusEffect", typeof(UnityEngine.GameObject)) as UnityEngine.GameObject, asx, UnityEngine.Quaternion.identity)));
+                                asy = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load("prefabs/bonusEffect", typeof(UnityEngine.GameObject)) as UnityEngine.GameObject, asx, UnityEngine.Quaternion.identity);
                                 asy.transform.parent = asl.transform;
                                 atb = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(asl.transform);
                                 while (atb.MoveNext())
@@ -447,29 +444,25 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                             {
                                 // Non-monkey pieces show their looked-up texture at half alpha.
                                 asl.GetComponent<GUITexture>().texture = asj;
-                                atk = 0.5f;
                                 atl = asl.GetComponent<GUITexture>().color;
-                                atl.a = atk;
+                                atl.a = 0.5f;
                                 asl.GetComponent<GUITexture>().color = atl;
                             }
                             else
                             {
-                                ate = asl.transform.position;
                                 // Monkeys get their own prefab as a child and animation 3 in place
                                 // of a texture.
-                                atf = ((UnityEngine.GameObject)(UnityEngine.Object.Instantiate(ask, ate, UnityEngine.Quaternion.identity)));
+                                atf = UnityEngine.Object.Instantiate(ask, asl.transform.position, UnityEngine.Quaternion.identity);
                                 atf.transform.parent = asl.transform;
                                 asl.BroadcastMessage("setAnimation", 3);
                             }
-                            atm = ash;
                             atn = asl.transform.localPosition;
-                            atn.x = atm;
+                            atn.x = ash;
                             asl.transform.localPosition = atn;
                             // Each piece starts at local y 1.3, above the board, and slides to its
                             // row in 0.35 s.
-                            ato = 1.3f;
                             atp = asl.transform.localPosition;
-                            atp.y = ato;
+                            atp.y = 1.3f;
                             asl.transform.localPosition = atp;
                             iTween.MoveTo(asl, iTween.Hash("y", asi, "easeType", "linear", "islocal", true, "time", 0.35f));
                             arj++;
