@@ -384,81 +384,81 @@ public partial class mapGenerator : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed partial class gd : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-		internal mapGenerator ari;
-		public gd(mapGenerator self_) {
-			this.ari = self_;
+	internal sealed partial class refillBoardGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+		internal mapGenerator self_;
+		public refillBoardGenerator(mapGenerator self_) {
+			this.self_ = self_;
 		}
 		/// <summary>
 		/// Each enumeration gets a fresh enumerator bound to the same mapGenerator.
 		/// </summary>
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() {
-			return new mapGenerator.gd.ge(ari);
+			return new mapGenerator.refillBoardGenerator.refillBoardEnumerator(self_);
 		}
 		[System.Serializable]
-		internal sealed partial class ge : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
-			internal int arj;
-			internal int ark;
-			internal int arl;
-			internal int arm;
-			internal int arn;
-			internal bool aro;
-			internal string arp;
-			internal string arq;
-			internal int arr;
-			internal int ars;
-			internal float art;
-			internal int aru;
-			internal int arv;
-			internal UnityScript.Lang.Array arw;
-			internal string arx;
-			internal string ary;
-			internal int arz;
-			internal int asa;
-			internal int asb;
-			internal string asc;
-			internal int asd;
-			internal string ase;
-			internal UnityScript.Lang.Array asf;
-			internal UnityScript.Lang.Array asg;
-			internal float ash;
-			internal float asi;
-			internal UnityEngine.Texture2D asj;
-			internal UnityEngine.GameObject ask;
-			internal UnityEngine.GameObject asl;
-			internal UnityScript.Lang.Array asm;
-			internal int asn;
-			internal int aso;
-			internal UnityEngine.Transform asp;
-			internal System.Collections.IEnumerator asq;
-			internal UnityEngine.Transform asr;
-			internal System.Collections.IEnumerator ass;
+		internal sealed partial class refillBoardEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator {
+			internal int filledCount;
+			internal int row;
+			internal int column;
+			internal int colorCode;
+			internal int typeCode;
+			internal bool hasMultiplier;
+			internal string elementKey;
+			internal string dropResult;
+			internal int bunchRoll;
+			internal int rewardFlip;
+			internal float lootRoll;
+			internal int chosenReward;
+			internal int rewardIndex;
+			internal UnityScript.Lang.Array rewardEntry;
+			internal string rewardItemName;
+			internal string rewardColorName;
+			internal int rewardItemIndex;
+			internal int rewardColorIndex;
+			internal int colorNameIndex;
+			internal string colorNameEntry;
+			internal int itemNameIndex;
+			internal string itemNameEntry;
+			internal UnityScript.Lang.Array cellCodes;
+			internal UnityScript.Lang.Array cellNames;
+			internal float targetX;
+			internal float targetY;
+			internal UnityEngine.Texture2D elementTexture;
+			internal UnityEngine.GameObject monkeyPrefabObject;
+			internal UnityEngine.GameObject piece;
+			internal UnityScript.Lang.Array pieceInfo;
+			internal int needed;
+			internal int turnTier;
+			internal UnityEngine.Transform monkeyOrBunchChild;
+			internal System.Collections.IEnumerator monkeyOrBunchChildren;
+			internal UnityEngine.Transform dynamiteChild;
+			internal System.Collections.IEnumerator dynamiteChildren;
 			internal UnityEngine.Vector3 ast;
-			internal UnityEngine.GameObject asu;
-			internal UnityEngine.Transform asv;
-			internal System.Collections.IEnumerator asw;
-			internal UnityEngine.Vector3 asx;
-			internal UnityEngine.GameObject asy;
-			internal UnityEngine.Transform asz;
-			internal UnityEngine.GUITexture ata;
-			internal System.Collections.IEnumerator atb;
-			internal UnityEngine.Transform atc;
-			internal System.Collections.IEnumerator atd;
+			internal UnityEngine.GameObject sparkle;
+			internal UnityEngine.Transform sprayChild;
+			internal System.Collections.IEnumerator sprayChildren;
+			internal UnityEngine.Vector3 bonusEffectPosition;
+			internal UnityEngine.GameObject bonusEffect;
+			internal UnityEngine.Transform bonusChild;
+			internal UnityEngine.GUITexture bonusPlankTexture;
+			internal System.Collections.IEnumerator bonusChildren;
+			internal UnityEngine.Transform itemChild;
+			internal System.Collections.IEnumerator itemChildren;
 			internal UnityEngine.Vector3 ate;
-			internal UnityEngine.GameObject atf;
+			internal UnityEngine.GameObject monkeyObject;
 			internal int atg;
-			internal UnityEngine.Vector3 ath;
+			internal UnityEngine.Vector3 sparkleXPosition;
 			internal int ati;
-			internal UnityEngine.Vector3 atj;
+			internal UnityEngine.Vector3 sparkleYPosition;
 			internal float atk;
-			internal UnityEngine.Color atl;
+			internal UnityEngine.Color pieceColor;
 			internal float atm;
-			internal UnityEngine.Vector3 atn;
+			internal UnityEngine.Vector3 pieceXPosition;
 			internal float ato;
-			internal UnityEngine.Vector3 atp;
-			internal mapGenerator atq;
-			public ge(mapGenerator self_) {
-				this.atq = self_;
+			internal UnityEngine.Vector3 pieceYPosition;
+			internal mapGenerator self_;
+			public refillBoardEnumerator(mapGenerator self_) {
+				this.self_ = self_;
 			}
 		}
 	}

@@ -413,9 +413,9 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
         // is suspended.
         if (dead)
             yield break;
-        // The refill is the full one (gd/ge: new tiles, drop rates, bunches, condition loot);
+        // The refill is the full one (refillBoardGenerator/refillBoardEnumerator: new tiles, drop rates, bunches, condition loot);
         // addElement only writes codes that nothing reads and creates no tiles.
-        yield return StartCoroutine(new gd(this).GetEnumerator());
+        yield return StartCoroutine(new refillBoardGenerator(this).GetEnumerator());
         yield return new UnityEngine.WaitForSeconds(0.2f);
         // The turn counts only when nothing special happened this chain. turnIncrease makes sure
         // it is counted at most once, even if fallDown runs again before the flag is cleared.
