@@ -481,61 +481,61 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
         }
     }
     [System.Serializable]
-    internal sealed partial class gf : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+    internal sealed partial class destroyItemGenerator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
     {
-        internal mapGenerator atr;
+        internal mapGenerator self_;
         /// <summary>
         /// Holds the owning mapGenerator so every enumeration runs against the same board.
         /// </summary>
-        public gf(mapGenerator self_)
+        public destroyItemGenerator(mapGenerator self_)
         {
-            this.atr = self_;
+            this.self_ = self_;
         }
         public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator()
         {
             // Each enumeration gets a fresh enumerator with its own state.
-            return new mapGenerator.gf.gg(atr);
+            return new mapGenerator.destroyItemGenerator.destroyItemEnumerator(self_);
         }
         [System.Serializable]
-        internal sealed partial class gg : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+        internal sealed partial class destroyItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
         {
-            internal int ats;
-            internal string att;
-            internal string atu;
-            internal string atv;
-            internal int atw;
-            internal int atx;
-            internal int aty;
-            internal System.Collections.Hashtable atz;
-            internal System.Collections.Hashtable aua;
-            internal bool aub;
-            internal bool auc;
-            internal int aud;
-            internal bool aue;
-            internal int auf;
-            internal bool aug;
-            internal UnityScript.Lang.Array auh;
-            internal int aui;
-            internal int auj;
-            internal UnityScript.Lang.Array auk;
-            internal int aul;
-            internal UnityEngine.GameObject aum;
-            internal UnityScript.Lang.Array aun;
-            internal string auo;
-            internal int aup;
-            internal int auq;
-            internal int aur;
-            internal int aus;
-            internal UnityScript.Lang.Array aut;
-            internal float auu;
-            internal UnityEngine.Vector3 auv;
-            internal UnityEngine.GameObject auw;
-            internal int aux;
-            internal int auy;
-            internal mapGenerator auz;
-            public gg(mapGenerator self_)
+            internal int nbItemDestroy;
+            internal string strNbItem;
+            internal string strNbShape;
+            internal string strNbColor;
+            internal int tutoNbKilling;
+            internal int tutoNbShape;
+            internal int tutoNbColor;
+            internal System.Collections.Hashtable hashDestroyedItemShape;
+            internal System.Collections.Hashtable hashDestroyedItemColor;
+            internal bool wildlootOnChain;
+            internal bool cheeseOnChain;
+            internal int nbMonkeyInChain;
+            internal bool bonusDestroyWithDynamite;
+            internal int chainIndex;
+            internal bool dontDestroyIt;
+            internal UnityScript.Lang.Array chainEntry;
+            internal int xLine;
+            internal int yLine;
+            internal UnityScript.Lang.Array item;
+            internal int itemKind;
+            internal UnityEngine.GameObject itemObject;
+            internal UnityScript.Lang.Array arItem;
+            internal string destroyedItem;
+            internal int nbDestroy;
+            internal int shapeCount;
+            internal int colorCount;
+            internal int monkeyIndex;
+            internal UnityScript.Lang.Array currentMonkey;
+            internal float incScoreMonkey;
+            internal UnityEngine.Vector3 explosionPosition;
+            internal UnityEngine.GameObject explosionObject;
+            internal int nbInHashDiamond;
+            internal int nbInHashCoconut;
+            internal mapGenerator self_;
+            public destroyItemEnumerator(mapGenerator self_)
             {
-                this.auz = self_;
+                this.self_ = self_;
             }
         }
     }

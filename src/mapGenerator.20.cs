@@ -6,9 +6,9 @@ using Boo.Lang;
 
 public partial class mapGenerator : MonoBehaviour
 {
-    internal sealed partial class gf : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+    internal sealed partial class destroyItemGenerator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
     {
-        internal sealed partial class gg : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+        internal sealed partial class destroyItemEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
         {
             /// <summary>
             /// State 1 means finished; 2 resumes the per-tile loop after the 0.04s pause; 3 waits
@@ -22,14 +22,14 @@ public partial class mapGenerator : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        auf++;
+                        chainIndex++;
                         return DestroyNextItem();
                     case 3:
                         return Yield(4, new UnityEngine.WaitForSeconds(2f));
                     case 4:
                         return AfterChain();
                     case 5:
-                        auz.StartCoroutine(auz.fallDown());
+                        self_.StartCoroutine(self_.fallDown());
                         return EndChain();
                     default:
                         return StartChain();
@@ -38,196 +38,196 @@ public partial class mapGenerator : MonoBehaviour
 
             private bool StartChain()
             {
-                auz.endReloadGrid = false;
-                ats = default(int);
-                auz.nbItemInLastChain = auz.nbItemInChain;
-                auz.nbItemInChain = 0;
-                auz.move = false;
+                self_.endReloadGrid = false;
+                nbItemDestroy = default(int);
+                self_.nbItemInLastChain = self_.nbItemInChain;
+                self_.nbItemInChain = 0;
+                self_.move = false;
                 // In a manual tutorial step the first value of tutoKillingList is the chain length
                 // the player must reach. The step is cancelled only when the chain is shorter than
                 // that, the other two values are 0 and the target is under 100.
-                if (auz.modeTutorial && auz.tutoMode == "manuel")
+                if (self_.modeTutorial && self_.tutoMode == "manuel")
                 {
-                    att = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.tutoKillingList[0], typeof(string));
-                    atu = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.tutoKillingList[1], typeof(string));
-                    atv = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.tutoKillingList[2], typeof(string));
-                    atw = UnityScript.Lang.UnityBuiltins.parseInt(att);
-                    atx = UnityScript.Lang.UnityBuiltins.parseInt(atu);
-                    aty = UnityScript.Lang.UnityBuiltins.parseInt(atv);
+                    strNbItem = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(self_.tutoKillingList[0], typeof(string));
+                    strNbShape = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(self_.tutoKillingList[1], typeof(string));
+                    strNbColor = (string)Boo.Lang.Runtime.RuntimeServices.Coerce(self_.tutoKillingList[2], typeof(string));
+                    tutoNbKilling = UnityScript.Lang.UnityBuiltins.parseInt(strNbItem);
+                    tutoNbShape = UnityScript.Lang.UnityBuiltins.parseInt(strNbShape);
+                    tutoNbColor = UnityScript.Lang.UnityBuiltins.parseInt(strNbColor);
                     // When the tutorial chain is too short, the whole selection is reset and move
                     // is re-enabled before leaving. This path returns without clearing state
                     // through EndChain.
-                    if (auz.arDestroy.length < atw && atx == 0 && aty == 0 && atw < 100)
+                    if (self_.arDestroy.length < tutoNbKilling && tutoNbShape == 0 && tutoNbColor == 0 && tutoNbKilling < 100)
                     {
-                        auz.main.totalBanana = 0;
-                        auz.nbItemInChain = 0;
-                        auz.arDestroy.Clear();
-                        auz.clearPossibility();
-                        auz.playSound("connectCancel");
-                        auz.move = true;
+                        self_.main.totalBanana = 0;
+                        self_.nbItemInChain = 0;
+                        self_.arDestroy.Clear();
+                        self_.clearPossibility();
+                        self_.playSound("connectCancel");
+                        self_.move = true;
                         return false;
                     }
-                    auz.gameContainer.BroadcastMessage("fadeMe", false);
+                    self_.gameContainer.BroadcastMessage("fadeMe", false);
                 }
-                atz = new System.Collections.Hashtable();
-                aua = new System.Collections.Hashtable();
-                aub = default(bool);
-                auc = default(bool);
-                aud = default(int);
-                aue = default(bool);
+                hashDestroyedItemShape = new System.Collections.Hashtable();
+                hashDestroyedItemColor = new System.Collections.Hashtable();
+                wildlootOnChain = default(bool);
+                cheeseOnChain = default(bool);
+                nbMonkeyInChain = default(int);
+                bonusDestroyWithDynamite = default(bool);
                 // The && terms bind tighter than ||, so a dead player always cancels the chain.
                 // Otherwise a chain shorter than minChainLength is cancelled unless a monkey,
                 // dynamite, steal or boss action triggered it.
-                if (auz.arDestroy.length < auz.minChainLength && !auz.isMonkey && !auz.isDynamite && !auz.isStole && !auz.isBossAction || auz.dead)
+                if (self_.arDestroy.length < self_.minChainLength && !self_.isMonkey && !self_.isDynamite && !self_.isStole && !self_.isBossAction || self_.dead)
                 {
-                    auz.clearPossibility();
-                    auz.playSound("connectCancel");
-                    auz.move = true;
+                    self_.clearPossibility();
+                    self_.playSound("connectCancel");
+                    self_.move = true;
                     return EndChain();
                 }
-                auz.clearPossibility();
-                if (auz.isMonkey) auz.monkeyOnScreen = auz.monkeyOnScreen - 1;
+                self_.clearPossibility();
+                if (self_.isMonkey) self_.monkeyOnScreen = self_.monkeyOnScreen - 1;
                 // Extra XP is given only for chains of more than three tiles, for example four or
                 // more.
-                if (auz.arDestroy.length > 3) auz.xpWin = auz.xpWin + auz.matchXP;
-                auf = 0;
+                if (self_.arDestroy.length > 3) self_.xpWin = self_.xpWin + self_.matchXP;
+                chainIndex = 0;
                 return DestroyNextItem();
             }
 
             private bool DestroyNextItem()
             {
-                if (auf < auz.arDestroy.length)
+                if (chainIndex < self_.arDestroy.length)
                 {
-                    aug = default(bool);
-                    if (!auz.dead)
+                    dontDestroyIt = default(bool);
+                    if (!self_.dead)
                     {
-                        // ats counts every entry visited while the player is alive, including
+                        // nbItemDestroy counts every entry visited while the player is alive, including
                         // cells already empty. It is used both for the longest-line record and for
                         // the whole-grid clear test.
-                        ats++;
-                        auh = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.arDestroy[auf], typeof(UnityScript.Lang.Array));
-                        aui = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(auh[0]);
-                        auj = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(auh[1]);
+                        nbItemDestroy++;
+                        chainEntry = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(self_.arDestroy[chainIndex], typeof(UnityScript.Lang.Array));
+                        xLine = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(chainEntry[0]);
+                        yLine = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(chainEntry[1]);
                         // A map cell holds either 0 (empty) or an array whose first value is the
                         // item kind. arMap is indexed by row, then column, while arDestroy entries
                         // store the column first.
-                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((auz.arMap[auj] as UnityScript.Lang.Array)[aui], 0))
+                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((self_.arMap[yLine] as UnityScript.Lang.Array)[xLine], 0))
                         {
-                            auk = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce((auz.arMap[auj] as UnityScript.Lang.Array)[aui], typeof(UnityScript.Lang.Array));
-                            aul = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(auk[0]);
-                            aum = UnityEngine.GameObject.FindWithTag(aui + "_" + auj);
-                            if (auz.isChainCombo) auz.bananaRain(1, new UnityEngine.Vector2(aum.transform.position.x, aum.transform.position.y), true);
+                            item = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce((self_.arMap[yLine] as UnityScript.Lang.Array)[xLine], typeof(UnityScript.Lang.Array));
+                            itemKind = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(item[0]);
+                            itemObject = UnityEngine.GameObject.FindWithTag(xLine + "_" + yLine);
+                            if (self_.isChainCombo) self_.bananaRain(1, new UnityEngine.Vector2(itemObject.transform.position.x, itemObject.transform.position.y), true);
                             // Kinds below 10 are regular items. 10 is a monkey, 11 a bunch, 12
                             // dynamite and 13 spray.
-                            if (aul < 10)
+                            if (itemKind < 10)
                             {
-                                aun = auz.itemConversion(auk);
-                                auo = aun[1] + "_" + aun[0];
-                                auz.updateCondition(auo, new UnityEngine.Vector2(aum.transform.position.x, aum.transform.position.y));
-                                aup = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(auz.itemInChain[auo]);
-                                aup++;
-                                auz.itemInChain[auo] = aup;
-                                // atz counts the chained items by the second converted value and
-                                // aua by the first. AfterChain and the full-clear path later
+                                arItem = self_.itemConversion(item);
+                                destroyedItem = arItem[1] + "_" + arItem[0];
+                                self_.updateCondition(destroyedItem, new UnityEngine.Vector2(itemObject.transform.position.x, itemObject.transform.position.y));
+                                nbDestroy = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(self_.itemInChain[destroyedItem]);
+                                nbDestroy++;
+                                self_.itemInChain[destroyedItem] = nbDestroy;
+                                // hashDestroyedItemShape counts the chained items by the second converted value and
+                                // hashDestroyedItemColor by the first. AfterChain and the full-clear path later
                                 // compare these counts to thresholds.
-                                if (!atz.Contains(aun[1])) atz.Add(aun[1], 1);
+                                if (!hashDestroyedItemShape.Contains(arItem[1])) hashDestroyedItemShape.Add(arItem[1], 1);
                                 else
                                 {
-                                    auq = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(atz[aun[1]]);
-                                    auq++;
-                                    atz[aun[1]] = auq;
+                                    shapeCount = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(hashDestroyedItemShape[arItem[1]]);
+                                    shapeCount++;
+                                    hashDestroyedItemShape[arItem[1]] = shapeCount;
                                 }
-                                if (!aua.Contains(aun[0])) aua.Add(aun[0], 1);
+                                if (!hashDestroyedItemColor.Contains(arItem[0])) hashDestroyedItemColor.Add(arItem[0], 1);
                                 else
                                 {
-                                    aur = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(aua[aun[0]]);
-                                    aur++;
-                                    aua[aun[0]] = aur;
+                                    colorCount = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(hashDestroyedItemColor[arItem[0]]);
+                                    colorCount++;
+                                    hashDestroyedItemColor[arItem[0]] = colorCount;
                                 }
-                                auz.scoreForThisTurn = auz.scoreForThisTurn + auz.main.elementScore;
+                                self_.scoreForThisTurn = self_.scoreForThisTurn + self_.main.elementScore;
                             }
-                            else if (aul == 10)
+                            else if (itemKind == 10)
                             {
                                 // Splicing while the index still advances skips the entry that
                                 // follows a removed monkey.
-                                aus = 0;
-                                while (aus < auz.monkeyInGrid.length)
+                                monkeyIndex = 0;
+                                while (monkeyIndex < self_.monkeyInGrid.length)
                                 {
-                                    aut = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(auz.monkeyInGrid[aus], typeof(UnityScript.Lang.Array));
-                                    if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(aui, aut[0]) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(auj, aut[1]))
+                                    currentMonkey = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(self_.monkeyInGrid[monkeyIndex], typeof(UnityScript.Lang.Array));
+                                    if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(xLine, currentMonkey[0]) && Boo.Lang.Runtime.RuntimeServices.EqualityOperator(yLine, currentMonkey[1]))
                                     {
-                                        if (auz.isSpray)
+                                        if (self_.isSpray)
                                         {
                                             // With spray active and cheese disabled, the monkey
-                                            // stays on the grid. aug keeps its cell from being
+                                            // stays on the grid. dontDestroyIt keeps its cell from being
                                             // emptied further down.
-                                            if (!auz.cheeseDisable)
+                                            if (!self_.cheeseDisable)
                                             {
-                                                aud++;
-                                                auz.monkeyOnScreen = auz.monkeyOnScreen - 1;
-                                                auz.totalMonkeyKill = auz.totalMonkeyKill + 1;
-                                                if (auz.monkeyOnScreen < 0) auz.monkeyOnScreen = 0;
-                                                auz.monkeyInGrid.Splice(aus, 1, new object[0]);
+                                                nbMonkeyInChain++;
+                                                self_.monkeyOnScreen = self_.monkeyOnScreen - 1;
+                                                self_.totalMonkeyKill = self_.totalMonkeyKill + 1;
+                                                if (self_.monkeyOnScreen < 0) self_.monkeyOnScreen = 0;
+                                                self_.monkeyInGrid.Splice(monkeyIndex, 1, new object[0]);
                                             }
                                             else
                                             {
-                                                aug = true;
-                                                aum.BroadcastMessage("setAnimation", 4);
+                                                dontDestroyIt = true;
+                                                itemObject.BroadcastMessage("setAnimation", 4);
                                             }
                                         }
                                         else
                                         {
-                                            auz.monkeyOnScreen = auz.monkeyOnScreen - 1;
-                                            auz.totalMonkeyKill = auz.totalMonkeyKill + 1;
-                                            if (auz.monkeyOnScreen < 0) auz.monkeyOnScreen = 0;
-                                            auz.monkeyInGrid.Splice(aus, 1, new object[0]);
+                                            self_.monkeyOnScreen = self_.monkeyOnScreen - 1;
+                                            self_.totalMonkeyKill = self_.totalMonkeyKill + 1;
+                                            if (self_.monkeyOnScreen < 0) self_.monkeyOnScreen = 0;
+                                            self_.monkeyInGrid.Splice(monkeyIndex, 1, new object[0]);
                                         }
                                         // The monkey score multiplier is half the total kills so
                                         // far, using integer division, with a minimum of 1. For
                                         // example, 1 kill gives 1, 5 kills give 2 and 8 kills give
                                         // 4.
-                                        auu = auz.totalMonkeyKill / 2;
-                                        if (!(auu >= 1)) auu = 1;
-                                        if (!auz.isAllMonkeyKill)
+                                        incScoreMonkey = self_.totalMonkeyKill / 2;
+                                        if (!(incScoreMonkey >= 1)) incScoreMonkey = 1;
+                                        if (!self_.isAllMonkeyKill)
                                         {
-                                            auz.scoreForThisTurn = (int)(auz.scoreForThisTurn + UnityEngine.Mathf.Floor(auz.monkeyPoint * auu));
-                                            auz.xpWin = auz.xpWin + auz.monkeyXP;
+                                            self_.scoreForThisTurn = (int)(self_.scoreForThisTurn + UnityEngine.Mathf.Floor(self_.monkeyPoint * incScoreMonkey));
+                                            self_.xpWin = self_.xpWin + self_.monkeyXP;
                                         }
                                     }
-                                    aus++;
+                                    monkeyIndex++;
                                 }
                             }
-                            else if (aul == 11)
+                            else if (itemKind == 11)
                             {
-                                auz.bunchOnScreen = auz.bunchOnScreen - 1;
-                                aub = true;
-                                if (auz.isDynamite) aue = true;
+                                self_.bunchOnScreen = self_.bunchOnScreen - 1;
+                                wildlootOnChain = true;
+                                if (self_.isDynamite) bonusDestroyWithDynamite = true;
                             }
-                            else if (aul == 12)
+                            else if (itemKind == 12)
                             {
-                                if (!auz.dinamyteDisable)
+                                if (!self_.dinamyteDisable)
                                 {
-                                    auv = aum.transform.position;
-                                    auv.z = auv.z + 10;
-                                    auw = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(auz.explosion, auv, UnityEngine.Quaternion.identity);
+                                    explosionPosition = itemObject.transform.position;
+                                    explosionPosition.z = explosionPosition.z + 10;
+                                    explosionObject = UnityEngine.Object.Instantiate(self_.explosion, explosionPosition, UnityEngine.Quaternion.identity);
                                 }
                             }
-                            else if (aul == 13)
+                            else if (itemKind == 13)
                             {
-                                auz.sprayOnScreen = auz.sprayOnScreen - 1;
-                                auc = true;
-                                if (auz.isDynamite) aue = true;
+                                self_.sprayOnScreen = self_.sprayOnScreen - 1;
+                                cheeseOnChain = true;
+                                if (self_.isDynamite) bonusDestroyWithDynamite = true;
                             }
                             // The cell is cleared before the object is told to change, so later
                             // scans already see it as empty.
-                            if (!aug)
+                            if (!dontDestroyIt)
                             {
-                                (auz.arMap[auj] as UnityScript.Lang.Array)[aui] = 0;
-                                if (aum)
+                                (self_.arMap[yLine] as UnityScript.Lang.Array)[xLine] = 0;
+                                if (itemObject)
                                 {
-                                    if (auz.isBossAction) auz.fx_bossAttack(aum.transform.position);
-                                    if (aul != 10 && !auz.isBossAction) aum.SendMessage("transformInBanana", "Items" + auz.prefixResolution + "/bananaloot");
-                                    else aum.SendMessage("die");
+                                    if (self_.isBossAction) self_.fx_bossAttack(itemObject.transform.position);
+                                    if (itemKind != 10 && !self_.isBossAction) itemObject.SendMessage("transformInBanana", "Items" + self_.prefixResolution + "/bananaloot");
+                                    else itemObject.SendMessage("die");
                                 }
                             }
                         }
@@ -238,43 +238,43 @@ public partial class mapGenerator : MonoBehaviour
                 }
                 // The record is saved and reported only outside tutorials and pirate levels, and
                 // only when the chain meets the minimum length.
-                if (ats >= auz.minChainLength && !auz.modeTutorial && ats > UnityEngine.PlayerPrefs.GetInt("longestline") && !auz.pirateHere)
+                if (nbItemDestroy >= self_.minChainLength && !self_.modeTutorial && nbItemDestroy > UnityEngine.PlayerPrefs.GetInt("longestline") && !self_.pirateHere)
                 {
-                    UnityEngine.PlayerPrefs.SetInt("longestline", ats);
-                    auz.StartCoroutine(auz.HFmanager.reportLine(ats));
+                    UnityEngine.PlayerPrefs.SetInt("longestline", nbItemDestroy);
+                    self_.StartCoroutine(self_.HFmanager.reportLine(nbItemDestroy));
                 }
                 // A count equal to the grid size means every cell was part of the chain. That
                 // starts the full-clear bonus round with launchBalloon.
-                if (ats < auz.heightMap * auz.widthMap)
+                if (nbItemDestroy < self_.heightMap * self_.widthMap)
                 {
                     return AfterChain();
                 }
-                auz.allCleared = auz.allCleared + 1;
-                if (auz.boatGoBack) auz.currentPirateTurn = auz.currentPirateTurn + 1;
+                self_.allCleared = self_.allCleared + 1;
+                if (self_.boatGoBack) self_.currentPirateTurn = self_.currentPirateTurn + 1;
                 // If three or more distinct kinds were chained on a full clear, the counts are
                 // reset.
-                if (aua.Count >= 3) aua.Clear();
-                return Yield(3, auz.StartCoroutine("launchBalloon"));
+                if (hashDestroyedItemColor.Count >= 3) hashDestroyedItemColor.Clear();
+                return Yield(3, self_.StartCoroutine("launchBalloon"));
             }
 
             private bool AfterChain()
             {
-                if (ats < 10 && !auz.isMonkey && !auz.modeTutorial)
-                    if (auz.nameLevel == "lvl1" || auz.nameLevel == "lvl2" || auz.nameLevel == "lvl3")
-                        auz.StartCoroutine(auz.main.showBulleAide());
-                if (auz.pirateHere && !auz.isBossAction) auz.updateRewardItem();
-                if (atz.Contains("diamond"))
+                if (nbItemDestroy < 10 && !self_.isMonkey && !self_.modeTutorial)
+                    if (self_.nameLevel == "lvl1" || self_.nameLevel == "lvl2" || self_.nameLevel == "lvl3")
+                        self_.StartCoroutine(self_.main.showBulleAide());
+                if (self_.pirateHere && !self_.isBossAction) self_.updateRewardItem();
+                if (hashDestroyedItemShape.Contains("diamond"))
                 {
-                    aux = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(atz["diamond"]);
+                    nbInHashDiamond = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(hashDestroyedItemShape["diamond"]);
                     // Five diamonds or six coconuts in one chain reset the per-kind counts.
-                    if (aux >= 5) atz.Clear();
+                    if (nbInHashDiamond >= 5) hashDestroyedItemShape.Clear();
                 }
-                if (atz.Contains("coconut"))
+                if (hashDestroyedItemShape.Contains("coconut"))
                 {
-                    auy = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(atz["coconut"]);
-                    if (auy >= 6) atz.Clear();
+                    nbInHashCoconut = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(hashDestroyedItemShape["coconut"]);
+                    if (nbInHashCoconut >= 6) hashDestroyedItemShape.Clear();
                 }
-                if (auz.dead)
+                if (self_.dead)
                 {
                     return EndChain();
                 }
@@ -287,7 +287,7 @@ public partial class mapGenerator : MonoBehaviour
             {
                 // arDestroy is emptied on every exit path that goes through here, so the next
                 // chain always starts fresh.
-                auz.arDestroy.Clear();
+                self_.arDestroy.Clear();
                 YieldDefault(1);
                 return false;
             }
