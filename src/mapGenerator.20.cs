@@ -299,22 +299,22 @@ public partial class mapGenerator : MonoBehaviour
     /// and sets owner.movePossible from the result.
     /// </summary>
     [System.Serializable]
-    internal sealed class gh : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
+    internal sealed class noMoreMoveGenerator : Boo.Lang.GenericGenerator<UnityEngine.Coroutine>
     {
         internal mapGenerator owner;
 
-        public gh(mapGenerator self_)
+        public noMoreMoveGenerator(mapGenerator self_)
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.Coroutine> GetEnumerator()
         {
-            return new mapGenerator.gh.gi(owner);
+            return new mapGenerator.noMoreMoveGenerator.noMoreMoveEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class gi : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
+        internal sealed class noMoreMoveEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.Coroutine>, System.Collections.IEnumerator
         {
             internal int row;
             internal int column;
@@ -329,7 +329,7 @@ public partial class mapGenerator : MonoBehaviour
             internal UnityEngine.Vector2 possibilityPosition;
             internal mapGenerator owner;
 
-            public gi(mapGenerator self_)
+            public noMoreMoveEnumerator(mapGenerator self_)
             {
                 owner = self_;
             }
@@ -436,22 +436,22 @@ public partial class mapGenerator : MonoBehaviour
     /// heart, and newly arrived ones only become angry.
     /// </summary>
     [System.Serializable]
-    internal sealed class gn : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class moveMonkeyGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal mapGenerator owner;
 
-        public gn(mapGenerator self_)
+        public moveMonkeyGenerator(mapGenerator self_)
         {
             owner = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new mapGenerator.gn.gp(owner);
+            return new mapGenerator.moveMonkeyGenerator.moveMonkeyEnumerator(owner);
         }
 
         [System.Serializable]
-        internal sealed class gp : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class moveMonkeyEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int monkeyIndex;
             internal UnityScript.Lang.Array monkey;
@@ -463,7 +463,7 @@ public partial class mapGenerator : MonoBehaviour
             internal int angrySound;
             internal mapGenerator owner;
 
-            public gp(mapGenerator self_)
+            public moveMonkeyEnumerator(mapGenerator self_)
             {
                 owner = self_;
             }
