@@ -135,8 +135,7 @@ public partial class mapGenerator : MonoBehaviour {
 							{
 								axw = axu[0] + "_light";
 							}
-							axx = aya.obElement[axw] as Texture2D;
-							axv.GetComponent<GUITexture>().texture = axx;
+							axv.GetComponent<GUITexture>().texture = aya.obElement[axw] as Texture2D;
 						}
 					}
 				}
@@ -244,9 +243,8 @@ public partial class mapGenerator : MonoBehaviour {
 					self.allDisable = true;
 					self.move = false;
 					iTween.Stop(self.tapToContinue);
-					tapsTutoY = 1.2f;
 					tapsTutoYPosi = self.tapToContinue.transform.position;
-					tapsTutoYPosi.y = tapsTutoY;
+					tapsTutoYPosi.y = 1.2f;
 					self.tapToContinue.transform.position = tapsTutoYPosi;
 					arrows = GameObject.Find("arrow");
 					if (arrows)
