@@ -535,7 +535,7 @@ public partial class mapGenerator : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed partial class gs : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+    internal sealed partial class checkAroundGenerator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
     {
         /// <summary>
         /// Arguments are captured here so that each enumerator starts from the same cell and
@@ -545,7 +545,7 @@ public partial class mapGenerator : MonoBehaviour
         internal bool withAnimation;
         internal mapGenerator owner;
 
-        public gs(UnityEngine.Vector2 c, bool animation, mapGenerator self_)
+        public checkAroundGenerator(UnityEngine.Vector2 c, bool animation, mapGenerator self_)
         {
             position = c;
             withAnimation = animation;
@@ -554,46 +554,46 @@ public partial class mapGenerator : MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator()
         {
-            return new mapGenerator.gs.gt(position, withAnimation, owner);
+            return new mapGenerator.checkAroundGenerator.checkAroundEnumerator(position, withAnimation, owner);
         }
 
         [System.Serializable]
-        internal sealed partial class gt : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+        internal sealed partial class checkAroundEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
         {
-            internal UnityScript.Lang.Array awz;
-            internal UnityScript.Lang.Array axa;
-            internal UnityScript.Lang.Array axb;
-            internal UnityScript.Lang.Array axc;
-            internal UnityScript.Lang.Array axd;
-            internal UnityScript.Lang.Array axe;
-            internal UnityScript.Lang.Array axf;
-            internal UnityScript.Lang.Array axg;
-            internal UnityScript.Lang.Array axh;
-            internal UnityScript.Lang.Array axi;
-            internal UnityScript.Lang.Array axj;
-            internal UnityScript.Lang.Array axk;
-            internal UnityScript.Lang.Array axl;
-            internal UnityScript.Lang.Array axm;
-            internal UnityScript.Lang.Array axn;
-            internal UnityScript.Lang.Array axo;
-            internal UnityScript.Lang.Array axp;
-            internal UnityScript.Lang.Array axq;
-            internal int axr;
-            internal UnityScript.Lang.Array axs;
-            internal UnityEngine.Vector2 axt;
-            internal UnityScript.Lang.Array axu;
-            internal UnityEngine.GameObject axv;
-            internal string axw;
+            internal UnityScript.Lang.Array originCell;
+            internal UnityScript.Lang.Array originItem;
+            internal UnityScript.Lang.Array prevRowLeftCell;
+            internal UnityScript.Lang.Array prevRowLeftItem;
+            internal UnityScript.Lang.Array prevRowRightCell;
+            internal UnityScript.Lang.Array prevRowRightItem;
+            internal UnityScript.Lang.Array prevRowCell;
+            internal UnityScript.Lang.Array prevRowItem;
+            internal UnityScript.Lang.Array leftCell;
+            internal UnityScript.Lang.Array leftItem;
+            internal UnityScript.Lang.Array rightCell;
+            internal UnityScript.Lang.Array rightItem;
+            internal UnityScript.Lang.Array nextRowLeftCell;
+            internal UnityScript.Lang.Array nextRowLeftItem;
+            internal UnityScript.Lang.Array nextRowRightCell;
+            internal UnityScript.Lang.Array nextRowRightItem;
+            internal UnityScript.Lang.Array nextRowCell;
+            internal UnityScript.Lang.Array nextRowItem;
+            internal int possibilityIndex;
+            internal UnityScript.Lang.Array possibility;
+            internal UnityEngine.Vector2 possibilityPosition;
+            internal UnityScript.Lang.Array possibilityItem;
+            internal UnityEngine.GameObject tile;
+            internal string lightTextureName;
             internal UnityEngine.Texture2D axx;
-            internal UnityEngine.Vector2 axy;
-            internal bool axz;
-            internal mapGenerator aya;
+            internal UnityEngine.Vector2 position;
+            internal bool withAnimation;
+            internal mapGenerator owner;
 
-            public gt(UnityEngine.Vector2 c, bool animation, mapGenerator self_)
+            public checkAroundEnumerator(UnityEngine.Vector2 c, bool animation, mapGenerator self_)
             {
-                axy = c;
-                axz = animation;
-                aya = self_;
+                position = c;
+                withAnimation = animation;
+                owner = self_;
             }
         }
     }

@@ -2,9 +2,9 @@ using UnityEngine;
 using System.Collections;
 public partial class mapGenerator : MonoBehaviour {
 
-	internal sealed partial class gs : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
+	internal sealed partial class checkAroundGenerator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction>
 	{
-		internal sealed partial class gt : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
+		internal sealed partial class checkAroundEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator
 		{
 			public override bool MoveNext()
 			{
@@ -12,13 +12,13 @@ public partial class mapGenerator : MonoBehaviour {
 				case 1:
 					return false;
 				case 2:
-					// When axz is set, the clearPossibility coroutine finishes before the new list
+					// When withAnimation is set, the clearPossibility coroutine finishes before the new list
 					// is built. Otherwise the list is emptied at once.
-					if (axz)
+					if (withAnimation)
 					{
-						return Yield(3, aya.StartCoroutine("clearPossibility"));
+						return Yield(3, owner.StartCoroutine("clearPossibility"));
 					}
-					aya.arPossibility.Clear();
+					owner.arPossibility.Clear();
 					break;
 				case 3:
 					break;
@@ -29,113 +29,113 @@ public partial class mapGenerator : MonoBehaviour {
 				}
 				// Cells holding 0 are empty; an empty origin cell offers no moves, so the routine
 				// stops before reading any neighbours.
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cellAt(axy.x, axy.y), 0))
+				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(cellAt(position.x, position.y), 0))
 				{
 					return false;
 				}
-				awz = asArray(cellAt(axy.x, axy.y));
-				axa = aya.itemConversion(awz);
+				originCell = asArray(cellAt(position.x, position.y));
+				originItem = owner.itemConversion(originCell);
 				// Each neighbour is read only after the bounds checks pass, because cellAt indexes
 				// arMap directly and an out-of-range row or column would throw. For example, a
 				// tile at x = 0 on row 0 gets only its right, lower and lower-right neighbours.
-				if (axy.y > 0)
+				if (position.y > 0)
 				{
-					if (axy.x > 0)
+					if (position.x > 0)
 					{
-						axb = asArray(cellAt(axy.x - 1, axy.y - 1));
-						axc = aya.itemConversion(axb);
-						if (canChain(axc))
+						prevRowLeftCell = asArray(cellAt(position.x - 1, position.y - 1));
+						prevRowLeftItem = owner.itemConversion(prevRowLeftCell);
+						if (canChain(prevRowLeftItem))
 						{
-							addPossibility(axy.x - 1, axy.y - 1, axc);
+							addPossibility(position.x - 1, position.y - 1, prevRowLeftItem);
 						}
 					}
-					if (axy.x < aya.widthMap - 1)
+					if (position.x < owner.widthMap - 1)
 					{
-						axd = asArray(cellAt(axy.x + 1, axy.y - 1));
-						axe = aya.itemConversion(axd);
-						if (canChain(axe))
+						prevRowRightCell = asArray(cellAt(position.x + 1, position.y - 1));
+						prevRowRightItem = owner.itemConversion(prevRowRightCell);
+						if (canChain(prevRowRightItem))
 						{
-							addPossibility(axy.x + 1, axy.y - 1, axe);
+							addPossibility(position.x + 1, position.y - 1, prevRowRightItem);
 						}
 					}
-					axf = asArray(cellAt(axy.x, axy.y - 1));
-					axg = aya.itemConversion(axf);
-					if (canChain(axg))
+					prevRowCell = asArray(cellAt(position.x, position.y - 1));
+					prevRowItem = owner.itemConversion(prevRowCell);
+					if (canChain(prevRowItem))
 					{
-						addPossibility(axy.x, axy.y - 1, axg);
+						addPossibility(position.x, position.y - 1, prevRowItem);
 					}
 				}
-				if (axy.x > 0)
+				if (position.x > 0)
 				{
-					axh = asArray(cellAt(axy.x - 1, axy.y));
-					axi = aya.itemConversion(axh);
-					if (canChain(axi))
+					leftCell = asArray(cellAt(position.x - 1, position.y));
+					leftItem = owner.itemConversion(leftCell);
+					if (canChain(leftItem))
 					{
-						addPossibility(axy.x - 1, axy.y, axi);
+						addPossibility(position.x - 1, position.y, leftItem);
 					}
 				}
-				if (axy.x < aya.widthMap - 1)
+				if (position.x < owner.widthMap - 1)
 				{
-					axj = asArray(cellAt(axy.x + 1, axy.y));
-					axk = aya.itemConversion(axj);
-					if (canChain(axk))
+					rightCell = asArray(cellAt(position.x + 1, position.y));
+					rightItem = owner.itemConversion(rightCell);
+					if (canChain(rightItem))
 					{
-						addPossibility(axy.x + 1, axy.y, axk);
+						addPossibility(position.x + 1, position.y, rightItem);
 					}
 				}
-				if (axy.y < aya.heightMap - 1)
+				if (position.y < owner.heightMap - 1)
 				{
-					if (axy.x > 0)
+					if (position.x > 0)
 					{
-						axl = asArray(cellAt(axy.x - 1, axy.y + 1));
-						axm = aya.itemConversion(axl);
-						if (canChain(axm))
+						nextRowLeftCell = asArray(cellAt(position.x - 1, position.y + 1));
+						nextRowLeftItem = owner.itemConversion(nextRowLeftCell);
+						if (canChain(nextRowLeftItem))
 						{
-							addPossibility(axy.x - 1, axy.y + 1, axm);
+							addPossibility(position.x - 1, position.y + 1, nextRowLeftItem);
 						}
 					}
-					if (axy.x < aya.widthMap - 1)
+					if (position.x < owner.widthMap - 1)
 					{
-						axn = asArray(cellAt(axy.x + 1, axy.y + 1));
-						axo = aya.itemConversion(axn);
-						if (canChain(axo))
+						nextRowRightCell = asArray(cellAt(position.x + 1, position.y + 1));
+						nextRowRightItem = owner.itemConversion(nextRowRightCell);
+						if (canChain(nextRowRightItem))
 						{
-							addPossibility(axy.x + 1, axy.y + 1, axo);
+							addPossibility(position.x + 1, position.y + 1, nextRowRightItem);
 						}
 					}
-					axp = asArray(cellAt(axy.x, axy.y + 1));
-					axq = aya.itemConversion(axp);
-					if (canChain(axq))
+					nextRowCell = asArray(cellAt(position.x, position.y + 1));
+					nextRowItem = owner.itemConversion(nextRowCell);
+					if (canChain(nextRowItem))
 					{
-						addPossibility(axy.x, axy.y + 1, axq);
+						addPossibility(position.x, position.y + 1, nextRowItem);
 					}
 				}
-				if (axz)
+				if (withAnimation)
 				{
-					for (axr = 0; axr < aya.arPossibility.length; axr++)
+					for (possibilityIndex = 0; possibilityIndex < owner.arPossibility.length; possibilityIndex++)
 					{
-						axs = asArray(aya.arPossibility[axr]);
-						axt = (Vector2)axs[0];
-						axu = asArray(axs[1]);
-						axv = GameObject.FindWithTag(axt.x + "_" + axt.y);
+						possibility = asArray(owner.arPossibility[possibilityIndex]);
+						possibilityPosition = (Vector2)possibility[0];
+						possibilityItem = asArray(possibility[1]);
+						tile = GameObject.FindWithTag(possibilityPosition.x + "_" + possibilityPosition.y);
 						// Only tiles whose texture alpha is above 0.4 are lit, so faded tiles keep
 						// their texture.
-						if (axv != null && axv.GetComponent<GUITexture>().color.a > 0.4f)
+						if (tile != null && tile.GetComponent<GUITexture>().color.a > 0.4f)
 						{
-							axv.SendMessage("yoyo");
-							axw = null;
+							tile.SendMessage("yoyo");
+							lightTextureName = null;
 							// Special items use a light texture named from the item alone, for
 							// example "spray_light". Other tiles combine both parts, for example
 							// "<second>_<first>_light".
-							if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axu[0], "bananabunch") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axu[0], "dynamite") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axu[0], "spray"))
+							if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(possibilityItem[0], "bananabunch") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(possibilityItem[0], "dynamite") && !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(possibilityItem[0], "spray"))
 							{
-								axw = axu[1] + "_" + axu[0] + "_light";
+								lightTextureName = possibilityItem[1] + "_" + possibilityItem[0] + "_light";
 							}
 							else
 							{
-								axw = axu[0] + "_light";
+								lightTextureName = possibilityItem[0] + "_light";
 							}
-							axv.GetComponent<GUITexture>().texture = aya.obElement[axw] as Texture2D;
+							tile.GetComponent<GUITexture>().texture = owner.obElement[lightTextureName] as Texture2D;
 						}
 					}
 				}
@@ -147,7 +147,7 @@ public partial class mapGenerator : MonoBehaviour {
 			{
 				// The map is stored row-major, with y selecting the row and x the column, so the
 				// float coordinates are truncated to int.
-				return (aya.arMap[(int)y] as UnityScript.Lang.Array)[(int)x];
+				return (owner.arMap[(int)y] as UnityScript.Lang.Array)[(int)x];
 			}
 
 			private static UnityScript.Lang.Array asArray(object value)
@@ -168,22 +168,22 @@ public partial class mapGenerator : MonoBehaviour {
 				// chains only while isSpray is set. A bananabunch or spray neighbour always
 				// chains. A bananabunch or spray origin chains with anything except a monkey or
 				// dynamite.
-				return Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], axa[0]) && (aya.shapeOrColor == 0 || aya.shapeOrColor == 2)
-					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[1], axa[1]) && (aya.shapeOrColor == 1 || aya.shapeOrColor == 2)
-					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axa[0], "monkey") && aya.isSpray
-					|| neighbourIsMonkey && aya.isSpray
+				return Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], originItem[0]) && (owner.shapeOrColor == 0 || owner.shapeOrColor == 2)
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[1], originItem[1]) && (owner.shapeOrColor == 1 || owner.shapeOrColor == 2)
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(originItem[0], "monkey") && owner.isSpray
+					|| neighbourIsMonkey && owner.isSpray
 					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], "bananabunch")
 					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(neighbour[0], "spray")
-					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axa[0], "bananabunch") && !neighbourIsMonkey && !neighbourIsDynamite
-					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(axa[0], "spray") && !neighbourIsMonkey && !neighbourIsDynamite;
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(originItem[0], "bananabunch") && !neighbourIsMonkey && !neighbourIsDynamite
+					|| Boo.Lang.Runtime.RuntimeServices.EqualityOperator(originItem[0], "spray") && !neighbourIsMonkey && !neighbourIsDynamite;
 			}
 
 			private void addPossibility(float x, float y, UnityScript.Lang.Array item)
 			{
 				// Cells already in the destroy list are never offered as moves.
-				if (!aya.checkIfInDestroyList((int)x, (int)y))
+				if (!owner.checkIfInDestroyList((int)x, (int)y))
 				{
-					aya.arPossibility.Push((object)new object[]{new Vector2(x, y), item});
+					owner.arPossibility.Push((object)new object[]{new Vector2(x, y), item});
 				}
 			}
 		}
