@@ -189,22 +189,22 @@ public partial class mapGenerator : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed class gu : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+	internal sealed class tutoNextStepGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
 	{
 		internal mapGenerator self;
 
-		public gu(mapGenerator self_)
+		public tutoNextStepGenerator(mapGenerator self_)
 		{
 			self = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
 		{
-			return new gv(self);
+			return new tutoNextStepEnumerator(self);
 		}
 
 		[System.Serializable]
-		internal sealed class gv : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+		internal sealed class tutoNextStepEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
 		{
 			internal GameObject arrows;
 
@@ -214,7 +214,7 @@ public partial class mapGenerator : MonoBehaviour {
 
 			internal mapGenerator self;
 
-			public gv(mapGenerator self_)
+			public tutoNextStepEnumerator(mapGenerator self_)
 			{
 				self = self_;
 			}
@@ -307,22 +307,22 @@ public partial class mapGenerator : MonoBehaviour {
 		}
 	}
 	[System.Serializable]
-	internal sealed partial class gw : Boo.Lang.GenericGenerator<object>
+	internal sealed partial class showTutorialStepGenerator : Boo.Lang.GenericGenerator<object>
 	{
-		internal mapGenerator ayg;
+		internal mapGenerator self_;
 
-		public gw(mapGenerator self_)
+		public showTutorialStepGenerator(mapGenerator self_)
 		{
-			ayg = self_;
+			this.self_ = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<object> GetEnumerator()
 		{
-			return new gx(ayg);
+			return new showTutorialStepEnumerator(self_);
 		}
 
 		[System.Serializable]
-		internal sealed partial class gx : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
+		internal sealed partial class showTutorialStepEnumerator : Boo.Lang.GenericGeneratorEnumerator<object>, System.Collections.IEnumerator
 		{
 			internal string ayh;
 
@@ -404,11 +404,11 @@ public partial class mapGenerator : MonoBehaviour {
 
 			internal System.Collections.IEnumerator azu;
 
-			internal mapGenerator azv;
+			internal mapGenerator self_;
 
-			public gx(mapGenerator self_)
+			public showTutorialStepEnumerator(mapGenerator self_)
 			{
-				azv = self_;
+				this.self_ = self_;
 			}
 
 			private System.Collections.IEnumerator steps;
@@ -417,7 +417,7 @@ public partial class mapGenerator : MonoBehaviour {
 			public override bool MoveNext()
 			{
 				if (steps == null)
-					steps = azv.showTutorialStep();
+					steps = self_.showTutorialStep();
 				if (steps.MoveNext())
 					return Yield(2, steps.Current);
 				YieldDefault(1);
