@@ -6,17 +6,17 @@ using Boo.Lang.Runtime;
 
 using System;
 public partial class mapGenerator : MonoBehaviour {
-	internal sealed partial class gb : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction> {
+	internal sealed partial class fallDownGenerator : Boo.Lang.GenericGenerator<UnityEngine.YieldInstruction> {
 		internal mapGenerator self_;
-		public gb(mapGenerator self_) {
+		public fallDownGenerator(mapGenerator self_) {
 			this.self_ = self_;
 		}
 		public override System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> GetEnumerator() {
-			return new mapGenerator.gb.gc(self_);
+			return new mapGenerator.fallDownGenerator.fallDownEnumerator(self_);
 		}
-		internal sealed partial class gc : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
+		internal sealed partial class fallDownEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
 			internal mapGenerator arh;
-			public gc(mapGenerator self_) {
+			public fallDownEnumerator(mapGenerator self_) {
 				this.arh = self_;
 			}
 			/// <summary>
