@@ -133,17 +133,17 @@ public partial class mapGenerator : MonoBehaviour
                 // Tiles are found by a tag of the form "column_row", such as "3_5". The scene must
                 // contain a tagged object for every paintable cell, or ob is null and the next
                 // line throws.
-                ob = (GameObject)GameObject.FindWithTag(x + "_" + y);
+                ob = GameObject.FindWithTag(x + "_" + y);
                 arToAnimate.Push(ob);
                 size = ob.transform.localScale;
                 // The new texture name combines the neighbour's own type part (convert[1]) with
                 // the paint colour part (itemConverti[0]). The key must exist in obElement.
-                itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                itemToLoad = convert[1] + "_" + itemConverti[0];
+                ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                 // Writing colorSlot into arMap keeps the logical board in line with the picture,
                 // so the move check sees the new colour.
                 itemCentral[0] = colorSlot;
-                ((Array)arMap[y])[x] = (Array)itemCentral;
+                ((Array)arMap[y])[x] = itemCentral;
                 if (!isBossAttack)
                     StartCoroutine(paintAnimation((string)itemConverti[0], ob.transform.position, lvl));
                 else
@@ -164,13 +164,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemLeft);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x - 1 + "_" + y);
+                    ob = GameObject.FindWithTag(x - 1 + "_" + y);
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemLeft[0] = colorSlot;
-                    ((Array)arMap[y])[x - 1] = (Array)itemLeft;
+                    ((Array)arMap[y])[x - 1] = itemLeft;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -181,13 +181,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemRight);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + 1 + "_" + y);
+                    ob = GameObject.FindWithTag(x + 1 + "_" + y);
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemRight[0] = colorSlot;
-                    ((Array)arMap[y])[x + 1] = (Array)itemRight;
+                    ((Array)arMap[y])[x + 1] = itemRight;
                 }
             }
         }
@@ -200,13 +200,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemLeft);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x - 1 + "_" + y);
+                    ob = GameObject.FindWithTag(x - 1 + "_" + y);
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemLeft[0] = colorSlot;
-                    ((Array)arMap[y])[x - 1] = (Array)itemLeft;
+                    ((Array)arMap[y])[x - 1] = itemLeft;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -217,13 +217,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemRight);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + 1 + "_" + y);
+                    ob = GameObject.FindWithTag(x + 1 + "_" + y);
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemRight[0] = colorSlot;
-                    ((Array)arMap[y])[x + 1] = (Array)itemRight;
+                    ((Array)arMap[y])[x + 1] = itemRight;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -234,13 +234,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemUp);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + "_" + (y + 1));
+                    ob = GameObject.FindWithTag(x + "_" + (y + 1));
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemUp[0] = colorSlot;
-                    ((Array)arMap[y + 1])[x] = (Array)itemUp;
+                    ((Array)arMap[y + 1])[x] = itemUp;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -251,13 +251,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemDown);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + "_" + (y - 1));
+                    ob = GameObject.FindWithTag(x + "_" + (y - 1));
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemDown[0] = colorSlot;
-                    ((Array)arMap[y - 1])[x] = (Array)itemDown;
+                    ((Array)arMap[y - 1])[x] = itemDown;
                 }
             }
         }
@@ -271,13 +271,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemDownLeft);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x - 1 + "_" + (y - 1));
+                    ob = GameObject.FindWithTag(x - 1 + "_" + (y - 1));
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemDownLeft[0] = colorSlot;
-                    ((Array)arMap[y - 1])[x - 1] = (Array)itemDownLeft;
+                    ((Array)arMap[y - 1])[x - 1] = itemDownLeft;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -288,13 +288,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemDown);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + "_" + (y - 1));
+                    ob = GameObject.FindWithTag(x + "_" + (y - 1));
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemDown[0] = colorSlot;
-                    ((Array)arMap[y - 1])[x] = (Array)itemDown;
+                    ((Array)arMap[y - 1])[x] = itemDown;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -305,13 +305,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemDownRight);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + 1 + "_" + (y - 1));
+                    ob = GameObject.FindWithTag(x + 1 + "_" + (y - 1));
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemDownRight[0] = colorSlot;
-                    ((Array)arMap[y - 1])[x + 1] = (Array)itemDownRight;
+                    ((Array)arMap[y - 1])[x + 1] = itemDownRight;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -322,13 +322,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemRight);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + 1 + "_" + y);
+                    ob = GameObject.FindWithTag(x + 1 + "_" + y);
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemRight[0] = colorSlot;
-                    ((Array)arMap[y])[x + 1] = (Array)itemRight;
+                    ((Array)arMap[y])[x + 1] = itemRight;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -339,13 +339,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemUpRight);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + 1 + "_" + (y + 1));
+                    ob = GameObject.FindWithTag(x + 1 + "_" + (y + 1));
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemUpRight[0] = colorSlot;
-                    ((Array)arMap[y + 1])[x + 1] = (Array)itemUpRight;
+                    ((Array)arMap[y + 1])[x + 1] = itemUpRight;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -356,13 +356,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemUp);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x + "_" + (y + 1));
+                    ob = GameObject.FindWithTag(x + "_" + (y + 1));
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemUp[0] = colorSlot;
-                    ((Array)arMap[y + 1])[x] = (Array)itemUp;
+                    ((Array)arMap[y + 1])[x] = itemUp;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -373,13 +373,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemUpLeft);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x - 1 + "_" + (y + 1));
+                    ob = GameObject.FindWithTag(x - 1 + "_" + (y + 1));
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemUpLeft[0] = colorSlot;
-                    ((Array)arMap[y + 1])[x - 1] = (Array)itemUpLeft;
+                    ((Array)arMap[y + 1])[x - 1] = itemUpLeft;
                 }
             }
             yield return new WaitForSeconds(0.1f);
@@ -390,13 +390,13 @@ public partial class mapGenerator : MonoBehaviour
                 convert = itemConversion(itemLeft);
                 if (valColor < 10)
                 {
-                    ob = (GameObject)GameObject.FindWithTag(x - 1 + "_" + y);
+                    ob = GameObject.FindWithTag(x - 1 + "_" + y);
                     arToAnimate.Push(ob);
                     size = ob.transform.localScale;
-                    itemToLoad = (string)(convert[1] + "_" + itemConverti[0]);
-                    ((GUITexture)ob.GetComponent<GUITexture>()).texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
+                    itemToLoad = convert[1] + "_" + itemConverti[0];
+                    ob.GetComponent<GUITexture>().texture = (Texture)RuntimeServices.Coerce(obElement[itemToLoad], typeof(Texture));
                     itemLeft[0] = colorSlot;
-                    ((Array)arMap[y])[x - 1] = (Array)itemLeft;
+                    ((Array)arMap[y])[x - 1] = itemLeft;
                 }
             }
         }
