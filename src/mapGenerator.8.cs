@@ -68,7 +68,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 // Hashtable.Add throws on a duplicate key, so colorName and itemName must hold no
                 // repeats, and the table must be empty before this runs; clearHashtable clears it
                 // first.
-                itemInChain.Add((object)key, (object)0);
+                itemInChain.Add(key, 0);
             }
         }
     }
@@ -111,7 +111,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
         string cell = ((string)(cellObj));
         // A cell string holds "color_item" as two integer indices; each index must be within
         // colorName and itemName or the lookup below fails.
-        UnityScript.Lang.Array parts = ((UnityScript.Lang.Array)(((System.Array)(cell.Split(((char[])(new char[]{((char)"_"[0])})))))));
+        UnityScript.Lang.Array parts = ((UnityScript.Lang.Array)(((System.Array)(cell.Split(new char[]{"_"[0]})))));
         object colorObj = parts[0];
         if (!(colorObj is string)) colorObj = Boo.Lang.Runtime.RuntimeServices.Coerce(colorObj, typeof(string));
         string colorText = ((string)(colorObj));
@@ -122,8 +122,8 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
         int itemIndex = UnityScript.Lang.UnityBuiltins.parseInt(itemText);
         // The same parts array is returned with its index strings replaced by names, e.g. "2_5"
         // becomes [colorName[2], itemName[5]].
-        parts[0] = (object)colorName[colorIndex];
-        parts[1] = (object)itemName[itemIndex];
+        parts[0] = colorName[colorIndex];
+        parts[1] = itemName[itemIndex];
         return parts;
     }
     
@@ -136,7 +136,7 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
         if (!(cellObj is string)) cellObj = Boo.Lang.Runtime.RuntimeServices.Coerce(cellObj, typeof(string));
         string cell = ((string)(cellObj));
         // Unlike getItem, the raw index strings are returned with no name lookup.
-        return (UnityScript.Lang.Array)(((System.Array)(cell.Split(((char[])(new char[]{((char)"_"[0])})))))
+        return (UnityScript.Lang.Array)(((System.Array)(cell.Split(new char[]{"_"[0]})))
             );
     }
     
@@ -155,31 +155,31 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 newType = type;
                 // A cell equal to 0 has no tile and is skipped; any other cell is read as a
                 // [color, type, extra] array.
-                if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k], (object)0))
+                if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(((UnityScript.Lang.Array)arMap[j])[k], 0))
                 {
-                    int current = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)(((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[0]);
+                    int current = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[0]);
                     // Only cells whose color value is below 10 are recoloured or retyped; cells at
                     // 10 or above keep their data and texture.
                     if (current < 10) if (color >= 0 || type >= 0)
                         {
                             // A negative color or type means "keep the current value": the stored
                             // value is read back so the texture key still uses both parts.
-                            if (color >= 0) (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[0] = (object)newColor;
-                            else newColor = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)(((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[0]);
-                            if (type >= 0) (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[1] = (object)newType;
-                            else newType = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)(((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[1]);
+                            if (color >= 0) ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[0] = newColor;
+                            else newColor = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[0]);
+                            if (type >= 0) ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[1] = newType;
+                            else newType = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[1]);
                             // Tiles are found by a tag of the form "x_y", so every tile object
                             // needs its column-then-row tag for this lookup to succeed.
                             UnityEngine.GameObject tile = UnityEngine.GameObject.FindWithTag(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition((object)k, "_"), (object)j));
-                            UnityScript.Lang.Array arr = itemConversion((UnityScript.Lang.Array)(((System.Array)(new object[]{(object)newColor, (object)newType, (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[2]}))));
+                            UnityScript.Lang.Array arr = itemConversion((UnityScript.Lang.Array)(((System.Array)(new object[]{newColor, newType, ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[2]}))));
                             // The texture key is built as converted[1] + "_" + converted[0], the
                             // reverse of the map order, matching the item_color keys built in
                             // initHashtable.
-                            object keyObj = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", arr[1], (object)"_"), arr[0]);
+                            object keyObj = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", arr[1], "_"), arr[0]);
                             if (!(keyObj is string)) keyObj = Boo.Lang.Runtime.RuntimeServices.Coerce(keyObj, typeof(string));
                             string str;
                             str = ((string)(keyObj));
-                            object texObj = obElement[(object)str];
+                            object texObj = obElement[str];
                             if (!(texObj is UnityEngine.Texture2D)) texObj = Boo.Lang.Runtime.RuntimeServices.Coerce(texObj, typeof(UnityEngine.Texture2D));
                             UnityEngine.Texture2D tex;
                             tex = ((UnityEngine.Texture2D)(texObj));
@@ -193,20 +193,20 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                         UnityEngine.GameObject tile = UnityEngine.GameObject.FindWithTag(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition((object)k, "_"), (object)j));
                         elementScript elem = ((elementScript)(tile.GetComponent(typeof(elementScript))));
                         UnityScript.Lang.Array id = elem.getID();
-                        int mapColor = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)(((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[0]);
-                        int mapType = Boo.Lang.Runtime.RuntimeServices.UnboxInt32((object)(((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[1]);
+                        int mapColor = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[0]);
+                        int mapType = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[1]);
                         // The texture is reloaded only when color or type differ, so tiles that
                         // already match are left untouched.
-                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)mapColor, (object)id[0]) || !Boo.Lang.Runtime.RuntimeServices.EqualityOperator((object)mapType, (object)id[1]))
+                        if (!Boo.Lang.Runtime.RuntimeServices.EqualityOperator(mapColor, id[0]) || !Boo.Lang.Runtime.RuntimeServices.EqualityOperator(mapType, id[1]))
                         {
-                            (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[0] = id[0];
-                            (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[1] = id[1];
-                            UnityScript.Lang.Array converted = itemConversion((UnityScript.Lang.Array)(((System.Array)(new object[]{id[0], id[1], (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[2]}))));
-                            object keyObj2 = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", (object)Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", converted[1], (object)"_"), converted[0]);
+                            ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[0] = id[0];
+                            ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[1] = id[1];
+                            UnityScript.Lang.Array converted = itemConversion((UnityScript.Lang.Array)(((System.Array)(new object[]{id[0], id[1], ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[2]}))));
+                            object keyObj2 = Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", Boo.Lang.Runtime.RuntimeServices.InvokeBinaryOperator("op_Addition", converted[1], "_"), converted[0]);
                             if (!(keyObj2 is string)) keyObj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(keyObj2, typeof(string));
                             string str2;
                             str2 = ((string)(keyObj2));
-                            object texObj2 = obElement[(object)str2];
+                            object texObj2 = obElement[str2];
                             if (!(texObj2 is UnityEngine.Texture2D)) texObj2 = Boo.Lang.Runtime.RuntimeServices.Coerce(texObj2, typeof(UnityEngine.Texture2D));
                             UnityEngine.Texture2D tex2;
                             tex2 = ((UnityEngine.Texture2D)(texObj2));
@@ -225,43 +225,43 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
         // The layout string holds rows split by '!' and cells split by ','; each cell is
         // "color_type". It needs at least heightMap rows with widthMap cells each, or indexing
         // past the split result fails.
-        UnityScript.Lang.Array rows = ((UnityScript.Lang.Array)(((System.Array)(str.Split(((char[])(new char[]{((char)"!"[0])})))))));
+        UnityScript.Lang.Array rows = ((UnityScript.Lang.Array)(((System.Array)(str.Split(new char[]{"!"[0]})))));
         for (int j = 0; j < heightMap; j++)
         {
-            arMap[j] = (object)new UnityScript.Lang.Array(widthMap);
+            arMap[j] = new UnityScript.Lang.Array(widthMap);
             object rowObj = rows[j];
             if (!(rowObj is string)) rowObj = Boo.Lang.Runtime.RuntimeServices.Coerce(rowObj, typeof(string));
             string rowText = ((string)(rowObj));
-            UnityScript.Lang.Array cells = ((UnityScript.Lang.Array)(((System.Array)(rowText.Split(((char[])(new char[]{((char)","[0])})))))));
+            UnityScript.Lang.Array cells = ((UnityScript.Lang.Array)(((System.Array)(rowText.Split(new char[]{","[0]})))));
             for (int k = 0; k < widthMap; k++)
             {
                 object cellObj = cells[k];
                 if (!(cellObj is string)) cellObj = Boo.Lang.Runtime.RuntimeServices.Coerce(cellObj, typeof(string));
                 string cellText = ((string)(cellObj));
-                UnityScript.Lang.Array parts = ((UnityScript.Lang.Array)(((System.Array)(cellText.Split(((char[])(new char[]{((char)"_"[0])})))))));
-                (((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k] = (object)new UnityScript.Lang.Array(3);
+                UnityScript.Lang.Array parts = ((UnityScript.Lang.Array)(((System.Array)(cellText.Split(new char[]{"_"[0]})))));
+                ((UnityScript.Lang.Array)arMap[j])[k] = new UnityScript.Lang.Array(3);
                 object colorObj = parts[0];
                 if (!(colorObj is string)) colorObj = Boo.Lang.Runtime.RuntimeServices.Coerce(colorObj, typeof(string));
                 string colorText = ((string)(colorObj));
                 object typeObj = parts[1];
                 if (!(typeObj is string)) typeObj = Boo.Lang.Runtime.RuntimeServices.Coerce(typeObj, typeof(string));
                 string typeText = ((string)(typeObj));
-                (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[0] = (object)UnityScript.Lang.UnityBuiltins.parseInt(colorText);
-                (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[1] = (object)UnityScript.Lang.UnityBuiltins.parseInt(typeText);
-                (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[2] = (object)0;
+                ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[0] = UnityScript.Lang.UnityBuiltins.parseInt(colorText);
+                ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[1] = UnityScript.Lang.UnityBuiltins.parseInt(typeText);
+                ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[2] = 0;
             }
         }
         // createMap runs as a coroutine, so gameContainer is returned before the board is fully
         // built.
         StartCoroutine(createMap());
-        return (UnityEngine.GameObject)(gameContainer);
+        return gameContainer;
     }
     
     public virtual UnityEngine.GameObject generateArMap()
     {
         for (int j = 0; j < heightMap; j++)
         {
-            arMap[j] = (object)new UnityScript.Lang.Array(widthMap);
+            arMap[j] = new UnityScript.Lang.Array(widthMap);
             for (int k = 0; k < widthMap; k++)
             {
                 int color = default(int);
@@ -270,24 +270,24 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
                 // and type in 0..typeID-1.
                 color = UnityEngine.Random.Range(0, colorID);
                 type = UnityEngine.Random.Range(0, typeID);
-                (((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k] = (object)new UnityScript.Lang.Array(3);
-                (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[0] = (object)color;
-                (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[1] = (object)type;
-                (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[2] = (object)0;
+                ((UnityScript.Lang.Array)arMap[j])[k] = new UnityScript.Lang.Array(3);
+                ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[0] = color;
+                ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[1] = type;
+                ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[2] = 0;
             }
         }
         StartCoroutine(createMap());
-        return (UnityEngine.GameObject)(gameContainer);
+        return gameContainer;
     }
     
     public virtual UnityEngine.GameObject createTutoMap()
     {
         mapGenerator generator = this;
         // The phase table is looked up by the key "phase" followed by tutoPhase, e.g. "phase2".
-        object phaseObj = hashTutorial[(object)(Boo.Lang.Runtime.RuntimeServices.op_Addition("phase", (object)(tutoPhase)))];
+        object phaseObj = hashTutorial[Boo.Lang.Runtime.RuntimeServices.op_Addition("phase", (object)(tutoPhase))];
         if (!(phaseObj is System.Collections.Hashtable)) phaseObj = Boo.Lang.Runtime.RuntimeServices.Coerce(phaseObj, typeof(System.Collections.Hashtable));
         generator.currentTutoHash = ((System.Collections.Hashtable)(phaseObj));
-        object mapObj = currentTutoHash[(object)"map"];
+        object mapObj = currentTutoHash["map"];
         if (!(mapObj is string)) mapObj = Boo.Lang.Runtime.RuntimeServices.Coerce(mapObj, typeof(string));
         string mapText = ((string)(mapObj));
         // A tutorial phase whose map text is shorter than 3 characters keeps the current board,
@@ -300,34 +300,34 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
         {
             ((System.Collections.CollectionBase)arMap).Clear();
             clearLevel();
-            UnityScript.Lang.Array rows = ((UnityScript.Lang.Array)(((System.Array)(mapText.Split(((char[])(new char[]{((char)"!"[0])})))))));
+            UnityScript.Lang.Array rows = ((UnityScript.Lang.Array)(((System.Array)(mapText.Split(new char[]{"!"[0]})))));
             for (int j = 0; j < heightMap; j++)
             {
-                arMap[j] = (object)new UnityScript.Lang.Array(widthMap);
+                arMap[j] = new UnityScript.Lang.Array(widthMap);
                 object rowObj = rows[j];
                 if (!(rowObj is string)) rowObj = Boo.Lang.Runtime.RuntimeServices.Coerce(rowObj, typeof(string));
                 string rowText = ((string)(rowObj));
-                UnityScript.Lang.Array cells = ((UnityScript.Lang.Array)(((System.Array)(rowText.Split(((char[])(new char[]{((char)","[0])})))))));
+                UnityScript.Lang.Array cells = ((UnityScript.Lang.Array)(((System.Array)(rowText.Split(new char[]{","[0]})))));
                 for (int k = 0; k < widthMap; k++)
                 {
                     object cellObj = cells[k];
                     if (!(cellObj is string)) cellObj = Boo.Lang.Runtime.RuntimeServices.Coerce(cellObj, typeof(string));
                     string cellText = ((string)(cellObj));
-                    UnityScript.Lang.Array parts = ((UnityScript.Lang.Array)(((System.Array)(cellText.Split(((char[])(new char[]{((char)"_"[0])})))))));
-                    (((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k] = (object)new UnityScript.Lang.Array(3);
+                    UnityScript.Lang.Array parts = ((UnityScript.Lang.Array)(((System.Array)(cellText.Split(new char[]{"_"[0]})))));
+                    ((UnityScript.Lang.Array)arMap[j])[k] = new UnityScript.Lang.Array(3);
                     object colorObj = parts[0];
                     if (!(colorObj is string)) colorObj = Boo.Lang.Runtime.RuntimeServices.Coerce(colorObj, typeof(string));
                     string colorText = ((string)(colorObj));
                     object typeObj = parts[1];
                     if (!(typeObj is string)) typeObj = Boo.Lang.Runtime.RuntimeServices.Coerce(typeObj, typeof(string));
                     string typeText = ((string)(typeObj));
-                    (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[0] = (object)UnityScript.Lang.UnityBuiltins.parseInt(colorText);
-                    (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[1] = (object)UnityScript.Lang.UnityBuiltins.parseInt(typeText);
-                    (((UnityScript.Lang.Array)(((UnityScript.Lang.Array)(arMap[j])) as UnityScript.Lang.Array)[k]) as UnityScript.Lang.Array)[2] = (object)0;
+                    ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[0] = UnityScript.Lang.UnityBuiltins.parseInt(colorText);
+                    ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[1] = UnityScript.Lang.UnityBuiltins.parseInt(typeText);
+                    ((UnityScript.Lang.Array)((UnityScript.Lang.Array)arMap[j])[k])[2] = 0;
                 }
             }
             StartCoroutine(createMap());
-            return (UnityEngine.GameObject)(gameContainer);
+            return gameContainer;
         }
     }
 }
