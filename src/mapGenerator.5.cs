@@ -117,9 +117,8 @@ public partial class mapGenerator : MonoBehaviour {
 						Array cM = toArray(monkeyInGrid[nb]);
 						int xxxOrigine = System.Convert.ToInt32(cM[0]);
 						int yyyOrigine = System.Convert.ToInt32(cM[1]);
-						int depOrigine = 0;
 						if(xxx == xxxOrigine && yyy == yyyOrigine){
-							Array newPos = new Array(idCol2,n,depOrigine);
+							Array newPos = new Array(idCol2,n,0);
 							monkeyInGrid[nb] = newPos;
 							monkeyToChange.push(newPos);
 							break;

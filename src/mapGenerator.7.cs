@@ -170,9 +170,8 @@ public partial class mapGenerator : MonoBehaviour {
 		int lastColor = Convert.ToInt32(((arMap[yy] as Array)[xx] as Array)[0]);
 		int lastItem = Convert.ToInt32(((arMap[yy] as Array)[xx] as Array)[1]);		
 		GameObject obLast = GameObject.FindWithTag(xx+"_"+yy);		
-		float d =0.3f;						
 		Color f = obLast.GetComponent<GUITexture>().color;
-		f.a = d;
+		f.a = 0.3f;
 		obLast.GetComponent<GUITexture>().color = f;	
 		
 		Vector3 coordObLast = obLast.transform.position;			
@@ -196,9 +195,8 @@ public partial class mapGenerator : MonoBehaviour {
 		|| ((obLast.transform.position.y != coordObLast.y || Equals((arMap[yy] as Array)[xx], 0)))){
 		
 			if((obLast != null)){
-				float d2 =0.5f;				
 				Color f2 = obLast.GetComponent<GUITexture>().color;
-				f2.a = d2;
+				f2.a = 0.5f;
 				obLast.GetComponent<GUITexture>().color = f2;	
 			}
 			inMonkeyPop = false;
@@ -246,8 +244,7 @@ public partial class mapGenerator : MonoBehaviour {
 		typeMonkey.transform.parent = obLast.transform;
 		monkeyOnScreen++;
 		
-		int neededCheese = 1;
-		obLast.SendMessage("setNeeded",neededCheese);
+		obLast.SendMessage("setNeeded",1);
 		foreach(Transform ces in obLast.transform) {			
 			// A bonus tile's plank was renamed "bonus" (its multiplier text is a GUIText of that name).
 			if(ces.name == "plank" || ces.name == "bonus" && ces.GetComponent<GUITexture>() != null){
@@ -487,9 +484,8 @@ public partial class mapGenerator : MonoBehaviour {
 			
 			additionnalTimeForPirate=0;
 			frenzyPoint=0;
-			int nn =0;
 			Vector3 scale = obTimeBar.localScale;	
-			scale.x= nn;
+			scale.x= 0;
 			obTimeBar.localScale =scale;
 			
 			totalPause=0;
@@ -601,9 +597,8 @@ public partial class mapGenerator : MonoBehaviour {
 			foreach(Transform t in ob.transform) {
 				// Each balloon gets its own z, from 290 to 570 in steps of 20, to set the draw
 				// order.
-				int zz = 290+(k*20);
 				Vector3 position = t.position;
-				position.z = zz;
+				position.z = 290+(k*20);
 				t.position = position;
 			}
 		}

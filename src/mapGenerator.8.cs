@@ -282,11 +282,10 @@ public partial class mapGenerator : UnityEngine.MonoBehaviour
     
     public virtual UnityEngine.GameObject createTutoMap()
     {
-        mapGenerator generator = this;
         // The phase table is looked up by the key "phase" followed by tutoPhase, e.g. "phase2".
         object phaseObj = hashTutorial[Boo.Lang.Runtime.RuntimeServices.op_Addition("phase", (object)(tutoPhase))];
         if (!(phaseObj is System.Collections.Hashtable)) phaseObj = Boo.Lang.Runtime.RuntimeServices.Coerce(phaseObj, typeof(System.Collections.Hashtable));
-        generator.currentTutoHash = ((System.Collections.Hashtable)(phaseObj));
+        currentTutoHash = ((System.Collections.Hashtable)(phaseObj));
         object mapObj = currentTutoHash["map"];
         if (!(mapObj is string)) mapObj = Boo.Lang.Runtime.RuntimeServices.Coerce(mapObj, typeof(string));
         string mapText = ((string)(mapObj));
