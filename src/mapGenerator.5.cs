@@ -105,19 +105,19 @@ public partial class mapGenerator : MonoBehaviour {
 				// the name is rewritten below, so monkeys can be matched to their old cell.
 				Array oldPos = new Array(strNameEnd.Split("_"[0]));
 				Array arTrace = itemConversion(itEnd);
-				string strxxx = (string)oldPos[0];
-				string stryyy = (string)oldPos[1];
-				int xxx = UnityScript.Lang.UnityBuiltins.parseInt(strxxx);
-				int yyy = UnityScript.Lang.UnityBuiltins.parseInt(stryyy);
+				string oldXText = (string)oldPos[0];
+				string oldYText = (string)oldPos[1];
+				int oldX = UnityScript.Lang.UnityBuiltins.parseInt(oldXText);
+				int oldY = UnityScript.Lang.UnityBuiltins.parseInt(oldYText);
 				// A cell whose first value is 10 is treated as a monkey. Its monkeyInGrid entry
 				// moves to the new cell with depth reset to 0 and is queued in monkeyToChange for
 				// updateMonkeyAnimation.
 				if(Equals(itEnd[0], 10)){
 					for(var nb=0;nb<monkeyInGrid.length;nb++){
-						Array cM = toArray(monkeyInGrid[nb]);
-						int xxxOrigine = System.Convert.ToInt32(cM[0]);
-						int yyyOrigine = System.Convert.ToInt32(cM[1]);
-						if(xxx == xxxOrigine && yyy == yyyOrigine){
+						Array monkeyCell = toArray(monkeyInGrid[nb]);
+						int monkeyX = System.Convert.ToInt32(monkeyCell[0]);
+						int monkeyY = System.Convert.ToInt32(monkeyCell[1]);
+						if(oldX == monkeyX && oldY == monkeyY){
 							Array newPos = new Array(idCol2,n,0);
 							monkeyInGrid[nb] = newPos;
 							monkeyToChange.push(newPos);
@@ -182,8 +182,8 @@ public partial class mapGenerator : MonoBehaviour {
 		float averageLineLength;
 		int totalLineAverage = 0;
 		for (var i=0; i < tabAllLengthChainDone.length; i++) {
-			int nu = System.Convert.ToInt32(tabAllLengthChainDone[i]);
-			totalLineAverage += nu;
+			int chainLength = System.Convert.ToInt32(tabAllLengthChainDone[i]);
+			totalLineAverage += chainLength;
 		}
 		// Integer division: the sum and count are ints, so the fraction is dropped before the
 		// float assignment, e.g. chains of 3, 4 and 4 give 11/3 = 3, not 3.67. With no chains
@@ -271,11 +271,11 @@ public partial class mapGenerator : MonoBehaviour {
 		}
 		
 		yield return new WaitForSeconds(1);
-		var p = (GameObject)Instantiate(preloadedResultScreen,new Vector3(0.5f,0.5f,0),Quaternion.identity);
+		var resultPopup = (GameObject)Instantiate(preloadedResultScreen,new Vector3(0.5f,0.5f,0),Quaternion.identity);
 		
-		yield return p;
+		yield return resultPopup;
 		
-		popupEnd scPopup = p.GetComponent<popupEnd>();
+		popupEnd scPopup = resultPopup.GetComponent<popupEnd>();
 		
 		// A negative totalTurn is clamped before it is submitted. In boss levels it is first
 		// turned into its absolute value minus turnInBossMode, and never goes below 0.
