@@ -170,9 +170,9 @@ public partial class mapGenerator : MonoBehaviour {
 		int lastColor = Convert.ToInt32(((arMap[yy] as Array)[xx] as Array)[0]);
 		int lastItem = Convert.ToInt32(((arMap[yy] as Array)[xx] as Array)[1]);		
 		GameObject obLast = GameObject.FindWithTag(xx+"_"+yy);		
-		Color f = obLast.GetComponent<GUITexture>().color;
-		f.a = 0.3f;
-		obLast.GetComponent<GUITexture>().color = f;	
+		Color dimmed = obLast.GetComponent<GUITexture>().color;
+		dimmed.a = 0.3f;
+		obLast.GetComponent<GUITexture>().color = dimmed;	
 		
 		Vector3 coordObLast = obLast.transform.position;			
 		
@@ -195,9 +195,9 @@ public partial class mapGenerator : MonoBehaviour {
 		|| ((obLast.transform.position.y != coordObLast.y || Equals((arMap[yy] as Array)[xx], 0)))){
 		
 			if((obLast != null)){
-				Color f2 = obLast.GetComponent<GUITexture>().color;
-				f2.a = 0.5f;
-				obLast.GetComponent<GUITexture>().color = f2;	
+				Color restored = obLast.GetComponent<GUITexture>().color;
+				restored.a = 0.5f;
+				obLast.GetComponent<GUITexture>().color = restored;	
 			}
 			inMonkeyPop = false;
 			allMonkeyKill=false;
@@ -245,11 +245,11 @@ public partial class mapGenerator : MonoBehaviour {
 		monkeyOnScreen++;
 		
 		obLast.SendMessage("setNeeded",1);
-		foreach(Transform ces in obLast.transform) {			
+		foreach(Transform child in obLast.transform) {			
 			// A bonus tile's plank was renamed "bonus" (its multiplier text is a GUIText of that name).
-			if(ces.name == "plank" || ces.name == "bonus" && ces.GetComponent<GUITexture>() != null){
-				ces.name = "monkey";
-				ces.GetComponent<GUITexture>().enabled = false;
+			if(child.name == "plank" || child.name == "bonus" && child.GetComponent<GUITexture>() != null){
+				child.name = "monkey";
+				child.GetComponent<GUITexture>().enabled = false;
 			}			
 		}
 		
@@ -282,7 +282,7 @@ public partial class mapGenerator : MonoBehaviour {
 			itemAssim.Push(itemName[x]);
 		}	
 		
-		Array an = null;
+		Array lastReward = null;
 		
 		for(int i=0;i<3;i++){			
 			if(coloredFruitAssim.length == 0 && itemAssim.length == 0){
@@ -293,9 +293,9 @@ public partial class mapGenerator : MonoBehaviour {
 			if(alea1>coloredFruitAssim.length-1)alea1=coloredFruitAssim.length-1;			
 			if(alea2>itemAssim.length-1)alea2=itemAssim.length-1;
 			
-			string c = (string)coloredFruitAssim[alea1];
+			string rewardColor = (string)coloredFruitAssim[alea1];
 			if(coloredFruitAssim.length>1)coloredFruitAssim.Splice(alea1, 1, new object[0]);			
-			string i1 = (string)itemAssim[alea2];
+			string rewardItem = (string)itemAssim[alea2];
 			if(itemAssim.length>1)itemAssim.Splice(alea2, 1, new object[0]);
 			
 			int nbRnd = (nbBossKill+(nbKillBoss+1)*2);			
@@ -304,32 +304,31 @@ public partial class mapGenerator : MonoBehaviour {
 			// Random.Range with ints excludes the upper bound. For example, nbBossKill=0 and
 			// nbKillBoss=1 give a range of [4,5), so 4 every time. When nbKillBoss is 0 both
 			// bounds are equal and Unity returns the minimum.
-			int rnd = Random.Range(rndMinus,nbRnd+nbKillBoss) ;
-			int nb =rnd;
-			string titi = i1+"_"+c;
+			int goalCount = Random.Range(rndMinus,nbRnd+nbKillBoss) ;
+			string rewardKey = rewardItem+"_"+rewardColor;
 			
 			bool checkIfExist = false;
 			if(arReward.length == 0)checkIfExist = true;
 			else{
-			an = (arReward[arReward.length-1]as Array);
+			lastReward = (arReward[arReward.length-1]as Array);
 			}
-			if(checkIfExist || !Equals(an[0], titi))arReward.Push(new Array(titi,nb,i1,c));
+			if(checkIfExist || !Equals(lastReward[0], rewardKey))arReward.Push(new Array(rewardKey,goalCount,rewardItem,rewardColor));
 			
 		}
 		
 		for(int ar=0; ar<arReward.length;ar++){
-			Array ar2 = (arReward[ar]as Array);
-			Texture2D fru = (obElement[ar2[0]] as Texture2D);
+			Array reward = (arReward[ar]as Array);
+			Texture2D rewardTexture = (obElement[reward[0]] as Texture2D);
 			
 			obRewardElement[ar].GetComponent<GUITexture>().enabled = true;
-			obRewardElement[ar].GetComponent<GUITexture>().texture = fru;
-			foreach(Transform gat in obRewardElement[ar].transform){ 							
-				if(gat.name == "nb" || gat.name == "ombreNb") {
-					gat.GetComponent<GUIText>().enabled = true;
-					gat.GetComponent<GUIText>().text = "0/"+ar2[1];  
+			obRewardElement[ar].GetComponent<GUITexture>().texture = rewardTexture;
+			foreach(Transform child in obRewardElement[ar].transform){ 							
+				if(child.name == "nb" || child.name == "ombreNb") {
+					child.GetComponent<GUIText>().enabled = true;
+					child.GetComponent<GUIText>().text = "0/"+reward[1];  
 				}
-				else if(gat.name == "valid"){
-					gat.GetComponent<GUITexture>().enabled = false;
+				else if(child.name == "valid"){
+					child.GetComponent<GUITexture>().enabled = false;
 				}
 			}
 		}
@@ -342,17 +341,17 @@ public partial class mapGenerator : MonoBehaviour {
 	/// </summary>
 	public virtual void updateRewardItem() {
 		
-		int i2=0;
+		int goalsReached=0;
 		
 		for(int i=0;i<arReward.length;i++){
 			
-			Array ar2 = (arReward[i]as Array);
+			Array reward = (arReward[i]as Array);
 			
-			int nbEl = Convert.ToInt32(itemInChain[ar2[0]]);
-			int nbGoal = Convert.ToInt32(ar2[1]);
+			int nbEl = Convert.ToInt32(itemInChain[reward[0]]);
+			int nbGoal = Convert.ToInt32(reward[1]);
 			if(nbEl >=nbGoal){
 				nbEl=nbGoal;
-				i2++;
+				goalsReached++;
 			} 
 			foreach(Transform g in obRewardElement[i].transform){ 							
 				if(g.name == "nb" || g.name == "ombreNb"){
@@ -365,7 +364,7 @@ public partial class mapGenerator : MonoBehaviour {
 			
 		}
 		
-		if(i2>=arReward.length && life>0){
+		if(goalsReached>=arReward.length && life>0){
 			 StartCoroutine(rewardDone());
 		}
 		
