@@ -37,7 +37,7 @@ public partial class mapGenerator : MonoBehaviour {
 				}
 			}
 		
-		int validMapArray = 0;
+		int chosenRow = 0;
 		Array listCoordValidMap = new Array();
 		for(int p=0;p<hashFreePlaceForMonkey.Count;p++){
 			if(hashFreePlaceForMonkey[p+""]!=null)
@@ -57,20 +57,20 @@ public partial class mapGenerator : MonoBehaviour {
 			// most r wins, and the k==0 clause makes the lowest valid row the fallback. For
 			// example, with valid rows {0,4} and r=0.5, row 4 fails (0.5 < 1) and row 0 is taken.
 			if(r>=percentForThisLine || (!(r>=percentForThisLine) && k==0)){
-				validMapArray = Convert.ToInt32(listCoordValidMap[k]);
+				chosenRow = Convert.ToInt32(listCoordValidMap[k]);
 				break;
 			}
 		}
 		
-		Array coordMap = (hashFreePlaceForMonkey[validMapArray+""]as Array);
+		Array coordMap = (hashFreePlaceForMonkey[chosenRow+""]as Array);
 		if(coordMap == null || coordMap.length < 1){
 			return null;
 		}
 		else{
-			int rr = Random.Range(0,coordMap.length);
-			int xx = Convert.ToInt32(coordMap[rr]);
+			int randIndex = Random.Range(0,coordMap.length);
+			int column = Convert.ToInt32(coordMap[randIndex]);
 			
-			return new int[]{validMapArray,xx};
+			return new int[]{chosenRow,column};
 		}
 	}
 	
@@ -98,7 +98,7 @@ public partial class mapGenerator : MonoBehaviour {
 			}
 		
 
-		int validMapArray = 0;
+		int chosenRow = 0;
 		float r = Random.Range(0f,100f);
 		Array listCoordValidMap = new Array();
 		for(int p=0;p<hashFreePlaceForMonkey.Count;p++){
@@ -113,20 +113,20 @@ public partial class mapGenerator : MonoBehaviour {
 			// dropRateMonkeyPerLine, indexed by row number.
 			float percentForThisLine = Convert.ToSingle(dropRateMonkeyPerLine[Convert.ToInt32(listCoordValidMap[k])]);
 			if(r>=percentForThisLine || (!(r>=percentForThisLine) && k==0)){
-				validMapArray = Convert.ToInt32(listCoordValidMap[k]);
+				chosenRow = Convert.ToInt32(listCoordValidMap[k]);
 				break;
 			}
 		}
 		
-		Array coordMap = (hashFreePlaceForMonkey[validMapArray+""]as Array);
+		Array coordMap = (hashFreePlaceForMonkey[chosenRow+""]as Array);
 		if(coordMap == null || coordMap.length < 1){
 			return null;
 		}
 		else{
-			int rr = Random.Range(0,coordMap.length);
-			int xx = Convert.ToInt32(coordMap[rr]);
+			int randIndex = Random.Range(0,coordMap.length);
+			int column = Convert.ToInt32(coordMap[randIndex]);
 			
-			return new int[]{validMapArray,xx};
+			return new int[]{chosenRow,column};
 		}
 	}
 	
