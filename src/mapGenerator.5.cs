@@ -455,14 +455,14 @@ public partial class mapGenerator : MonoBehaviour {
 		string str2 = (string)arTemp[1];
 		string str3 = (string)arTemp[2];
 		
-		int random1 = UnityScript.Lang.UnityBuiltins.parseInt(str1);
-		int random2 = UnityScript.Lang.UnityBuiltins.parseInt(str2);
-		int randomNumber = UnityScript.Lang.UnityBuiltins.parseInt(str3);
+		int conditionMin = UnityScript.Lang.UnityBuiltins.parseInt(str1);
+		int conditionMax = UnityScript.Lang.UnityBuiltins.parseInt(str2);
+		int cheeseCap = UnityScript.Lang.UnityBuiltins.parseInt(str3);
 		
 		
-		nbForCondition = Random.Range(random1,random2+1);
+		nbForCondition = Random.Range(conditionMin,conditionMax+1);
 		
-		maxCheese = randomNumber;
+		maxCheese = cheeseCap;
 		
 		var randColor = Random.Range(0,colorID);
 		var randType = Random.Range(0,typeID);
