@@ -15,9 +15,9 @@ public partial class mapGenerator : MonoBehaviour {
 			return new mapGenerator.fallDownGenerator.fallDownEnumerator(self_);
 		}
 		internal sealed partial class fallDownEnumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.YieldInstruction>, System.Collections.IEnumerator {
-			internal mapGenerator arh;
+			internal mapGenerator self_;
 			public fallDownEnumerator(mapGenerator self_) {
-				this.arh = self_;
+				this.self_ = self_;
 			}
 			/// <summary>
 			/// Lazily created on the first MoveNext, so the step sequence starts only when the
@@ -37,44 +37,44 @@ public partial class mapGenerator : MonoBehaviour {
 			}
 			private System.Collections.Generic.IEnumerator<UnityEngine.YieldInstruction> collapseAndEndTurn() {
 				// Chains of 1 or 2 items are not recorded in the history of chain lengths.
-				if (arh.nbItemInLastChain > 2) {
-					arh.tabAllLengthChainDone.Push(arh.nbItemInLastChain);
+				if (self_.nbItemInLastChain > 2) {
+					self_.tabAllLengthChainDone.Push(self_.nbItemInLastChain);
 				}
 				// Chain rating bands: 7-12 good, 13-18 excellent, 19-24 amazing, 25 and above
 				// ahoy. Chains of 6 or fewer get no message and leave bunchForNextScreen
 				// unchanged.
-				if (arh.nbItemInLastChain > 6 && arh.nbItemInLastChain < 13) {
-					arh.messageChain(0);
-					arh.totalGoodChain = arh.totalGoodChain + 1;
-					if (arh.typeLevel == "collectBanana") {
-						arh.bunchForNextScreen = 1;
+				if (self_.nbItemInLastChain > 6 && self_.nbItemInLastChain < 13) {
+					self_.messageChain(0);
+					self_.totalGoodChain = self_.totalGoodChain + 1;
+					if (self_.typeLevel == "collectBanana") {
+						self_.bunchForNextScreen = 1;
 					}
 				}
 				else {
-					if (arh.nbItemInLastChain > 12 && arh.nbItemInLastChain < 19) {
-						arh.messageChain(1);
-						arh.totalExcellentChain = arh.totalExcellentChain + 1;
-						if (arh.typeLevel == "collectBanana") {
-							arh.bunchForNextScreen = 2;
+					if (self_.nbItemInLastChain > 12 && self_.nbItemInLastChain < 19) {
+						self_.messageChain(1);
+						self_.totalExcellentChain = self_.totalExcellentChain + 1;
+						if (self_.typeLevel == "collectBanana") {
+							self_.bunchForNextScreen = 2;
 						}
 					}
 					else {
-						if (arh.nbItemInLastChain > 18 && arh.nbItemInLastChain < 25) {
-							arh.messageChain(2);
-							arh.totalAmazingChain = arh.totalAmazingChain + 1;
-							if (arh.typeLevel == "collectBanana") {
+						if (self_.nbItemInLastChain > 18 && self_.nbItemInLastChain < 25) {
+							self_.messageChain(2);
+							self_.totalAmazingChain = self_.totalAmazingChain + 1;
+							if (self_.typeLevel == "collectBanana") {
 								// Range with integer arguments excludes the upper bound, so this
 								// gives 2 or 3.
-								arh.bunchForNextScreen = UnityEngine.Random.Range(2, 4);
+								self_.bunchForNextScreen = UnityEngine.Random.Range(2, 4);
 							}
 						}
 						else {
-							if (arh.nbItemInLastChain >= 25) {
-								arh.messageChain(3);
-								arh.playSound("ahoy");
-								arh.totalAhoyChain = arh.totalAhoyChain + 1;
-								if (arh.typeLevel == "collectBanana") {
-									arh.bunchForNextScreen = 3;
+							if (self_.nbItemInLastChain >= 25) {
+								self_.messageChain(3);
+								self_.playSound("ahoy");
+								self_.totalAhoyChain = self_.totalAhoyChain + 1;
+								if (self_.typeLevel == "collectBanana") {
+									self_.bunchForNextScreen = 3;
 								}
 							}
 						}
@@ -85,10 +85,10 @@ public partial class mapGenerator : MonoBehaviour {
 				// Collapse each column: non-empty cells are gathered in order from row 0 upward,
 				// so they pack toward row 0 keeping their relative order. Example: column
 				// [A,0,B,0] becomes [A,B,0,0], with B moving from row 2 to row 1.
-				for (int x = 0; x <= arh.widthMap - 1; x++) {
+				for (int x = 0; x <= self_.widthMap - 1; x++) {
 					UnityScript.Lang.Array column = new UnityScript.Lang.Array();
-					for (int y = 0; y <= arh.heightMap - 1; y++) {
-						object cell = (arh.arMap[y] as UnityScript.Lang.Array)[x];
+					for (int y = 0; y <= self_.heightMap - 1; y++) {
+						object cell = (self_.arMap[y] as UnityScript.Lang.Array)[x];
 						// A cell holding the value 0 is empty; any other cell is an array whose
 						// first element is its kind.
 						if (RuntimeServices.EqualityOperator(cell, 0)) {
@@ -105,14 +105,14 @@ public partial class mapGenerator : MonoBehaviour {
 						// this column, minus one.
 						int newY = column.length - 1;
 						if (kind == 10) {
-							for (int m = 0; m < arh.monkeyInGrid.length; m++) {
-								object entry = arh.monkeyInGrid[m];
+							for (int m = 0; m < self_.monkeyInGrid.length; m++) {
+								object entry = self_.monkeyInGrid[m];
 								if (!(entry is UnityScript.Lang.Array)) {
 									entry = RuntimeServices.Coerce(entry, typeof(UnityScript.Lang.Array));
 								}
 								UnityScript.Lang.Array monkey = (UnityScript.Lang.Array)entry;
 								if (RuntimeServices.EqualityOperator(monkey[0], x) && RuntimeServices.EqualityOperator(monkey[1], y)) {
-									arh.monkeyInGrid[m] = new object[] { x, newY, monkey[2] };
+									self_.monkeyInGrid[m] = new object[] { x, newY, monkey[2] };
 								}
 							}
 						}
@@ -123,13 +123,13 @@ public partial class mapGenerator : MonoBehaviour {
 					}
 					// Columns with no gaps are left untouched; otherwise the column is padded with
 					// empty cells up to heightMap and written back.
-					if (column.length < arh.heightMap) {
-						int missing = arh.heightMap - column.length;
+					if (column.length < self_.heightMap) {
+						int missing = self_.heightMap - column.length;
 						for (int i = 0; i < missing; i++) {
 							column.Push(0);
 						}
 						int row = 0;
-						for (int y = 0; y < arh.heightMap; y++) {
+						for (int y = 0; y < self_.heightMap; y++) {
 							if (!RuntimeServices.EqualityOperator(column[y], 0)) {
 								// Pieces were already retagged with their new row, so row here
 								// finds the piece now tagged for that slot.
@@ -137,11 +137,11 @@ public partial class mapGenerator : MonoBehaviour {
 								if (piece) {
 									// Target height is half a spacing plus one spacing per row,
 									// e.g. row 2 with spacing 1 gives 2.5.
-									piece.SendMessage("move", arh.spacingElementY / 2 + arh.spacingElementY * row);
+									piece.SendMessage("move", self_.spacingElementY / 2 + self_.spacingElementY * row);
 								}
 								row++;
 							}
-							(arh.arMap[y] as UnityScript.Lang.Array)[x] = column[y];
+							(self_.arMap[y] as UnityScript.Lang.Array)[x] = column[y];
 						}
 					}
 				}
@@ -151,173 +151,173 @@ public partial class mapGenerator : MonoBehaviour {
 				}
 				// dead is checked between each waiting step, because it can change while this
 				// coroutine is suspended.
-				if (arh.dead) {
+				if (self_.dead) {
 					yield break;
 				}
 				// Refill the emptied cells and wait for that coroutine to finish before counting
 				// the turn.
-				yield return arh.StartCoroutine("addElement");
+				yield return self_.StartCoroutine("addElement");
 				yield return new UnityEngine.WaitForSeconds(0.2f);
 				// The turn counter only advances for an ordinary chain, not during monkey,
 				// dynamite, combo, boss or tutorial actions. turnIncrease keeps it from counting
 				// twice.
-				if (!arh.bossPowerInit && !arh.isMonkey && !arh.isDynamite && !arh.isChainCombo && !arh.modeTutorial && !arh.stoleBanana && !arh.isBossAction) {
-					if (arh.dead) {
+				if (!self_.bossPowerInit && !self_.isMonkey && !self_.isDynamite && !self_.isChainCombo && !self_.modeTutorial && !self_.stoleBanana && !self_.isBossAction) {
+					if (self_.dead) {
 						yield break;
 					}
-					if (!arh.turnIncrease) {
-						arh.turn = arh.turn + 1;
-						arh.turnIncrease = true;
+					if (!self_.turnIncrease) {
+						self_.turn = self_.turn + 1;
+						self_.turnIncrease = true;
 					}
 				}
-				if (arh.dead) {
+				if (self_.dead) {
 					yield break;
 				}
-				arh.stoleBanana = false;
-				arh.isBossAction = false;
-				arh.isAllMonkeyKill = false;
-				arh.isDynamite = false;
-				arh.isStole = false;
-				arh.nbChainCombo = 0;
-				arh.comboEnd = false;
-				arh.bossPowerInit = false;
-				arh.nbItemInChain = 0;
+				self_.stoleBanana = false;
+				self_.isBossAction = false;
+				self_.isAllMonkeyKill = false;
+				self_.isDynamite = false;
+				self_.isStole = false;
+				self_.nbChainCombo = 0;
+				self_.comboEnd = false;
+				self_.bossPowerInit = false;
+				self_.nbItemInChain = 0;
 				yield return new UnityEngine.WaitForSeconds(0.3f);
-				arh.initBlast(arh.currentBlastInAction);
+				self_.initBlast(self_.currentBlastInAction);
 				// The multiplier is used once, then reset. A multiplier of 0 means none and leaves
 				// the score as is.
-				if (arh.totalMultiplier > 0) {
-					arh.scoreForThisTurn = arh.scoreForThisTurn * arh.totalMultiplier;
-					arh.totalMultiplier = 0;
+				if (self_.totalMultiplier > 0) {
+					self_.scoreForThisTurn = self_.scoreForThisTurn * self_.totalMultiplier;
+					self_.totalMultiplier = 0;
 				}
-				arh.multiplierInGrid = false;
+				self_.multiplierInGrid = false;
 				// Each boss kill adds a sixth of the turn score, floored. Example: score 60 and 2
 				// kills gives 60 + 20 = 80. The division is done before Floor, so the result
 				// depends on the type of scoreForThisTurn.
-				arh.StartCoroutine(arh.main.EvaluateScore((int)(arh.scoreForThisTurn + UnityEngine.Mathf.Floor((float)(arh.nbBossKill * (arh.scoreForThisTurn / 6))))));
-				arh.main.giveBananaCombo(arh.bananaForThisTurn);
-				arh.scoreForThisTurn = 0;
-				arh.bananaForThisTurn = 0;
-				arh.comboBonusMultiplier = 0;
+				self_.StartCoroutine(self_.main.EvaluateScore((int)(self_.scoreForThisTurn + UnityEngine.Mathf.Floor((float)(self_.nbBossKill * (self_.scoreForThisTurn / 6))))));
+				self_.main.giveBananaCombo(self_.bananaForThisTurn);
+				self_.scoreForThisTurn = 0;
+				self_.bananaForThisTurn = 0;
+				self_.comboBonusMultiplier = 0;
 				// Level already won, so no turn processing follows.
-				if (arh.objectifCompleted && arh.bossKilled) {
+				if (self_.objectifCompleted && self_.bossKilled) {
 					yield break;
 				}
-				if (!arh.modeTutorial) {
-					if (arh.isMonkey) {
-						arh.updateMonkeyKill();
-						if (arh.robertHere) {
-							yield return arh.StartCoroutine(arh.bossFaceAnimation());
-							yield return arh.StartCoroutine(arh.monkeyPop(10, 10, true));
+				if (!self_.modeTutorial) {
+					if (self_.isMonkey) {
+						self_.updateMonkeyKill();
+						if (self_.robertHere) {
+							yield return self_.StartCoroutine(self_.bossFaceAnimation());
+							yield return self_.StartCoroutine(self_.monkeyPop(10, 10, true));
 						}
-						yield return arh.StartCoroutine("noMoreMove");
+						yield return self_.StartCoroutine("noMoreMove");
 						// A stuck board ends the level only when no rescue remains: no move, and
 						// either paint and shuffle are both unavailable or all blasts are
 						// disabled, and in both cases no cheese is held. The same test is repeated
 						// after each step that can change the board.
-						if ((!arh.movePossible && !arh.main.paintEnable && !arh.main.shuffleEnable && arh.nbCheese <= 0) || (!arh.movePossible && arh.allBlastDisabled && arh.nbCheese <= 0)) {
-							UnityEngine.GameObject noMoreMessage = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(arh.nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000f), UnityEngine.Quaternion.identity);
-							noMoreMessage.SendMessage("init", arh.locaManager.getTextLocalized("localization_190"));
-							arh.StartCoroutine(arh.resultScreen(false, "move"));
+						if ((!self_.movePossible && !self_.main.paintEnable && !self_.main.shuffleEnable && self_.nbCheese <= 0) || (!self_.movePossible && self_.allBlastDisabled && self_.nbCheese <= 0)) {
+							UnityEngine.GameObject noMoreMessage = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(self_.nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000f), UnityEngine.Quaternion.identity);
+							noMoreMessage.SendMessage("init", self_.locaManager.getTextLocalized("localization_190"));
+							self_.StartCoroutine(self_.resultScreen(false, "move"));
 							yield break;
 						}
 					}
-					if (arh.turnIncrease) {
+					if (self_.turnIncrease) {
 						// In monkeyChase, on the first turn while cheese is held, the cheese is
 						// given through a chosen monkey and the rest of the turn is left to that
 						// coroutine.
-						if (arh.typeLevel == "monkeyChase" && arh.totalTurn == 0 && arh.nbCheese > 0) {
-							UnityScript.Lang.Array chosenMonkey = arh.selectOneMonkey();
+						if (self_.typeLevel == "monkeyChase" && self_.totalTurn == 0 && self_.nbCheese > 0) {
+							UnityScript.Lang.Array chosenMonkey = self_.selectOneMonkey();
 							if (chosenMonkey != null) {
 								int monkeyX = RuntimeServices.UnboxInt32(chosenMonkey[0]);
 								int monkeyY = RuntimeServices.UnboxInt32(chosenMonkey[1]);
 								UnityEngine.GameObject monkeyObject = UnityEngine.GameObject.FindWithTag(monkeyX + "_" + monkeyY);
-								arh.StartCoroutine(arh.main.giveCheeseFromGenerator(1, monkeyObject, monkeyX, monkeyY));
+								self_.StartCoroutine(self_.main.giveCheeseFromGenerator(1, monkeyObject, monkeyX, monkeyY));
 								yield break;
 							}
 						}
-						if (arh.typeLevel == "boss") {
-							arh.turnInBossMode = arh.turnInBossMode + 1;
+						if (self_.typeLevel == "boss") {
+							self_.turnInBossMode = self_.turnInBossMode + 1;
 						}
-						arh.bunchForNextScreen = 0;
-						arh.currentTurnBeforeChangeCondition = arh.currentTurnBeforeChangeCondition + 1;
-						arh.currentTurnForMonkeyDecrementation = arh.currentTurnForMonkeyDecrementation + 1;
-						arh.main.updateCoolDown();
-						arh.updateChain(arh.nbItemInLastChain);
-						arh.updateSurvival();
-						arh.checkBananaCollect();
-						if (!arh.objectifCompleted) {
-							arh.updateTurn();
-							yield return arh.StartCoroutine(arh.moveMonkey());
-							arh.currentTurnBeforeMonkey++;
+						self_.bunchForNextScreen = 0;
+						self_.currentTurnBeforeChangeCondition = self_.currentTurnBeforeChangeCondition + 1;
+						self_.currentTurnForMonkeyDecrementation = self_.currentTurnForMonkeyDecrementation + 1;
+						self_.main.updateCoolDown();
+						self_.updateChain(self_.nbItemInLastChain);
+						self_.updateSurvival();
+						self_.checkBananaCollect();
+						if (!self_.objectifCompleted) {
+							self_.updateTurn();
+							yield return self_.StartCoroutine(self_.moveMonkey());
+							self_.currentTurnBeforeMonkey++;
 							// Once the counter reaches nbTurnBeforeMonkeyPop, nbMonkeyPerPop
 							// monkeys spawn and the counter restarts.
-							if (!(arh.currentTurnBeforeMonkey < arh.nbTurnBeforeMonkeyPop)) {
-								for (int i = 0; i < arh.nbMonkeyPerPop; i++) {
-									yield return arh.StartCoroutine(arh.monkeyPop(10, 10, false));
+							if (!(self_.currentTurnBeforeMonkey < self_.nbTurnBeforeMonkeyPop)) {
+								for (int i = 0; i < self_.nbMonkeyPerPop; i++) {
+									yield return self_.StartCoroutine(self_.monkeyPop(10, 10, false));
 								}
-								arh.setMonkeyPop();
-								arh.currentTurnBeforeMonkey = 0;
+								self_.setMonkeyPop();
+								self_.currentTurnBeforeMonkey = 0;
 							}
 						}
-						yield return arh.StartCoroutine("noMoreMove");
-						if ((!arh.movePossible && !arh.main.paintEnable && !arh.main.shuffleEnable && arh.nbCheese <= 0) || (!arh.movePossible && arh.allBlastDisabled && arh.nbCheese <= 0)) {
-							UnityEngine.GameObject noMoreMessage = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(arh.nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000f), UnityEngine.Quaternion.identity);
-							noMoreMessage.SendMessage("init", arh.locaManager.getTextLocalized("localization_190"));
-							arh.StartCoroutine(arh.resultScreen(false, "move"));
+						yield return self_.StartCoroutine("noMoreMove");
+						if ((!self_.movePossible && !self_.main.paintEnable && !self_.main.shuffleEnable && self_.nbCheese <= 0) || (!self_.movePossible && self_.allBlastDisabled && self_.nbCheese <= 0)) {
+							UnityEngine.GameObject noMoreMessage = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(self_.nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000f), UnityEngine.Quaternion.identity);
+							noMoreMessage.SendMessage("init", self_.locaManager.getTextLocalized("localization_190"));
+							self_.StartCoroutine(self_.resultScreen(false, "move"));
 							yield break;
 						}
-						if (arh.currentTurnForMonkeyDecrementation >= arh.nbTurnBeforeMonkeyPopDecrementation) {
-							arh.updateMonkeyPop();
+						if (self_.currentTurnForMonkeyDecrementation >= self_.nbTurnBeforeMonkeyPopDecrementation) {
+							self_.updateMonkeyPop();
 						}
-						arh.main.updateArmorBlast();
-						arh.currentTurnForDifficulty++;
+						self_.main.updateArmorBlast();
+						self_.currentTurnForDifficulty++;
 						// A value of -1 turns difficulty increases off. Difficulty is capped at
 						// nbStepDifficulty - 1.
-						if ((arh.nbTurnBeforeDifficultyIncrementation != -1) && (arh.currentTurnForDifficulty >= arh.nbTurnBeforeDifficultyIncrementation) && (arh.difficulty < arh.paramManager.nbStepDifficulty - 1)) {
-							arh.difficulty++;
-							arh.currentTurnForDifficulty = 0;
-							arh.setDifficulty(arh.difficulty);
+						if ((self_.nbTurnBeforeDifficultyIncrementation != -1) && (self_.currentTurnForDifficulty >= self_.nbTurnBeforeDifficultyIncrementation) && (self_.difficulty < self_.paramManager.nbStepDifficulty - 1)) {
+							self_.difficulty++;
+							self_.currentTurnForDifficulty = 0;
+							self_.setDifficulty(self_.difficulty);
 						}
 						// The cheese condition only changes on a turn that gained cheese and after
 						// more than turnBeforeChangeCheeseCondition turns.
-						if (arh.cheeseGainThisTurn && arh.currentTurnBeforeChangeCondition > arh.turnBeforeChangeCheeseCondition) {
-							arh.currentTurnBeforeChangeCondition = 0;
-							arh.currentNbForCondition = 0;
-							arh.txtObCondition.text = arh.currentNbForCondition + "/" + arh.nbForCondition;
-							arh.setCheeseCondition();
+						if (self_.cheeseGainThisTurn && self_.currentTurnBeforeChangeCondition > self_.turnBeforeChangeCheeseCondition) {
+							self_.currentTurnBeforeChangeCondition = 0;
+							self_.currentNbForCondition = 0;
+							self_.txtObCondition.text = self_.currentNbForCondition + "/" + self_.nbForCondition;
+							self_.setCheeseCondition();
 						}
-						arh.cheeseGainThisTurn = false;
-						yield return arh.StartCoroutine(arh.bossSpecialAttack());
+						self_.cheeseGainThisTurn = false;
+						yield return self_.StartCoroutine(self_.bossSpecialAttack());
 					}
-					arh.turnIncrease = false;
+					self_.turnIncrease = false;
 				}
-				arh.isMonkey = false;
-				if (arh.bossAttackInGrid) {
-					arh.bossAttackInGrid = false;
+				self_.isMonkey = false;
+				if (self_.bossAttackInGrid) {
+					self_.bossAttackInGrid = false;
 					yield break;
 				}
 				// The monkeyCheese feeding tutorial runs once, the first time cheese is held, and
 				// takes over the flow.
-				if (arh.currentTutoName == "monkeyCheese" && arh.nbCheese >= 1 && !arh.monkeyTutoFeed) {
-					arh.modeTutorial = true;
-					arh.monkeyTutoFeed = true;
-					arh.StartCoroutine(arh.tutorial(string.Empty));
+				if (self_.currentTutoName == "monkeyCheese" && self_.nbCheese >= 1 && !self_.monkeyTutoFeed) {
+					self_.modeTutorial = true;
+					self_.monkeyTutoFeed = true;
+					self_.StartCoroutine(self_.tutorial(string.Empty));
 					yield break;
 				}
 				// Zero lives ends the level. Any other value, including a negative one, does not
 				// take this path.
-				if (arh.pv == 0) {
-					arh.StartCoroutine(arh.resultScreen(false, "life"));
-					arh.endReloadGrid = true;
+				if (self_.pv == 0) {
+					self_.StartCoroutine(self_.resultScreen(false, "life"));
+					self_.endReloadGrid = true;
 					yield break;
 				}
-				if (!arh.modeTutorial) {
-					yield return arh.StartCoroutine("noMoreMove");
-					if ((!arh.movePossible && !arh.main.paintEnable && !arh.main.shuffleEnable && arh.nbCheese <= 0) || (!arh.movePossible && arh.allBlastDisabled && arh.nbCheese <= 0)) {
-						UnityEngine.GameObject noMoreMessage = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(arh.nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000f), UnityEngine.Quaternion.identity);
-						noMoreMessage.SendMessage("init", arh.locaManager.getTextLocalized("localization_190"));
-						arh.StartCoroutine(arh.resultScreen(false, "move"));
+				if (!self_.modeTutorial) {
+					yield return self_.StartCoroutine("noMoreMove");
+					if ((!self_.movePossible && !self_.main.paintEnable && !self_.main.shuffleEnable && self_.nbCheese <= 0) || (!self_.movePossible && self_.allBlastDisabled && self_.nbCheese <= 0)) {
+						UnityEngine.GameObject noMoreMessage = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(self_.nomore, new UnityEngine.Vector3(0.5f, 0.55f, 2000f), UnityEngine.Quaternion.identity);
+						noMoreMessage.SendMessage("init", self_.locaManager.getTextLocalized("localization_190"));
+						self_.StartCoroutine(self_.resultScreen(false, "move"));
 						yield break;
 					}
 				}
@@ -325,59 +325,59 @@ public partial class mapGenerator : MonoBehaviour {
 					// In manual tutorials without the pirate, the phase advances: the bubble
 					// slides off screen, is destroyed, then the next tutorial map is built, or the
 					// tutorial's next step starts after the last phase.
-					if (arh.tutoMode == "manuel" && !arh.pirateHere) {
-						arh.tutoPhase++;
-						arh.nbItemInChain = 0;
-						arh.main.totalBanana = 0;
-						if (arh.currentBubble != null) {
-							if (arh.popupTutoPosition == "down") {
-								iTween.MoveTo(arh.currentBubble, iTween.Hash("y", (-0.2f), "easeType", "easeOutSine", "time", 0.3f));
+					if (self_.tutoMode == "manuel" && !self_.pirateHere) {
+						self_.tutoPhase++;
+						self_.nbItemInChain = 0;
+						self_.main.totalBanana = 0;
+						if (self_.currentBubble != null) {
+							if (self_.popupTutoPosition == "down") {
+								iTween.MoveTo(self_.currentBubble, iTween.Hash("y", (-0.2f), "easeType", "easeOutSine", "time", 0.3f));
 							}
 							else {
-								if (arh.popupTutoPosition == "up") {
-									iTween.MoveTo(arh.currentBubble, iTween.Hash("y", 1.15f, "easeType", "easeOutSine", "time", 0.3f));
+								if (self_.popupTutoPosition == "up") {
+									iTween.MoveTo(self_.currentBubble, iTween.Hash("y", 1.15f, "easeType", "easeOutSine", "time", 0.3f));
 								}
 							}
 						}
 						yield return new UnityEngine.WaitForSeconds(1f);
-						UnityEngine.Object.Destroy(arh.currentBubble);
-						arh.arDestroy.Clear();
-						if (arh.tutoPhase < arh.tutoLength) {
-							arh.createTutoMap();
+						UnityEngine.Object.Destroy(self_.currentBubble);
+						self_.arDestroy.Clear();
+						if (self_.tutoPhase < self_.tutoLength) {
+							self_.createTutoMap();
 							yield return new UnityEngine.WaitForSeconds(1f);
 							// For the boss tutorial the next screen is not started from here.
-							if (arh.currentTutoName != "boss") {
-								arh.StartCoroutine(arh.tutorial(string.Empty));
+							if (self_.currentTutoName != "boss") {
+								self_.StartCoroutine(self_.tutorial(string.Empty));
 							}
 						}
 						else {
-							arh.StartCoroutine(arh.tutoNextStep());
+							self_.StartCoroutine(self_.tutoNextStep());
 						}
 					}
-					if (arh.tutoMode == "manuel" && arh.pirateHere) {
-						arh.nbItemInChain = 0;
-						arh.main.totalBanana = 0;
-						if (arh.currentBubble != null) {
-							if (arh.popupTutoPosition == "down") {
-								iTween.MoveTo(arh.currentBubble, iTween.Hash("y", (-0.2f), "easeType", "easeOutSine", "time", 0.3f));
+					if (self_.tutoMode == "manuel" && self_.pirateHere) {
+						self_.nbItemInChain = 0;
+						self_.main.totalBanana = 0;
+						if (self_.currentBubble != null) {
+							if (self_.popupTutoPosition == "down") {
+								iTween.MoveTo(self_.currentBubble, iTween.Hash("y", (-0.2f), "easeType", "easeOutSine", "time", 0.3f));
 							}
 							else {
-								if (arh.popupTutoPosition == "up") {
-									iTween.MoveTo(arh.currentBubble, iTween.Hash("y", 1.15f, "easeType", "easeOutSine", "time", 0.3f));
+								if (self_.popupTutoPosition == "up") {
+									iTween.MoveTo(self_.currentBubble, iTween.Hash("y", 1.15f, "easeType", "easeOutSine", "time", 0.3f));
 								}
 							}
 						}
 						yield return new UnityEngine.WaitForSeconds(1f);
-						UnityEngine.Object.Destroy(arh.currentBubble);
-						arh.arDestroy.Clear();
+						UnityEngine.Object.Destroy(self_.currentBubble);
+						self_.arDestroy.Clear();
 					}
 				}
 				// Input is reopened only outside tutorial mode. Tutorial steps control move
 				// themselves.
-				arh.endReloadGrid = true;
-				arh.bossAttackInGrid = false;
-				if (!arh.modeTutorial) {
-					arh.move = true;
+				self_.endReloadGrid = true;
+				self_.bossAttackInGrid = false;
+				if (!self_.modeTutorial) {
+					self_.move = true;
 				}
 				this.YieldDefault(1);
 			}
