@@ -95,7 +95,7 @@ public partial class mapGenerator : MonoBehaviour
         // length - 1.
         UnityScript.Lang.Array bossPos = (UnityScript.Lang.Array)Boo.Lang.Runtime.RuntimeServices.Coerce(listCandidateBlast[UnityEngine.Random.Range(0, listCandidateBlast.length)], typeof(UnityScript.Lang.Array));
         UnityScript.Lang.Array originalColors = (UnityScript.Lang.Array)(this.arMap[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bossPos[1])] as UnityScript.Lang.Array)[Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bossPos[0])];
-        int colorWolve = 0;
+        int paintColor = 0;
         // With a predefined paint colour, the blast colour overrides the chosen cell's colour.
         // Without one, the cell keeps its own colour and that colour spreads to the neighbours.
         if (paramManager.predefinedPaintColor)
@@ -104,32 +104,32 @@ public partial class mapGenerator : MonoBehaviour
             // colorCondition in normal mode or to 3 in boss mode.
             if (paramManager.predefinedPaintColorId < 10)
             {
-                colorWolve = paramManager.predefinedPaintColorId;
+                paintColor = paramManager.predefinedPaintColorId;
             }
             else
             {
                 if (!bossMode)
                 {
-                    colorWolve = colorCondition;
+                    paintColor = colorCondition;
                 }
                 else
                 {
-                    colorWolve = 3;
+                    paintColor = 3;
                 }
             }
             // This writes into the cell's own array taken from arMap, so the map holds the new
             // colour before any texture changes.
-            originalColors[0] = colorWolve;
+            originalColors[0] = paintColor;
         }
         else
         {
-            colorWolve = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(originalColors[0]);
+            paintColor = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(originalColors[0]);
         }
         // This is converted after the overwrite above, so currentColors[0] carries the blast
         // colour used in every texture key below.
         UnityScript.Lang.Array currentColors = itemConversion(originalColors);
-        int XwolvePosition = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bossPos[0]);
-        int YwolvePosition = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bossPos[1]);
+        int centerX = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bossPos[0]);
+        int centerY = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(bossPos[1]);
         UnityScript.Lang.Array center = null;
         UnityScript.Lang.Array left = null;
         UnityScript.Lang.Array right = null;
@@ -139,7 +139,7 @@ public partial class mapGenerator : MonoBehaviour
         UnityScript.Lang.Array diagDownRight = null;
         UnityScript.Lang.Array diagTopLeft = null;
         UnityScript.Lang.Array diagTopRight = null;
-        GameObject wolveElmt = null;
+        GameObject paintedElmt = null;
         string elementToPaint = null;
         UnityScript.Lang.Array currentColor = null;
         int color = 0;
@@ -150,28 +150,28 @@ public partial class mapGenerator : MonoBehaviour
         // Otherwise only neighbours are painted.
         if (paramManager.predefinedPaintColor)
         {
-            center = (UnityScript.Lang.Array)(this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition];
+            center = (UnityScript.Lang.Array)(this.arMap[centerY] as UnityScript.Lang.Array)[centerX];
             color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(center[0]);
             currentColor = itemConversion(center);
             // Cells whose value is 10 or more are never repainted, here or for any neighbour.
             if (color < 10)
             {
-                wolveElmt = GameObject.FindWithTag("" + XwolvePosition + "_" + YwolvePosition);
-                listPaintedElmt.Push(wolveElmt);
-                scalePainted = wolveElmt.transform.localScale;
+                paintedElmt = GameObject.FindWithTag("" + centerX + "_" + centerY);
+                listPaintedElmt.Push(paintedElmt);
+                scalePainted = paintedElmt.transform.localScale;
                 // The texture key is the cell's converted index 1, then "_", then the blast
                 // colour. For example, index 1 of "2" and blast colour 4 give "2_4".
                 elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                center[0] = colorWolve;
-                (this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition] = center;
+                paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                center[0] = paintColor;
+                (this.arMap[centerY] as UnityScript.Lang.Array)[centerX] = center;
                 if (!bossMode)
                 {
-                    StartCoroutine(paintAnimation("" + currentColors[0], wolveElmt.transform.position, blastLevel));
+                    StartCoroutine(paintAnimation("" + currentColors[0], paintedElmt.transform.position, blastLevel));
                 }
                 else
                 {
-                    StartCoroutine(paintAnimationBoss("" + currentColors[0], wolveElmt.transform.position, blastLevel));
+                    StartCoroutine(paintAnimationBoss("" + currentColors[0], paintedElmt.transform.position, blastLevel));
                 }
             }
         }
@@ -183,269 +183,269 @@ public partial class mapGenerator : MonoBehaviour
         {
             // Each neighbour is bounds-checked on its own, because a border cell can be the centre
             // when no interior cell was free.
-            if (XwolvePosition - 1 >= 0)
+            if (centerX - 1 >= 0)
             {
-                left = (UnityScript.Lang.Array)(this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition - 1];
+                left = (UnityScript.Lang.Array)(this.arMap[centerY] as UnityScript.Lang.Array)[centerX - 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(left[0]);
                 currentColor = itemConversion(left);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition - 1) + "_" + YwolvePosition);
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX - 1) + "_" + centerY);
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    left[0] = colorWolve;
-                    (this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition - 1] = left;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    left[0] = paintColor;
+                    (this.arMap[centerY] as UnityScript.Lang.Array)[centerX - 1] = left;
                 }
             }
             // The 0.1 s waits stagger the repaints one piece after another. Level 0 adds 0.1 s,
             // level 1 adds 0.3 s and level 2 adds 0.7 s before the pulse starts.
             yield return new WaitForSeconds(0.1F);
-            if (XwolvePosition + 1 < widthMap)
+            if (centerX + 1 < widthMap)
             {
-                right = (UnityScript.Lang.Array)(this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition + 1];
+                right = (UnityScript.Lang.Array)(this.arMap[centerY] as UnityScript.Lang.Array)[centerX + 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(right[0]);
                 currentColor = itemConversion(right);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition + 1) + "_" + YwolvePosition);
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX + 1) + "_" + centerY);
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    right[0] = colorWolve;
-                    (this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition + 1] = right;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    right[0] = paintColor;
+                    (this.arMap[centerY] as UnityScript.Lang.Array)[centerX + 1] = right;
                 }
             }
         }
         else if (blastLevel == 1)
         {
-            if (XwolvePosition - 1 >= 0)
+            if (centerX - 1 >= 0)
             {
-                left = (UnityScript.Lang.Array)(this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition - 1];
+                left = (UnityScript.Lang.Array)(this.arMap[centerY] as UnityScript.Lang.Array)[centerX - 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(left[0]);
                 currentColor = itemConversion(left);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition - 1) + "_" + YwolvePosition);
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX - 1) + "_" + centerY);
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    left[0] = colorWolve;
-                    (this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition - 1] = left;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    left[0] = paintColor;
+                    (this.arMap[centerY] as UnityScript.Lang.Array)[centerX - 1] = left;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (XwolvePosition + 1 < widthMap)
+            if (centerX + 1 < widthMap)
             {
-                right = (UnityScript.Lang.Array)(this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition + 1];
+                right = (UnityScript.Lang.Array)(this.arMap[centerY] as UnityScript.Lang.Array)[centerX + 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(right[0]);
                 currentColor = itemConversion(right);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition + 1) + "_" + YwolvePosition);
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX + 1) + "_" + centerY);
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    right[0] = colorWolve;
-                    (this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition + 1] = right;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    right[0] = paintColor;
+                    (this.arMap[centerY] as UnityScript.Lang.Array)[centerX + 1] = right;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (YwolvePosition + 1 < heightMap)
+            if (centerY + 1 < heightMap)
             {
-                down = (UnityScript.Lang.Array)(this.arMap[YwolvePosition + 1] as UnityScript.Lang.Array)[XwolvePosition];
+                down = (UnityScript.Lang.Array)(this.arMap[centerY + 1] as UnityScript.Lang.Array)[centerX];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(down[0]);
                 currentColor = itemConversion(down);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + XwolvePosition + "_" + (YwolvePosition + 1));
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + centerX + "_" + (centerY + 1));
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    down[0] = colorWolve;
-                    (this.arMap[YwolvePosition + 1] as UnityScript.Lang.Array)[XwolvePosition] = down;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    down[0] = paintColor;
+                    (this.arMap[centerY + 1] as UnityScript.Lang.Array)[centerX] = down;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (YwolvePosition - 1 >= 0)
+            if (centerY - 1 >= 0)
             {
-                top = (UnityScript.Lang.Array)(this.arMap[YwolvePosition - 1] as UnityScript.Lang.Array)[XwolvePosition];
+                top = (UnityScript.Lang.Array)(this.arMap[centerY - 1] as UnityScript.Lang.Array)[centerX];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(top[0]);
                 currentColor = itemConversion(top);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + XwolvePosition + "_" + (YwolvePosition - 1));
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + centerX + "_" + (centerY - 1));
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    top[0] = colorWolve;
-                    (this.arMap[YwolvePosition - 1] as UnityScript.Lang.Array)[XwolvePosition] = top;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    top[0] = paintColor;
+                    (this.arMap[centerY - 1] as UnityScript.Lang.Array)[centerX] = top;
                 }
             }
         }
         else if (blastLevel >= 2)
         {
-            if (XwolvePosition - 1 >= 0 && YwolvePosition - 1 >= 0)
+            if (centerX - 1 >= 0 && centerY - 1 >= 0)
             {
-                diagTopLeft = (UnityScript.Lang.Array)(this.arMap[YwolvePosition - 1] as UnityScript.Lang.Array)[XwolvePosition - 1];
+                diagTopLeft = (UnityScript.Lang.Array)(this.arMap[centerY - 1] as UnityScript.Lang.Array)[centerX - 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(diagTopLeft[0]);
                 currentColor = itemConversion(diagTopLeft);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition - 1) + "_" + (YwolvePosition - 1));
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX - 1) + "_" + (centerY - 1));
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    diagTopLeft[0] = colorWolve;
-                    (this.arMap[YwolvePosition - 1] as UnityScript.Lang.Array)[XwolvePosition - 1] = diagTopLeft;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    diagTopLeft[0] = paintColor;
+                    (this.arMap[centerY - 1] as UnityScript.Lang.Array)[centerX - 1] = diagTopLeft;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (YwolvePosition - 1 >= 0)
+            if (centerY - 1 >= 0)
             {
-                top = (UnityScript.Lang.Array)(this.arMap[YwolvePosition - 1] as UnityScript.Lang.Array)[XwolvePosition];
+                top = (UnityScript.Lang.Array)(this.arMap[centerY - 1] as UnityScript.Lang.Array)[centerX];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(top[0]);
                 currentColor = itemConversion(top);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + XwolvePosition + "_" + (YwolvePosition - 1));
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + centerX + "_" + (centerY - 1));
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    top[0] = colorWolve;
-                    (this.arMap[YwolvePosition - 1] as UnityScript.Lang.Array)[XwolvePosition] = top;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    top[0] = paintColor;
+                    (this.arMap[centerY - 1] as UnityScript.Lang.Array)[centerX] = top;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (XwolvePosition + 1 < widthMap && YwolvePosition - 1 >= 0)
+            if (centerX + 1 < widthMap && centerY - 1 >= 0)
             {
-                diagTopRight = (UnityScript.Lang.Array)(this.arMap[YwolvePosition - 1] as UnityScript.Lang.Array)[XwolvePosition + 1];
+                diagTopRight = (UnityScript.Lang.Array)(this.arMap[centerY - 1] as UnityScript.Lang.Array)[centerX + 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(diagTopRight[0]);
                 currentColor = itemConversion(diagTopRight);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition + 1) + "_" + (YwolvePosition - 1));
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX + 1) + "_" + (centerY - 1));
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    diagTopRight[0] = colorWolve;
-                    (this.arMap[YwolvePosition - 1] as UnityScript.Lang.Array)[XwolvePosition + 1] = diagTopRight;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    diagTopRight[0] = paintColor;
+                    (this.arMap[centerY - 1] as UnityScript.Lang.Array)[centerX + 1] = diagTopRight;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (XwolvePosition + 1 < widthMap)
+            if (centerX + 1 < widthMap)
             {
-                right = (UnityScript.Lang.Array)(this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition + 1];
+                right = (UnityScript.Lang.Array)(this.arMap[centerY] as UnityScript.Lang.Array)[centerX + 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(right[0]);
                 currentColor = itemConversion(right);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition + 1) + "_" + YwolvePosition);
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX + 1) + "_" + centerY);
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    right[0] = colorWolve;
-                    (this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition + 1] = right;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    right[0] = paintColor;
+                    (this.arMap[centerY] as UnityScript.Lang.Array)[centerX + 1] = right;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (XwolvePosition + 1 < widthMap && YwolvePosition + 1 < heightMap)
+            if (centerX + 1 < widthMap && centerY + 1 < heightMap)
             {
-                diagDownRight = (UnityScript.Lang.Array)(this.arMap[YwolvePosition + 1] as UnityScript.Lang.Array)[XwolvePosition + 1];
+                diagDownRight = (UnityScript.Lang.Array)(this.arMap[centerY + 1] as UnityScript.Lang.Array)[centerX + 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(diagDownRight[0]);
                 currentColor = itemConversion(diagDownRight);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition + 1) + "_" + (YwolvePosition + 1));
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX + 1) + "_" + (centerY + 1));
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    diagDownRight[0] = colorWolve;
-                    (this.arMap[YwolvePosition + 1] as UnityScript.Lang.Array)[XwolvePosition + 1] = diagDownRight;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    diagDownRight[0] = paintColor;
+                    (this.arMap[centerY + 1] as UnityScript.Lang.Array)[centerX + 1] = diagDownRight;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (YwolvePosition + 1 < heightMap)
+            if (centerY + 1 < heightMap)
             {
-                down = (UnityScript.Lang.Array)(this.arMap[YwolvePosition + 1] as UnityScript.Lang.Array)[XwolvePosition];
+                down = (UnityScript.Lang.Array)(this.arMap[centerY + 1] as UnityScript.Lang.Array)[centerX];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(down[0]);
                 currentColor = itemConversion(down);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + XwolvePosition + "_" + (YwolvePosition + 1));
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + centerX + "_" + (centerY + 1));
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    down[0] = colorWolve;
-                    (this.arMap[YwolvePosition + 1] as UnityScript.Lang.Array)[XwolvePosition] = down;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    down[0] = paintColor;
+                    (this.arMap[centerY + 1] as UnityScript.Lang.Array)[centerX] = down;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (XwolvePosition - 1 >= 0 && YwolvePosition + 1 < heightMap)
+            if (centerX - 1 >= 0 && centerY + 1 < heightMap)
             {
-                diagDownLeft = (UnityScript.Lang.Array)(this.arMap[YwolvePosition + 1] as UnityScript.Lang.Array)[XwolvePosition - 1];
+                diagDownLeft = (UnityScript.Lang.Array)(this.arMap[centerY + 1] as UnityScript.Lang.Array)[centerX - 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(diagDownLeft[0]);
                 currentColor = itemConversion(diagDownLeft);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition - 1) + "_" + (YwolvePosition + 1));
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX - 1) + "_" + (centerY + 1));
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    diagDownLeft[0] = colorWolve;
-                    (this.arMap[YwolvePosition + 1] as UnityScript.Lang.Array)[XwolvePosition - 1] = diagDownLeft;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    diagDownLeft[0] = paintColor;
+                    (this.arMap[centerY + 1] as UnityScript.Lang.Array)[centerX - 1] = diagDownLeft;
                 }
             }
             yield return new WaitForSeconds(0.1F);
-            if (XwolvePosition - 1 >= 0)
+            if (centerX - 1 >= 0)
             {
-                left = (UnityScript.Lang.Array)(this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition - 1];
+                left = (UnityScript.Lang.Array)(this.arMap[centerY] as UnityScript.Lang.Array)[centerX - 1];
                 color = Boo.Lang.Runtime.RuntimeServices.UnboxInt32(left[0]);
                 currentColor = itemConversion(left);
                 if (color < 10)
                 {
-                    wolveElmt = GameObject.FindWithTag("" + (XwolvePosition - 1) + "_" + YwolvePosition);
-                    listPaintedElmt.Push(wolveElmt);
-                    scalePainted = wolveElmt.transform.localScale;
+                    paintedElmt = GameObject.FindWithTag("" + (centerX - 1) + "_" + centerY);
+                    listPaintedElmt.Push(paintedElmt);
+                    scalePainted = paintedElmt.transform.localScale;
                     elementToPaint = "" + currentColor[1] + "_" + currentColors[0];
-                    wolveElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
-                    left[0] = colorWolve;
-                    (this.arMap[YwolvePosition] as UnityScript.Lang.Array)[XwolvePosition - 1] = left;
+                    paintedElmt.GetComponent<GUITexture>().texture = (Texture)obElement[elementToPaint];
+                    left[0] = paintColor;
+                    (this.arMap[centerY] as UnityScript.Lang.Array)[centerX - 1] = left;
                 }
             }
         }
 
-        wolveElmt = null;
+        paintedElmt = null;
         // Every painted piece pulses to 1.5 times scalePainted. That value is the scale of the
         // last piece painted, so every piece shares it.
         for (int indexElmt = 0; indexElmt < listPaintedElmt.length; indexElmt++)
         {
-            wolveElmt = (GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(listPaintedElmt[indexElmt], typeof(GameObject));
+            paintedElmt = (GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(listPaintedElmt[indexElmt], typeof(GameObject));
             // A ping-pong loop of 0.2 s grows the piece and then shrinks it. The 0.4 s wait below
             // covers exactly one grow and one shrink.
-            iTween.ScaleTo(wolveElmt, iTween.Hash(new object[]{"x", (scalePainted.x * 1.5F), "y", (scalePainted.y * 1.5F), "easeType", "EaseOutSine", "islocal", true, "loopType", "pingPong", "time", 0.2F}));
+            iTween.ScaleTo(paintedElmt, iTween.Hash(new object[]{"x", (scalePainted.x * 1.5F), "y", (scalePainted.y * 1.5F), "easeType", "EaseOutSine", "islocal", true, "loopType", "pingPong", "time", 0.2F}));
         }
         yield return new WaitForSeconds(0.4F);
         for (int indexElmt = 0; indexElmt < listPaintedElmt.length; indexElmt++)
         {
-            wolveElmt = (GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(listPaintedElmt[indexElmt], typeof(GameObject));
+            paintedElmt = (GameObject)Boo.Lang.Runtime.RuntimeServices.Coerce(listPaintedElmt[indexElmt], typeof(GameObject));
             // The loop is endless, so it must be stopped here. The scale is then set back
             // explicitly, so a piece stopped mid-tween does not stay enlarged.
-            iTween.Stop(wolveElmt);
-            wolveElmt.transform.localScale = scalePainted;
+            iTween.Stop(paintedElmt);
+            paintedElmt.transform.localScale = scalePainted;
         }
         // Moves are checked again because repainting may have removed the last possible move or
         // created a new one.
