@@ -208,7 +208,6 @@ public partial class mapGenerator : MonoBehaviour {
 		{
 			internal GameObject arrows;
 
-			internal float tapsTutoY;
 
 			internal Vector3 tapsTutoYPosi;
 

@@ -584,7 +584,6 @@ public partial class mapGenerator : MonoBehaviour
             internal UnityScript.Lang.Array possibilityItem;
             internal UnityEngine.GameObject tile;
             internal string lightTextureName;
-            internal UnityEngine.Texture2D axx;
             internal UnityEngine.Vector2 position;
             internal bool withAnimation;
             internal mapGenerator owner;

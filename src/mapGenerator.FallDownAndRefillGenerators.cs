@@ -433,7 +433,6 @@ public partial class mapGenerator : MonoBehaviour {
 			internal System.Collections.IEnumerator monkeyOrBunchChildren;
 			internal UnityEngine.Transform dynamiteChild;
 			internal System.Collections.IEnumerator dynamiteChildren;
-			internal UnityEngine.Vector3 ast;
 			internal UnityEngine.GameObject sparkle;
 			internal UnityEngine.Transform sprayChild;
 			internal System.Collections.IEnumerator sprayChildren;
@@ -444,17 +443,11 @@ public partial class mapGenerator : MonoBehaviour {
 			internal System.Collections.IEnumerator bonusChildren;
 			internal UnityEngine.Transform itemChild;
 			internal System.Collections.IEnumerator itemChildren;
-			internal UnityEngine.Vector3 ate;
 			internal UnityEngine.GameObject monkeyObject;
-			internal int atg;
 			internal UnityEngine.Vector3 sparkleXPosition;
-			internal int ati;
 			internal UnityEngine.Vector3 sparkleYPosition;
-			internal float atk;
 			internal UnityEngine.Color pieceColor;
-			internal float atm;
 			internal UnityEngine.Vector3 pieceXPosition;
-			internal float ato;
 			internal UnityEngine.Vector3 pieceYPosition;
 			internal mapGenerator self_;
 			public refillBoardEnumerator(mapGenerator self_) {
