@@ -327,8 +327,6 @@ public virtual IEnumerator preloadAllGameObject()
       predefinedPaintColor = true ;
 
     var canPlayLockedLevelVar = rootNode.GetValue("gameLevel>0>@canPlayLockedLevel");
-	  if(canPlayLockedLevelVar == "true")  
-      canPlayLockedLevel = true ;
 	// Cheat mode on (stored 0) opens every level; off, or a missing key (1, as the boot scene
 	// writes it), keeps the XML setting.
 	if(PlayerPrefs.GetInt("cheatMode", 1) < 1)

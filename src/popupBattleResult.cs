@@ -400,19 +400,16 @@ public class popupBattleResult: MonoBehaviour
             {
               
               StartCoroutine(buttonAnimation(btMenu));
-              onMenu =  false;
               
 		    }else if (btRetry.GetComponent<GUITexture>().HitTest(Input.mousePosition) && onRetry)
             {
               
               StartCoroutine(buttonAnimation(btRetry));
-              onRetry =  false;
               
 		    }else if (btRisk.GetComponent<GUITexture>().HitTest(Input.mousePosition) && onRisk)
             {
               
               StartCoroutine(buttonAnimation(btRisk));
-              onRisk =  false;
               
 		    }
 		    onMenu = onRetry = onRisk = false;

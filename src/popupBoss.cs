@@ -87,10 +87,7 @@ public class popupBoss : MonoBehaviour
 			descr.text = bossDescr;
 			
 			// Elite shows only for an elite boss.
-			if (boolElite)
-				elite.enabled = true;
-			else
-				elite.enabled = false;
+			elite.enabled = boolElite;
 			
 		}
 		else if (t == "bossEnd")
