@@ -643,6 +643,24 @@ public class GameTests : GameTest
 	}
 
 	[Fact]
+	public void TheResetChainTutorialEndsWithThePlayersChainAndLiftsTheFade()
+	{
+		Play("lvl3");
+		Run("wait 2");
+		Assert.Contains("texte: Drag back to undo the last link.", Host.Look());
+		Run("tap 2_2", "wait 3");
+		Assert.Contains("texte: Rest on an earlier fruit to cut the chain.", Host.Look());
+		Run("tap 2_2", "wait 3", "tap 2_2", "wait 5");
+		Assert.Contains("texte: Your turn: make a chain.", Host.Look());
+		Run("drag 0_0 1_0 2_0", "wait 6");
+		Assert.False(Generator.modeTutorial);
+		Assert.Equal("20", Text("txtTurnLeftChain"));
+		// Three blue coconuts of the tutorial's board, faded until the player's chain ended it.
+		Run("drag 2_1 3_1 4_1", "wait 4");
+		Assert.Equal("19", Text("txtTurnLeftChain"));
+	}
+
+	[Fact]
 	public void TheBossTutorialGoesOnFromTheBossPopupOnce()
 	{
 		MeetTheBoss("lvl12");
